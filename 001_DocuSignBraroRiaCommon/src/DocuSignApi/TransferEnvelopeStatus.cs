@@ -1,0 +1,26 @@
+using System;
+using System.ComponentModel;
+
+
+namespace DocuSign.BraroRia.Common.DocuSignApi {
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.docusign.net/API/3.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
+    public class TransferEnvelopeStatus {
+        
+        private bool transferEnvelopeSuccessField;
+        
+        /// <remarks/>
+        public bool TransferEnvelopeSuccess {
+            get {
+                return this.transferEnvelopeSuccessField;
+            }
+            set {
+                this.transferEnvelopeSuccessField = value;
+            }
+        }
+    }
+}
