@@ -344,7 +344,7 @@ namespace DocuSign.BraroRia.Common
                         else if (propertyKey.StartsWith("X-ADDRESSBOOKID"))
                         {
                             AddressBookId = propertyValue;
-                            Verified = Verified;
+                            Verified = true;
                         }
                         else if (propertyKey.StartsWith("X-ADDRESSBOOKSHARED"))
                         {

@@ -2137,7 +2137,7 @@ namespace DocuSign.BraroRia.Common
             {
                 if (!recipient.BulkRecipient && string.IsNullOrEmpty(recipient.Email))
                 {
-                    validationMessages.Add(new ValidationMessage(ValidationMessageSeverity.Blocker, ValidationIdentifier.RecipientWithNoEmail, DocuSign.BraroRia.Common.Properties.Resources.ValidationMessage_RecipientWithNoEmail));
+                    validationMessages.Add(new ValidationMessage(ValidationMessageSeverity.Blocker, ValidationIdentifier.RecipientWithNoEmail, string.Format(DocuSign.BraroRia.Common.Properties.Resources.ValidationMessage_RecipientWithNoEmail, recipient.DisplayName)));
                     break;
                 }
             }
@@ -2235,6 +2235,7 @@ namespace DocuSign.BraroRia.Common
             // that at least one recipient is assigned a signer attachment tab for that document,
             // else signer's won't know where to attach the proper materials.
             bool foundUntaggedDocumentSuppliedBySigner = false;
+            string untaggedDocumentName = null;
             List<Document> envelopeTemplDocuments = GetAllEnvelopeAndTemplateDocuments();
             foreach (Document doc in envelopeTemplDocuments)
             {
@@ -2252,6 +2253,7 @@ namespace DocuSign.BraroRia.Common
                     if (!docIsTaggedForSigner)
                     {
                         foundUntaggedDocumentSuppliedBySigner = true;
+                        untaggedDocumentName = doc.Name;
                         break;
                     }
                 }
@@ -2259,7 +2261,7 @@ namespace DocuSign.BraroRia.Common
 
             if (foundUntaggedDocumentSuppliedBySigner)
             {
-                validationMessages.Add(new ValidationMessage(ValidationMessageSeverity.Blocker, ValidationIdentifier.DocumentSuppliedBySignerNotTagged, Resources.ValidationMessage_NoSignerToSupplyDocument));
+                validationMessages.Add(new ValidationMessage(ValidationMessageSeverity.Blocker, ValidationIdentifier.DocumentSuppliedBySignerNotTagged, string.Format(Resources.ValidationMessage_NoSignerToSupplyDocument, untaggedDocumentName)));
             }
 
             // Require Envelope Fields

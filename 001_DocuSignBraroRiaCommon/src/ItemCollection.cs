@@ -115,7 +115,7 @@ namespace DocuSign.BraroRia.Common
             }
             set
             {
-                T item = GetByIndex(index);
+                m_items[GetByIndex(index).FileName] = value;
             }
         }
         /// <summary>
@@ -245,7 +245,7 @@ namespace DocuSign.BraroRia.Common
                 FileInfo fi = new FileInfo(e.FullPath);
                 // A rename of the watched folder resets m_directory and restarts the watcher on
                 // the new path.
-                if ((fi.Attributes | FileAttributes.Directory) == FileAttributes.Directory)
+                if ((fi.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
                 {
                     m_directory = e.FullPath;
                     StopWatchingFiles();
@@ -318,7 +318,7 @@ namespace DocuSign.BraroRia.Common
             try
             {
                 FileInfo fi = new FileInfo(e.FullPath);
-                if ((fi.Attributes | FileAttributes.Directory) == FileAttributes.Directory)
+                if ((fi.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
                 {
                     if (OnDirectoryChangedEventHandler != null)
                     {
@@ -362,7 +362,7 @@ namespace DocuSign.BraroRia.Common
 
                 FileInfo fi = new FileInfo(e.FullPath);
 
-                if ((fi.Attributes | FileAttributes.Directory) == FileAttributes.Directory)
+                if ((fi.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
                 {
                     if (OnDirectoryChangedEventHandler != null)
                     {

@@ -1404,10 +1404,9 @@ namespace DocuSign.BraroRia.Common
 					Recipient selectRecp = r.Clone(true);
 					selectRecp.SuppressDurtyEvents = true;
 					selectRecp.Tabs.SuppressDurtyEvents = true;
-					foreach(Tab t in selectRecp.Tabs)
+					foreach(Tab t in new List<Tab>(selectRecp.Tabs))
 					{
-						// Tabs are removed from the same collection being enumerated. This depends
-						// on how TabCollection allows removal during iteration.
+						// A copy is enumerated, since tabs are removed from the collection.
 						if(t.Document == null)
 						{
 							selectRecp.Tabs.Remove(t);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using DocuSign.BraroRia.Common.DocuSignApi;
 using System.Windows.Forms;
-using PDFSearch;
+using static DocuSign.BraroRia.Common.PDFSearch;
 using PDFNet=pdftron.PDF;
 using Drawing2D = System.Drawing.Drawing2D;
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using PDFSearch;
+using static DocuSign.BraroRia.Common.PDFSearch;
 
 namespace DocuSign.BraroRia.Common
 {
