@@ -1,0 +1,90 @@
+// Stand-in for Microsoft.Web.Services3 (WSE 3.0): the SOAP envelope, the filter base and the client
+// protocol whose policy runs its client output filter over every outgoing SOAP message.
+using System.IO;
+using System.Text;
+using System.Web.Services.Protocols;
+using System.Xml;
+
+namespace Microsoft.Web.Services3
+{
+    /// <summary>A SOAP message as an XML document.</summary>
+    public class SoapEnvelope : XmlDocument
+    {
+        public const string Namespace = "http://schemas.xmlsoap.org/soap/envelope/";
+
+        /// <summary>The soap:Header element; made as the envelope's first child when the message has none.</summary>
+        public XmlElement Header
+        {
+            get
+            {
+                XmlElement header = (XmlElement)DocumentElement.SelectSingleNode("*[local-name()='Header' and namespace-uri()='" + Namespace + "']");
+                if (header == null)
+                {
+                    header = CreateElement("soap", "Header", Namespace);
+                    DocumentElement.PrependChild(header);
+                }
+                return header;
+            }
+        }
+    }
+
+    /// <summary>Processes a SOAP message on its way out or in.</summary>
+    public abstract class SoapFilter
+    {
+        public abstract void ProcessMessage(SoapEnvelope envelope);
+    }
+
+    /// <summary>A SOAP client whose policy filters each request it sends.</summary>
+    public class WebServicesClientProtocol : SoapHttpClientProtocol
+    {
+        private Design.Policy m_policy;
+
+        public void SetPolicy(Design.Policy policy)
+        {
+            m_policy = policy;
+        }
+
+        protected override XmlWriter GetWriterForMessage(SoapClientMessage message, int bufferSize)
+        {
+            return m_policy == null ? base.GetWriterForMessage(message, bufferSize) : CreatePolicyWriter(m_policy, message.Stream);
+        }
+
+        /// <summary>
+        /// A writer for the outgoing message: it collects the serialized envelope, and when the serializer
+        /// flushes the finished message, runs the policy's client output filter over it and writes it to the stream.
+        /// </summary>
+        public static XmlWriter CreatePolicyWriter(Design.Policy policy, Stream requestStream)
+        {
+            return new XmlTextWriter(new FilteringStream(policy, requestStream), new UTF8Encoding(false));
+        }
+
+        private class FilteringStream : MemoryStream
+        {
+            private readonly Design.Policy m_policy;
+            private readonly Stream m_target;
+
+            public FilteringStream(Design.Policy policy, Stream target)
+            {
+                m_policy = policy;
+                m_target = target;
+            }
+
+            public override void Flush()
+            {
+                if (Length == 0)
+                    return;
+                SoapEnvelope envelope = new SoapEnvelope();
+                envelope.Load(new MemoryStream(ToArray()));
+                SoapFilter filter = m_policy.Assertion.CreateClientOutputFilter(new Design.FilterCreationContext());
+                if (filter != null)
+                    filter.ProcessMessage(envelope);
+                using (XmlWriter writer = XmlWriter.Create(m_target, new XmlWriterSettings { Encoding = new UTF8Encoding(false), CloseOutput = false }))
+                {
+                    envelope.Save(writer);
+                }
+                m_target.Flush();
+                SetLength(0);
+            }
+        }
+    }
+}
