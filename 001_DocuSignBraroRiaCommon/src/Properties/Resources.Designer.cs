@@ -1187,6 +1187,15 @@ namespace DocuSign.BraroRia.Common.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to There are no envelopes in the outbox to send..
+        /// </summary>
+        internal static string WebCall_OutboxEmpty {
+            get {
+                return ResourceManager.GetString("WebCall_OutboxEmpty", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to http://www.w3.org/2001/XMLSchema.
         /// </summary>
         internal static string XML_Namespace {
