@@ -55,26 +55,50 @@ namespace Microsoft.Web.Services3
         /// </summary>
         public static XmlWriter CreatePolicyWriter(Design.Policy policy, Stream requestStream)
         {
-            return new XmlTextWriter(new FilteringStream(policy, requestStream), new UTF8Encoding(false));
+            return new PolicyWriter(policy, requestStream, new MemoryStream());
         }
 
-        private class FilteringStream : MemoryStream
+        private class PolicyWriter : XmlTextWriter
         {
             private readonly Design.Policy m_policy;
             private readonly Stream m_target;
+            private readonly MemoryStream m_buffer;
+            private int m_depth;
 
-            public FilteringStream(Design.Policy policy, Stream target)
+            public PolicyWriter(Design.Policy policy, Stream target, MemoryStream buffer)
+                : base(buffer, new UTF8Encoding(false))
             {
                 m_policy = policy;
                 m_target = target;
+                m_buffer = buffer;
+            }
+
+            public override void WriteStartElement(string prefix, string localName, string ns)
+            {
+                base.WriteStartElement(prefix, localName, ns);
+                m_depth++;
+            }
+
+            public override void WriteEndElement()
+            {
+                base.WriteEndElement();
+                m_depth--;
+            }
+
+            public override void WriteFullEndElement()
+            {
+                base.WriteFullEndElement();
+                m_depth--;
             }
 
             public override void Flush()
             {
-                if (Length == 0)
+                base.Flush();
+                if (m_depth > 0 || m_buffer.Length == 0)
                     return;
                 SoapEnvelope envelope = new SoapEnvelope();
-                envelope.Load(new MemoryStream(ToArray()));
+                envelope.Load(new MemoryStream(m_buffer.ToArray()));
+                m_buffer.SetLength(0);
                 SoapFilter filter = m_policy.Assertion.CreateClientOutputFilter(new Design.FilterCreationContext());
                 if (filter != null)
                     filter.ProcessMessage(envelope);
@@ -83,7 +107,6 @@ namespace Microsoft.Web.Services3
                     envelope.Save(writer);
                 }
                 m_target.Flush();
-                SetLength(0);
             }
         }
     }

@@ -92,6 +92,8 @@ namespace DocuSign.BraroRia.Common.DocuSignApi {
     [System.SerializableAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
     public enum EnvelopeStatusCode {
+        // XmlSerializer maps no enum without a value; the code uses none.
+        Sent
     }
     
     /// <remarks/>
@@ -99,6 +101,8 @@ namespace DocuSign.BraroRia.Common.DocuSignApi {
     [System.SerializableAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
     public enum EnvelopeACStatusCode {
+        // XmlSerializer maps no enum without a value; the code uses none.
+        Original
     }
     
     /// <remarks/>
@@ -106,5 +110,7 @@ namespace DocuSign.BraroRia.Common.DocuSignApi {
     [System.SerializableAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.3082")]
     public enum RequestRecipientTokenAuthenticationAssertionAuthenticationMethod {
+        // XmlSerializer maps no enum without a value; the code uses none.
+        Password
     }
 }
