@@ -1,7 +1,7 @@
 // Stands in for TallComponents.PDF.Rasterizer: the members part 001 and part 002 call (Document, Pages, Title,
-// Page.Width/Height/Rotate, Page.Draw). Pages are measured by PdfPig; drawing is a plain white page.
+// Page.Width/Height/Rotate). Pages are measured by PdfPig. Nothing here draws a page: the page view of part 002
+// draws a plain white page of the size read here.
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using PdfPig = UglyToad.PdfPig;
 
@@ -18,7 +18,7 @@ namespace TallComponents.PDF.Rasterizer
             stream.CopyTo(buffer);
             using (PdfPig.PdfDocument doc = PdfPig.PdfDocument.Open(buffer.ToArray()))
             {
-                m_title = doc.Information.Title;
+                m_title = doc.Information.Title ?? string.Empty;
                 for (int i = 1; i <= doc.NumberOfPages; i++)
                 {
                     PdfPig.Content.Page page = doc.GetPage(i);
@@ -71,12 +71,6 @@ namespace TallComponents.PDF.Rasterizer
         public int Rotate
         {
             get { return m_rotate; }
-        }
-
-        /// <summary>Draws the page in points on the graphics' current transform: a plain white page.</summary>
-        public void Draw(Graphics graphics)
-        {
-            graphics.FillRectangle(Brushes.White, 0f, 0f, (float)m_width, (float)m_height);
         }
     }
 }
