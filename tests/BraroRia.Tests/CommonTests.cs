@@ -13,6 +13,7 @@ using Xunit;
 using Document = DocuSign.BraroRia.Common.Document;
 using Envelope = DocuSign.BraroRia.Common.Envelope;
 using Recipient = DocuSign.BraroRia.Common.Recipient;
+using Resources = DocuSign.BraroRia.Common.Properties.Resources;
 using Tab = DocuSign.BraroRia.Common.Tab;
 
 namespace BraroRia.Tests
@@ -28,11 +29,6 @@ namespace BraroRia.Tests
         {
             public FontResolverInfo ResolveTypeface(string familyName, bool bold, bool italic) { return new FontResolverInfo("DejaVuSans"); }
             public byte[] GetFont(string faceName) { return File.ReadAllBytes("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf"); }
-        }
-
-        private static string Text(string name)
-        {
-            return new System.Resources.ResourceManager("DocuSign.BraroRia.Common.Properties.Resources", typeof(Envelope).Assembly).GetString(name);
         }
 
         private readonly string root = Path.Combine(Path.GetTempPath(), "BraroRiaCommon" + Guid.NewGuid().ToString("N"));
@@ -157,7 +153,7 @@ namespace BraroRia.Tests
             BulkEnvelopesDataCollection list = new BulkEnvelopesDataCollection();
 
             Assert.NotEqual(0, file.Parse(csv, list));
-            Assert.Equal(Text("BulkFile_ColumnEmailIsMandatory"), file.ErrorString);
+            Assert.Equal(Resources.BulkFile_ColumnEmailIsMandatory, file.ErrorString);
             Assert.Equal(0, list.Count);
         }
 
@@ -261,7 +257,7 @@ namespace BraroRia.Tests
             ICollection<Envelope.ValidationMessage> messages;
             envelope.ReadyToSend(out messages);
 
-            Assert.Contains(messages, m => m.message == string.Format(Text("ValidationMessage_RecipientWithNoEmail"), "Ann"));
+            Assert.Contains(messages, m => m.message == string.Format(Resources.ValidationMessage_RecipientWithNoEmail, "Ann"));
         }
     }
 }
