@@ -80,17 +80,16 @@ namespace DocuSign.BraroRia.Common
         };
 
         /// <summary>
-        /// The text with the characters a file name cannot hold replaced by '_'.
+        /// The text with the characters a Windows file name cannot hold replaced by '_'.
         /// </summary>
         public static string GetSuggestedFileNameNoExtension(string name)
         {
             string result = (name ?? string.Empty).Trim();
-            foreach (char c in Path.GetInvalidFileNameChars())
+            foreach (char c in "\\/:*?\"<>|" + new string(Path.GetInvalidFileNameChars()))
             {
                 result = result.Replace(c, '_');
             }
-            // Backslashes are folder separators for the program even where the system allows them in names.
-            return result.Replace('\\', '_');
+            return result;
         }
 
         public static byte[] GetFileBytes(string fileName)

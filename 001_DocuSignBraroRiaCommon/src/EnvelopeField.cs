@@ -24,11 +24,16 @@ namespace DocuSign.BraroRia.Common
         }
 
         /// <summary>
-        /// A new field with the preferences' settings for the next field number of the collection.
+        /// A new field with the preferences' settings for the next field number of the collection whose
+        /// name the collection does not hold yet.
         /// </summary>
         public static EnvelopeField EnvelopeFieldWithDefaults(EnvelopeFieldsCollection parent)
         {
             int number = parent.Count + 1;
+            while (parent.Find(Preferences.GetEnvelopeFieldName(number)) != null)
+            {
+                number++;
+            }
             EnvelopeField field = new EnvelopeField(parent);
             field.Name = Preferences.GetEnvelopeFieldName(number);
             field.Show = Preferences.GetEnvelopeFieldShow(number);
@@ -137,7 +142,7 @@ namespace DocuSign.BraroRia.Common
         /// </summary>
         public void AddOrMerge(EnvelopeField field)
         {
-            EnvelopeField existing = m_items.Find(delegate(EnvelopeField f) { return string.Equals(f.Name, field.Name, StringComparison.InvariantCultureIgnoreCase); });
+            EnvelopeField existing = Find(field.Name);
             if (existing == null)
             {
                 field.Parent = this;
@@ -173,6 +178,11 @@ namespace DocuSign.BraroRia.Common
                 copy.Show = field.Show;
                 AddOrMerge(copy);
             }
+        }
+
+        internal EnvelopeField Find(string name)
+        {
+            return m_items.Find(delegate(EnvelopeField f) { return string.Equals(f.Name, name, StringComparison.InvariantCultureIgnoreCase); });
         }
 
         internal void SetDirty(object sender)
