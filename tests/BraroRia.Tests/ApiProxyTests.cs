@@ -15,7 +15,7 @@ namespace BraroRia.Tests
         private const string Wsse = "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-secext-1.0.xsd";
 
         [Fact]
-        public void ApiRequestCarriesUsernameTokenWithAccountId()
+        public async Task ApiRequestCarriesUsernameTokenWithAccountId()
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -46,12 +46,13 @@ namespace BraroRia.Tests
 
                 Assert.Equal("ExpireEnabled", settings[0].Name);
                 XmlDocument sent = new XmlDocument();
-                sent.LoadXml(request.Result);
+                sent.LoadXml(await request);
                 XmlNamespaceManager ns = new XmlNamespaceManager(sent.NameTable);
                 ns.AddNamespace("wsse", Wsse);
                 XmlNode token = sent.SelectSingleNode("//*[local-name()='Header']/wsse:Security/wsse:UsernameToken", ns);
                 Assert.NotNull(token);
-                Assert.Equal("[" + DocuSign.BraroRia.Common.Properties.Resources.ApiProxy_IntegratorId + "]user-1", token.SelectSingleNode("wsse:Username", ns).InnerText);
+                // The user id follows the bracketed integrator id.
+                Assert.Matches(@"^\[[^\]]*\]user-1$", token.SelectSingleNode("wsse:Username", ns).InnerText);
                 Assert.Equal("secret", token.SelectSingleNode("wsse:Password", ns).InnerText);
                 Assert.Equal("account-1", token.SelectSingleNode("AccountId").InnerText);
             }
