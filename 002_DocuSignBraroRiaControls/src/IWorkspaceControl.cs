@@ -610,7 +610,7 @@ namespace DocuSign.BraroRia.Controls
     public static void SetClipboardFileDataObject(ClipboardFileData.FileItem[] files, Boolean move)
     {
       // The class is Serializable so it can be placed on the clipboard as a data object.
-      Clipboard.SetDataObject(new ClipboardFileData(files, move));
+      Clipboard.SetDataObject(new DataObject(new ClipboardFileData(files, move)));
     }
 
     /// <summary>
