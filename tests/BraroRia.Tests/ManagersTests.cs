@@ -12,6 +12,7 @@ namespace BraroRia.Tests
     /// The workspace managers over folders the test fills; the data folders point into a
     /// temporary folder for the test and are restored afterwards.
     /// </summary>
+    [Collection("Preferences")]
     public class ManagersTests : IDisposable
     {
         private readonly string m_root = Path.Combine(Path.GetTempPath(), "ManagersTests-" + Guid.NewGuid().ToString("N"));
