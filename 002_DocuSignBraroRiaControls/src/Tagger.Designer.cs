@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Security.Permissions;
 using System.Windows.Forms;
+using DocuSign.BraroRia.Common;
 
 namespace DocuSign.BraroRia.Controls
 {
@@ -645,7 +646,7 @@ namespace DocuSign.BraroRia.Controls
             this.pagesViewMain.MovingTabAnchor = false;
             this.pagesViewMain.Name = "pagesViewMain";
             this.pagesViewMain.ParentTagger = (Tagger)null;
-            this.pagesViewMain.SelectedMatchBox = (MatchBox)null;
+            this.pagesViewMain.SelectedMatchBox = (Document.MatchBox)null;
             this.pagesViewMain.TabStop = false;
             this.pagesViewMain.ThumbNailView = false;
             this.pagesViewMain.TopPage = (Page)null;
@@ -756,7 +757,7 @@ namespace DocuSign.BraroRia.Controls
             this.pagesViewThumbnails.MovingTabAnchor = false;
             this.pagesViewThumbnails.Name = "pagesViewThumbnails";
             this.pagesViewThumbnails.ParentTagger = (Tagger)null;
-            this.pagesViewThumbnails.SelectedMatchBox = (MatchBox)null;
+            this.pagesViewThumbnails.SelectedMatchBox = (Document.MatchBox)null;
             this.pagesViewThumbnails.TabStop = false;
             this.pagesViewThumbnails.ThumbNailView = true;
             this.pagesViewThumbnails.TopPage = (Page)null;
