@@ -16,7 +16,7 @@ namespace DocuSign.BraroRia.Common
             CustomTab,
             Contact,
             Console,
-            DocuSignFile
+            DeletedItems
         };
 
         public WorkspaceType workspace;

@@ -90,7 +90,7 @@ namespace DocuSign.BraroRia.Controls
                 // an update is optional
                 pictureBox.Image = DocuSign.BraroRia.Controls.Properties.Resources.IMG_Warning;
 
-                messageTextBox.Text = String.Format(DocuSign.BraroRia.Controls.Properties.Resources.AutoUpdate_NewVersionAvailable, m_autoUpdater.AvailableUpgradeVersion);
+                messageTextBox.Text = String.Format(DocuSign.BraroRia.Controls.Properties.Resources.AutoUpdate_NewVersionAvailable, Application.ProductName, m_autoUpdater.AvailableUpgradeVersion);
                 this.Text = DocuSign.BraroRia.Controls.Properties.Resources.AutoUpdate_TitleOptional;
             }
             else

@@ -14,7 +14,7 @@ namespace DocuSign.BraroRia.Controls
     public partial class BulkProgressDialog : Form
     {
         private uint m_numberSent;
-        private Envelope.WebCallStatus m_lastFailedWebCallStatus = new Envelope.WebCallStatus(Envelope.WebCallStatusEnum.Unknown);
+        private Envelope.WebCallStatus m_lastFailedWebCallStatus = new Envelope.WebCallStatus(Envelope.WebCallStatusEnum.NotPerformed);
 
     /**********
         Public

@@ -16,7 +16,7 @@ namespace DocuSign.BraroRia.Controls
 	/// Workspace panel hosting the member console; it tracks the session from navigation events and
 	/// opens pop-ups in windows of their own.
 	/// </summary>
-	public class Console : DocuSign.BraroRia.Common.IWorkspaceControl
+	public class Console : IWorkspaceControl
 	{
 		private volatile bool loggedIn;
 		private System.ComponentModel.IContainer components;

@@ -480,7 +480,7 @@ namespace DocuSign.BraroRia.Controls
                 try
                 {
                     var contact = new Contact(new FileInfo(Path.Combine(Preferences.ContactsFolder, filePath)));
-                    loadWorkerBraroRiaLocal.ReportProgress(i / contacts.Length, contact);
+                    loadWorkerBraroRiaLocal.ReportProgress(++i * 100 / contacts.Length, contact);
                 }
                 catch (Exception ex)
                 {
@@ -533,7 +533,7 @@ namespace DocuSign.BraroRia.Controls
             {
                 if (contact.WebContact.Shared)
                 {
-                    loadWorkerDSApiSharedContacts.ReportProgress(i / contacts.Length, contact);
+                    loadWorkerDSApiSharedContacts.ReportProgress(++i * 100 / contacts.Length, contact);
                 }
             }
         }
@@ -573,7 +573,7 @@ namespace DocuSign.BraroRia.Controls
             {
                 if (!contact.WebContact.Shared)
                 {
-                    loadWorkerDSApiAccountContacts.ReportProgress(i / contacts.Length, contact);
+                    loadWorkerDSApiAccountContacts.ReportProgress(++i * 100 / contacts.Length, contact);
                 }
             }
         }

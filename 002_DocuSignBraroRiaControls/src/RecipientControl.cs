@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using DocuSign.BraroRia.Common;
+using DocuSignApi = DocuSign.BraroRia.Common.DocuSignApi;
  
 namespace DocuSign.BraroRia.Controls
 {

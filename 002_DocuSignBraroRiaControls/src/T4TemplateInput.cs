@@ -53,14 +53,14 @@ namespace DocuSign.BraroRia.Controls
 		CustomTabs,
 		Drafts,
 		SentItems,
-		Trash,
+		TrashCan,
 		Outbox,
 		Folder,
 		Contact,
 		TabOverlay,
-		PreTaggedDocument,
+		Templates,
 		Invalid,
-		PreTaggedDocumentServerSide,
+		TemplatesServerSide,
 		ContactServerSide
 	}
 }

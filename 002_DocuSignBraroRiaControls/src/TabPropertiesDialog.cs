@@ -5,6 +5,8 @@ using System.Linq;
 using System.Windows.Forms;
 using DocuSign.BraroRia.Common;
 using DocuSign.BraroRia.Common.DocuSignApi;
+using Tab = DocuSign.BraroRia.Common.Tab;
+using Recipient = DocuSign.BraroRia.Common.Recipient;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using DocuSign.BraroRia.Controls.Properties;
 
@@ -702,14 +704,14 @@ namespace DocuSign.BraroRia.Controls
                         return (false);
                     }
                     break;
-                case CustomTabType.Zip5:
+                case CustomTabType.ZIP5:
                     if (!Tab.FormField.IsValidZIP5(text))
                     {
                         MessageBox.Show(Resources.TabPropertiesDialog_Zip5Required, Application.ProductName);
                         return (false);
                     }
                     break;
-                case CustomTabType.Zip5Dash4:
+                case CustomTabType.ZIP5DASH4:
                     if (!Tab.FormField.IsValidZIP54(text))
                     {
                         MessageBox.Show(Resources.TabPropertiesDialog_Zip54Required, Application.ProductName);
@@ -975,8 +977,8 @@ namespace DocuSign.BraroRia.Controls
             {
                 case CustomTabType.Date: 
                 case CustomTabType.SSN:
-                case CustomTabType.Zip5:
-                case CustomTabType.Zip5Dash4:
+                case CustomTabType.ZIP5:
+                case CustomTabType.ZIP5DASH4:
                     numericUpDownLength.Value = t.FormFieldProperties.MaximumCharacters;
                     numericUpDownLength.Enabled = false;
                     numericUpDownLines.Value = 1;
