@@ -1640,7 +1640,7 @@ namespace DocuSign.BraroRia.Controls
 
         private void identifyingWordsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            using (IdentifyingWordsDialog dialog = new IdentifyingWordsDialog(m_template, m_contextPageView.Page))
+            using (IdentifyingWordsDialog dialog = new IdentifyingWordsDialog(m_template, m_contextPageView.Page, this.identifyingWordsToolStripMenuItem.Text))
             {
                 dialog.ShowDialog(this);
             }
@@ -1648,7 +1648,7 @@ namespace DocuSign.BraroRia.Controls
 
         private void passwordToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            using (PasswordDialog dialog = new PasswordDialog(m_template))
+            using (PasswordDialog dialog = new PasswordDialog(m_template, this.passwordToolStripMenuItem.Text))
             {
                 dialog.ShowDialog(this);
             }
