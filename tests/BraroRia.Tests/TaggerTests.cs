@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Specialized;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DocuSign.BraroRia.Common;
+using DocuSign.BraroRia.Common.DocuSignApi;
+using DocuSign.BraroRia.Controls;
+using PdfSharp.Drawing;
+using PdfSharp.Fonts;
+using PdfSharp.Pdf;
+using Xunit;
+using Envelope = DocuSign.BraroRia.Common.Envelope;
+using Resources = DocuSign.BraroRia.Common.Properties.Resources;
+using Tab = DocuSign.BraroRia.Common.Tab;
+
+namespace BraroRia.Tests
+{
+    /// <summary>
+    /// The tagger as the envelope editor uses it, on a temporary data folder. Dialogs the tagger
+    /// opens are answered by a timer that runs inside their modal loop.
+    /// </summary>
+    [Collection("Preferences")]
+    public class TaggerTests : IDisposable
+    {
+        private class DejaVuFonts : IFontResolver
+        {
+            public FontResolverInfo ResolveTypeface(string familyName, bool bold, bool italic) { return new FontResolverInfo("DejaVuSans"); }
+            public byte[] GetFont(string faceName) { return File.ReadAllBytes("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf"); }
+        }
+
+        private readonly string root = Path.Combine(Path.GetTempPath(), "BraroRiaTagger" + Guid.NewGuid().ToString("N"));
+        private readonly string[] oldFolders;
+        private readonly Form host = new Form();
+        private readonly Tagger tagger = new Tagger();
+
+        public TaggerTests()
+        {
+            oldFolders = new[] { Preferences.EnvelopesFolder, Preferences.TemplatesFolder, Preferences.ContactsFolder, Preferences.CustomTabsFolder, Preferences.DeletedItemsFolder };
+            Preferences.EnvelopesFolder = Path.Combine(root, "Envelopes");
+            Preferences.TemplatesFolder = Path.Combine(root, "Templates");
+            Preferences.ContactsFolder = Path.Combine(root, "Contacts");
+            Preferences.CustomTabsFolder = Path.Combine(root, "Form Field Library");
+            Preferences.DeletedItemsFolder = Path.Combine(root, "Deleted Items");
+            StringCollection problems;
+            Preferences.VerifyEverythingCreated(out problems);
+            if (GlobalFontSettings.FontResolver == null)
+                GlobalFontSettings.FontResolver = new DejaVuFonts();
+            host.ClientSize = new Size(1000, 700);
+            tagger.Dock = DockStyle.Fill;
+            host.Controls.Add(tagger);
+            host.Show();
+        }
+
+        public void Dispose()
+        {
+            host.Dispose();
+            Preferences.EnvelopesFolder = oldFolders[0];
+            Preferences.TemplatesFolder = oldFolders[1];
+            Preferences.ContactsFolder = oldFolders[2];
+            Preferences.CustomTabsFolder = oldFolders[3];
+            Preferences.DeletedItemsFolder = oldFolders[4];
+            try { Directory.Delete(root, true); } catch (IOException) { }
+        }
+
+        private string MakePdfFile(string name, int pages)
+        {
+            PdfDocument pdf = new PdfDocument();
+            for (int i = 1; i <= pages; i++)
+            {
+                using (XGraphics g = XGraphics.FromPdfPage(pdf.AddPage()))
+                    g.DrawString("Page " + i, new XFont("Arial", 12), XBrushes.Black, new XPoint(72, 100));
+            }
+            string path = Path.Combine(root, name);
+            pdf.Save(path);
+            return path;
+        }
+
+        /// <summary>Acts on the first modal form that opens, from inside its modal loop.</summary>
+        private static void WhenModalShown(Action<Form> act)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                Form shown = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                if (shown != null)
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                    act(shown);
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>The texts a form shows: its controls' and those it keeps to paint itself.</summary>
+        private static string ShownText(Form form)
+        {
+            string text = form.Text + "\n" + string.Join("\n", form.Controls.Cast<Control>().Select(c => c.Text));
+            foreach (FieldInfo field in form.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(string)))
+                text += "\n" + field.GetValue(form);
+            return text;
+        }
+
+        [Fact]
+        public void PdfRecipientAndTabPlacedOnPageOneAreSavedInTheDsx()
+        {
+            Envelope envelope = new Envelope();
+            envelope.Subject = "Tagged";
+            envelope.Directory = Preferences.DraftsFolder;
+            tagger.LoadEnvelope(envelope, false);
+            tagger.ZoomLevel = ZoomLevels.Zoom100;
+            tagger.AddDocuments(new[] { MakePdfFile("Contract.pdf", 2) });
+
+            WhenModalShown(dialog =>
+            {
+                dialog.Controls.Find("txtName", true)[0].Text = "Ann Lee";
+                dialog.Controls.Find("txtEmail", true)[0].Text = "ann@example.com";
+                dialog.AcceptButton.PerformClick();
+            });
+            tagger.AddRecipient();
+
+            // Choose the signature in the palette, then click page 1 at (100, 200).
+            PagesView pages = (PagesView)tagger.Controls.Find("pagesViewMain", true)[0];
+            TreeView palette = (TreeView)tagger.Controls.Find("tvTabs", true)[0];
+            pages.AddingTab = (Tab)palette.Nodes[0].Tag;
+            PageView page1 = pages.PageViews[0];
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(page1, new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)(100 * page1.Zoom), (int)(200 * page1.Zoom), 0) });
+            Assert.True(tagger.SaveData());
+
+            Envelope back = new Envelope(new FileInfo(Path.Combine(Preferences.DraftsFolder, "Tagged.dsx")));
+            back.LoadPdfBytes();
+            Assert.Equal("Contract", back.Documents.Single().Name);
+            Assert.Equal(2, back.Documents.Single().Pages);
+            DocuSign.BraroRia.Common.Recipient ann = back.Recipients.Single();
+            Assert.Equal(new[] { "Ann Lee", "ann@example.com" }, new[] { ann.Name, ann.Email });
+            Tab sign = back.Tabs.Single();
+            Assert.Equal(TabTypeCode.SignHere, sign.TabType);
+            Assert.Equal(ann.Id, sign.RecipientId);
+            Assert.Equal("Contract", sign.Document.Name);
+            Assert.Equal(new[] { 1, 100, 200 }, new[] { sign.PageNumber, sign.X, sign.Y });
+        }
+
+        [Fact]
+        public void SendWithoutRecipientShowsTheValidationMessageAndLeavesTheOutboxEmpty()
+        {
+            Envelope envelope = new Envelope();
+            envelope.Subject = "No one";
+            envelope.Directory = Preferences.DraftsFolder;
+            tagger.LoadEnvelope(envelope, false);
+            tagger.AddDocuments(new[] { MakePdfFile("Letter.pdf", 1) });
+
+            string shown = null;
+            WhenModalShown(message =>
+            {
+                shown = ShownText(message);
+                message.Close();
+            });
+            Assert.False(tagger.Send());
+
+            Assert.Contains(Resources.ValidationMessage_NoRecipients, shown);
+            Assert.Empty(Directory.GetFiles(Preferences.OutboxFolder));
+        }
+    }
+}
