@@ -5,6 +5,7 @@ namespace DocuSign.BraroRia.Controls
     using System.Drawing;
     using System.Windows.Forms;
     using DocuSign.BraroRia.Common;
+    using DocuSignApi = DocuSign.BraroRia.Common.DocuSignApi;
 
     /// <summary>
     /// One page of a document in a PagesView: the page, its tabs and its match boxes.

@@ -1676,10 +1676,10 @@ namespace DocuSign.BraroRia.Controls
                 });
                 using (MemoryStream stream = new MemoryStream(document.PdfBytes))
                 {
-                    TallComponents.PDF.Rasterizer.Document pdf = new TallComponents.PDF.Rasterizer.Document(stream);
+                    TallComponents.PDF.Rasterizer.Document rotated = new TallComponents.PDF.Rasterizer.Document(stream);
                     foreach (Tab tab in this.GetAllTabs().FindAll(delegate(Tab t) { return t.Document == document; }))
                     {
-                        Tab.RotateTab(tab, pdf.Pages[tab.PageNumber - 1], 90);
+                        Tab.RotateTab(tab, rotated.Pages[tab.PageNumber - 1], 90);
                     }
                 }
             }
