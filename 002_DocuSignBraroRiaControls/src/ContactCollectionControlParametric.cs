@@ -3,7 +3,6 @@ namespace DocuSign.BraroRia.Controls
 	using System;
 	using System.Drawing.Drawing2D;
 	using System.Windows.Forms;
-	using DocuSign.eSign;
 
 	/// <summary>
 	/// Same shape as EventHandler, so handlers written for EventHandler fit.
