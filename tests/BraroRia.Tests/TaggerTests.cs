@@ -13,7 +13,6 @@ using PdfSharp.Fonts;
 using PdfSharp.Pdf;
 using Xunit;
 using Envelope = DocuSign.BraroRia.Common.Envelope;
-using Resources = DocuSign.BraroRia.Common.Properties.Resources;
 using Tab = DocuSign.BraroRia.Common.Tab;
 
 namespace BraroRia.Tests
@@ -162,7 +161,8 @@ namespace BraroRia.Tests
             });
             Assert.False(tagger.Send());
 
-            Assert.Contains(Resources.ValidationMessage_NoRecipients, shown);
+            string noRecipients = new System.Resources.ResourceManager("DocuSign.BraroRia.Common.Properties.Resources", typeof(Envelope).Assembly).GetString("ValidationMessage_NoRecipients");
+            Assert.Contains(noRecipients, shown);
             Assert.Empty(Directory.GetFiles(Preferences.OutboxFolder));
         }
     }
