@@ -239,7 +239,7 @@ namespace DocuSign.BraroRia.Controls
                     }
                 }
             }
-            this.AutoScrollMinSize = new Size(width, y);
+            this.AutoScrollMinSize = new Size(width > this.ClientSize.Width ? width : 0, y);
             this.InvalidatePages();
             this.Invalidate();
         }
