@@ -60,7 +60,7 @@ namespace DocuSign.BraroRia.Controls
             set
             {
                 m_cursorMode = value;
-                this.Cursor = value == CursorModes.Hand ? GrabCursor(false) : Cursors.Default;
+                this.Cursor = value == CursorModes.Hand ? Cursors.Hand : Cursors.Default;
             }
         }
 
@@ -306,29 +306,13 @@ namespace DocuSign.BraroRia.Controls
         }
 
         /// <summary>
-        /// The grab cursors of the hand mode.
-        /// </summary>
-        internal static Cursor GrabCursor(bool grabbing)
-        {
-            try
-            {
-                Bitmap bitmap = grabbing ? Properties.Resources.IMG_Grabbing : Properties.Resources.IMG_Grab;
-                return new Cursor(bitmap.GetHicon());
-            }
-            catch (Exception)
-            {
-                return Cursors.Hand;
-            }
-        }
-
-        /// <summary>
         /// In hand mode a drag anywhere on the pages scrolls the view.
         /// </summary>
         internal void StartGrab(Point screenPoint)
         {
             m_grabbing = true;
             m_grabPoint = screenPoint;
-            this.Cursor = GrabCursor(true);
+            this.Cursor = Cursors.SizeAll;
         }
 
         internal void Grab(Point screenPoint)

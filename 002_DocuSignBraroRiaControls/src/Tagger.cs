@@ -1257,9 +1257,10 @@ namespace DocuSign.BraroRia.Controls
             {
                 PdfSharp.Pdf.PdfDocument pdf = PdfSharp.Pdf.IO.PdfReader.Open(input, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Modify);
                 change(pdf);
+                int pages = pdf.PageCount;
                 pdf.Save(output, false);
                 document.PdfBytes = output.ToArray();
-                document.Pages = pdf.PageCount;
+                document.Pages = pages;
             }
         }
 
