@@ -7,6 +7,8 @@ using DocuSign.BraroRia.Common;
 using DocuSign.BraroRia.Common.DocuSignApi;
 using Tab = DocuSign.BraroRia.Common.Tab;
 using Recipient = DocuSign.BraroRia.Common.Recipient;
+using Document = DocuSign.BraroRia.Common.Document;
+using Envelope = DocuSign.BraroRia.Common.Envelope;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using DocuSign.BraroRia.Controls.Properties;
 
