@@ -28,7 +28,7 @@ namespace DocuSign.BraroRia.Controls
 
     /// <summary>
     /// Hands the command line of a second start to the running instance through a named pipe of
-    /// the user's, and raises CommandLinePassed there (on the pipe's thread). The window that holds
+    /// the user's display, and raises CommandLinePassed there (on the pipe's thread). The window that holds
     /// the priority gets the files.
     /// </summary>
     public class CommandLineBroadcast
@@ -37,7 +37,8 @@ namespace DocuSign.BraroRia.Controls
         public const string PdfTidyUpName = ".tmp";
 
         private static readonly CommandLineBroadcast s_instance = new CommandLineBroadcast();
-        private readonly string m_pipeName = "BraroRia.CommandLine." + Environment.UserName;
+        // One running instance per user and display (DISPLAY is unset on Windows).
+        private readonly string m_pipeName = "BraroRia.CommandLine." + Environment.UserName + Environment.GetEnvironmentVariable("DISPLAY");
         private object m_priorityOwner;
         private Thread m_listener;
 
