@@ -12,8 +12,7 @@ namespace DocuSign.BraroRia.Controls
         public DuplicateNameDialog(string name, bool isTab)
             : base(isTab ? Resources.DuplicateNameDialog_TitleTab : Application.ProductName, 340, 160)
         {
-            AddLabel(name);
-            AddLabel(isTab ? Resources.DuplicateNameDialog_TabMessage : Resources.DuplicateNameDialog_Message);
+            AddLabel(isTab ? string.Format(Resources.DuplicateNameDialog_TabMessage, name) : name + ": " + Resources.DuplicateNameDialog_Message);
             // The texts mark their access key with '_'.
             OkButton.Text = Resources.DuplicateNameDialog_Overwrite.Replace('_', '&');
             CloseButton.Text = Resources.DuplicateNameDialog_Skip.Replace('_', '&');

@@ -40,7 +40,7 @@ namespace DocuSign.BraroRia.Controls
 
         private MoveFolderDialog(TreeView treeView, TreeNode root, DialogModes mode)
             : base(mode == DialogModes.Move ? Resources.NavTreeContextMenuMoveFolder :
-                   mode == DialogModes.Copy ? Resources.NavTreeContextMenuCopyFolder : Application.ProductName, 320, 360)
+                   mode == DialogModes.Copy ? Resources.NavTreeContextMenuCopyFolder : Application.ProductName, 320, 330)
         {
             m_mode = mode;
             m_tree.ImageList = treeView.ImageList;
