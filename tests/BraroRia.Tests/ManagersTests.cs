@@ -25,6 +25,7 @@ namespace BraroRia.Tests
             Preferences.DeletedItemsFolder = Path.Combine(m_root, "Deleted Items");
             Directory.CreateDirectory(Preferences.DraftsFolder);
             Directory.CreateDirectory(Preferences.OutboxFolder);
+            Directory.CreateDirectory(Preferences.DeletedItemsFolder);
         }
 
         public void Dispose()
