@@ -25,6 +25,7 @@ namespace DocuSign.BraroRia.Common
         private bool m_loading;
 
         public static AutoResetEvent SendingEvent = new AutoResetEvent(false);
+        public const string EnvelopeDsxExtension = ".dsx", TemplateDpdExtension = ".dpd", TemplateDtoExtension = ".dto", ContactVcfExtension = ".vcf", TabDctExtension = ".dct";
         #region Properties
         public bool Dirty { get { return m_dirty; } }
         protected bool IsDirty { get { return m_dirty; } set { m_dirty = value; } }

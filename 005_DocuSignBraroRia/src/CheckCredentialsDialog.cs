@@ -3,9 +3,12 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Net;
 using DocuSign.BraroRia.Common;
+using DocuSignCredentialApi = DocuSign.BraroRia.Common.DocuSignCredentialApi;
 
 namespace DocuSign.BraroRia
 {
+    public delegate void AccountLookedUpEventHandler(object sender, EventArgs e);
+
     /// <summary>
     /// Class CheckCredentialsDialog.
     /// </summary>
@@ -517,7 +520,7 @@ namespace DocuSign.BraroRia
 
                         // The out argument overwrites m_errorMessage. The NoPermissions state
                         // shows that text, and every other result goes on to Pass.
-                        if (AccountSettings.AccountCheckResult.BadApiPermission == AccountSettings.CheckAccountAndUpdateLocalSettings(m_senderEmail, m_userId, m_password, m_accountId, out m_errorMessage))
+                        if (AccountSettings.AccountCheckResult.Invalid == AccountSettings.CheckAccountAndUpdateLocalSettings(m_senderEmail, m_userId, m_password, m_accountId, out m_errorMessage))
                         {
                             worker.ReportProgress(99, UserState.NoPermissions);
                             return;

@@ -92,7 +92,7 @@ namespace DocuSign.BraroRia
          // Launch the auto updater 
          App.RunUpdater();
 
-         m_splash.Message = Resources.RunningUpdater;
+         m_splash.Message = Resources.StartingSpooler;
          Application.DoEvents();
          App.StartTheSpooler();
 
@@ -519,10 +519,10 @@ namespace DocuSign.BraroRia
             m_outBoxTreeNode = TreeUI.LoadNavTreeNodes(m_envelopesTreeNode.Nodes, NavigationTag.WorkspaceType.Envelope, Resources.NavTreeOutbox, Preferences.OutboxFolder, false, ImageListImages.Outbox, false);
             m_invalidItemsTreeNode = TreeUI.LoadNavTreeNodes(m_envelopesTreeNode.Nodes, NavigationTag.WorkspaceType.Envelope, Resources.NavTreeInvalidItems, Preferences.InvalidItemsFolder, false, ImageListImages.Invalid, true);
             m_sentItemsTreeNode = TreeUI.LoadNavTreeNodes(m_envelopesTreeNode.Nodes, NavigationTag.WorkspaceType.Envelope, Resources.NavTreeSentItems, Preferences.SentItemsFolder, true, ImageListImages.SentItems, true);
-            m_templatesTreeNode = TreeUI.LoadNavTreeNodes(tvNav.Nodes, NavigationTag.WorkspaceType.Template, Resources.NavTreeTemplates, Preferences.TemplatesFolder, true, ImageListImages.Templates, true);
+            m_templatesTreeNode = TreeUI.LoadNavTreeNodes(tvNav.Nodes, NavigationTag.WorkspaceType.Template, Resources.NavTreeTemplates, Preferences.TemplatesFolder, true, ImageListImages.PreTaggedDocument, true);
             // The server-side templates node is always created, even when it is removed just
             // below. That keeps a reference that showHideWebTemplatesTreeNode can add back later.
-            m_templatesServerSideTreeNode = TreeUI.LoadNavTreeNodes(m_templatesTreeNode.Nodes, NavigationTag.WorkspaceType.Template, Resources.NavTreeTemplatesServerSide, Preferences.TemporaryWebTemplatesFolder, false, ImageListImages.TemplatesServerSide, true);
+            m_templatesServerSideTreeNode = TreeUI.LoadNavTreeNodes(m_templatesTreeNode.Nodes, NavigationTag.WorkspaceType.Template, Resources.NavTreeTemplatesServerSide, Preferences.TemporaryWebTemplatesFolder, false, ImageListImages.PreTaggedDocumentServerSide, true);
             if (Preferences.ServerSideTemplatesPermission == ServerSideTemplatesPermissionType.WillNotStore)
             {
                //if the user set the field permission to the "willnotstore" remove the sidenote
@@ -534,7 +534,7 @@ namespace DocuSign.BraroRia
             // Server-side contacts have no local folder, so the node gets an empty directory.
             m_contactsServerSideTreeNode = TreeUI.LoadNavTreeNodes(m_contactsTreeNode.Nodes, NavigationTag.WorkspaceType.Contact, Resources.NavTreeContactsServerSide, "", false, ImageListImages.ContactServerSide, false);
 
-            m_deletedItemsTreeNode = TreeUI.LoadNavTreeNodes(tvNav.Nodes, NavigationTag.WorkspaceType.DeletedItems, Resources.NavTreeDeletedItems, Preferences.DeletedItemsFolder, false, ImageListImages.TrashCan, false);
+            m_deletedItemsTreeNode = TreeUI.LoadNavTreeNodes(tvNav.Nodes, NavigationTag.WorkspaceType.DocuSignFile, Resources.NavTreeDeletedItems, Preferences.DeletedItemsFolder, false, ImageListImages.Trash, false);
 
             tvNav.ExpandAll();
             tvNav.EndUpdate();
@@ -658,7 +658,7 @@ namespace DocuSign.BraroRia
                      SetMenuState();
                      customTabManager1.LoadData(nt.directory);
                   }
-                  else if (nt.workspace == NavigationTag.WorkspaceType.DeletedItems)
+                  else if (nt.workspace == NavigationTag.WorkspaceType.DocuSignFile)
                   {
                      foreach (Control control in m_managerControls)
                      {
@@ -834,7 +834,7 @@ namespace DocuSign.BraroRia
                   toolStripItem.Visible = true;
                }
                // Empty Deleted Items appears only for the node that shows the trash can icon.
-               bool allowEmptyRecycleBin = (m_contextMenuTreeNode.ImageIndex == (int)ImageListImages.TrashCan);
+               bool allowEmptyRecycleBin = (m_contextMenuTreeNode.ImageIndex == (int)ImageListImages.Trash);
                tscmiEmptyDeletedItems.Visible = allowEmptyRecycleBin;
 
                // Determine whether to display the new folder option
@@ -1695,7 +1695,7 @@ namespace DocuSign.BraroRia
             case NavigationTag.WorkspaceType.Template:
                workspaceControl = templateManager1;
                break;
-            case NavigationTag.WorkspaceType.DeletedItems:
+            case NavigationTag.WorkspaceType.DocuSignFile:
                workspaceControl = deletedItemsManager;
                break;
             case NavigationTag.WorkspaceType.Console:
@@ -1861,12 +1861,12 @@ namespace DocuSign.BraroRia
                // missing, fail the GUID check, or were marked invalid.
                if (!GetCredentials(out apiAccountId, out apiUserId) || !Preferences.ApiCredentialsValid)
                {
-                  bw.ReportProgress(0, new Envelope.WebCallStatus(Envelope.WebCallStatusEnum.NoCredentials));
+                  bw.ReportProgress(0, new Envelope.WebCallStatus(Envelope.WebCallStatusEnum.NoApiCredentials));
                }
                else
                {
 
-                  Envelope.WebCallStatus envelopeStatus = new Envelope.WebCallStatus(Envelope.WebCallStatusEnum.Sending);
+                  Envelope.WebCallStatus envelopeStatus = new Envelope.WebCallStatus(Envelope.WebCallStatusEnum.NotPerformed);
                   bw.ReportProgress(0, envelopeStatus);
 
                   // Give enough time to the file system to finish whatever it needs to do
@@ -1927,7 +1927,7 @@ namespace DocuSign.BraroRia
                   }
                   else
                   {
-                     envelopeStatus = new Envelope.WebCallStatus(Envelope.WebCallStatusEnum.NoEnvelopes);
+                     envelopeStatus = new Envelope.WebCallStatus(Envelope.WebCallStatusEnum.OutboxEmpty);
                   }
                   bw.ReportProgress(0, envelopeStatus);
                }
@@ -1969,30 +1969,30 @@ namespace DocuSign.BraroRia
          Envelope.WebCallStatus envelopeStatus = (Envelope.WebCallStatus)e.UserState;
          switch (envelopeStatus.Status)
          {
-            case Envelope.WebCallStatusEnum.NoCredentials:
+            case Envelope.WebCallStatusEnum.NoApiCredentials:
                sendingStatusLabel.Text = Resources.SendingStatus_NoCredentials;
                sendingStatusImage.Image = Resources.IMG_SendError;
                break;
-            case Envelope.WebCallStatusEnum.GenericException:
+            case Envelope.WebCallStatusEnum.BadApiCredentials:
                sendingStatusLabel.Text = Resources.SendingStatus_Exception;
                sendingStatusImage.Image = Resources.IMG_SendError;
                Tagger.SetCredentialsError(sendingStatusLabel.Text);
                break;
-            case Envelope.WebCallStatusEnum.InvalidEnvelope:
+            case Envelope.WebCallStatusEnum.MalformedRequest:
                sendingStatusLabel.Text = Resources.SendingStatus_InvalidEnvelope;
                sendingStatusImage.Image = Resources.IMG_SendError;
                break;
-            case Envelope.WebCallStatusEnum.SuspendedAccount:
+            case Envelope.WebCallStatusEnum.Account_Has_Been_Suspended:
                sendingStatusLabel.Text = Resources.SendingStatus_SuspendedAccount;
                sendingStatusImage.Image = Resources.IMG_SendError;
                Tagger.SetCredentialsError(sendingStatusLabel.Text);
                break;
-            case Envelope.WebCallStatusEnum.AccountLackPricingPlan:
+            case Envelope.WebCallStatusEnum.Account_Lacks_Pricing_Plan:
                sendingStatusLabel.Text = Resources.SendingStatus_AccountLackPricingPlan;
                sendingStatusImage.Image = Resources.IMG_SendError;
                Tagger.SetCredentialsError(sendingStatusLabel.Text);
                break;
-            case Envelope.WebCallStatusEnum.OK:
+            case Envelope.WebCallStatusEnum.Ok:
                Tagger.UnsetCredentialsError();
                sendingStatusLabel.Text = Resources.SendingStatus_OK;
                sendingStatusImage.Image = null;
@@ -2005,7 +2005,7 @@ namespace DocuSign.BraroRia
                sendingStatusLabel.Text = Resources.SendingStatus_Offline;
                sendingStatusImage.Image = Resources.IMG_SendWarning;
                break;
-            case Envelope.WebCallStatusEnum.Sending:
+            case Envelope.WebCallStatusEnum.NotPerformed:
                sendingStatusImage.Image = Resources.IMG_SendReceive;
                sendingStatusLabel.Text = Resources.SendingStatus_Sending;
                break;
@@ -2013,7 +2013,7 @@ namespace DocuSign.BraroRia
                sendingStatusLabel.Text = Resources.SendingStatus_BadTabLabel;
                sendingStatusImage.Image = Resources.IMG_SendError;
                break;
-            case Envelope.WebCallStatusEnum.NoEnvelopes:
+            case Envelope.WebCallStatusEnum.OutboxEmpty:
                sendingStatusLabel.Text = string.Empty;
                sendingStatusImage.Image = null;
                break;
@@ -2304,18 +2304,18 @@ namespace DocuSign.BraroRia
          bw.ReportProgress(1, Resources.BraroRia_AccountCheck);
          string message;
          AccountSettings.AccountCheckResult result = AccountSettings.CheckAccountAndUpdateLocalSettings(Preferences.UserEmail, Preferences.ApiUserId, Preferences.ApiPassword, Preferences.ApiAccountId, out message);
-         if (result == AccountSettings.AccountCheckResult.OK)
+         if (result == AccountSettings.AccountCheckResult.Valid)
          {
             Tagger.UnsetCredentialsError();
          }
-         else if (result == AccountSettings.AccountCheckResult.Unsuccessful)
+         else if (result == AccountSettings.AccountCheckResult.Invalid)
          {
             // Marking credentials invalid also ends the sending loop at its next condition check.
             Preferences.ApiCredentialsValid = false;
          }
          bw.ReportProgress(100, message);
          //Sync templates
-         if (result == AccountSettings.AccountCheckResult.OK &&
+         if (result == AccountSettings.AccountCheckResult.Valid &&
              AutoWebProxy.IsNetConnectOnline && !string.IsNullOrEmpty(Preferences.ApiPassword) && Preferences.ApiCredentialsValid)
          {
             syncWebTemplates();
