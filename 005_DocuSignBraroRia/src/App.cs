@@ -26,11 +26,10 @@ namespace DocuSign.BraroRia
       public static void Main(string[] args)
       {
          Application.EnableVisualStyles();
-         Application.SetCompatibleTextRenderingDefault(false);
          HookExceptionPolicy();
 
          // A second start hands its files to the running instance and ends.
-         if (CommandLineBroadcast.PassToRunningInstance(args))
+         if (CommandLineBroadcast.Instance.PassToRunningInstance(args))
             return;
 
          Application.Run(new DocuSignPro(args));
@@ -41,7 +40,6 @@ namespace DocuSign.BraroRia
       /// </summary>
       internal static void HookExceptionPolicy()
       {
-         Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
          Application.ThreadException += delegate(object sender, ThreadExceptionEventArgs e) { HandleUnhandled(e.Exception); };
          AppDomain.CurrentDomain.UnhandledException += delegate(object sender, UnhandledExceptionEventArgs e) { HandleUnhandled(e.ExceptionObject as Exception); };
       }

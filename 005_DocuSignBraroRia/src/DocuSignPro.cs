@@ -519,10 +519,10 @@ namespace DocuSign.BraroRia
             m_outBoxTreeNode = TreeUI.LoadNavTreeNodes(m_envelopesTreeNode.Nodes, NavigationTag.WorkspaceType.Envelope, Resources.NavTreeOutbox, Preferences.OutboxFolder, false, ImageListImages.Outbox, false);
             m_invalidItemsTreeNode = TreeUI.LoadNavTreeNodes(m_envelopesTreeNode.Nodes, NavigationTag.WorkspaceType.Envelope, Resources.NavTreeInvalidItems, Preferences.InvalidItemsFolder, false, ImageListImages.Invalid, true);
             m_sentItemsTreeNode = TreeUI.LoadNavTreeNodes(m_envelopesTreeNode.Nodes, NavigationTag.WorkspaceType.Envelope, Resources.NavTreeSentItems, Preferences.SentItemsFolder, true, ImageListImages.SentItems, true);
-            m_templatesTreeNode = TreeUI.LoadNavTreeNodes(tvNav.Nodes, NavigationTag.WorkspaceType.Template, Resources.NavTreeTemplates, Preferences.TemplatesFolder, true, ImageListImages.PreTaggedDocument, true);
+            m_templatesTreeNode = TreeUI.LoadNavTreeNodes(tvNav.Nodes, NavigationTag.WorkspaceType.Template, Resources.NavTreeTemplates, Preferences.TemplatesFolder, true, ImageListImages.Templates, true);
             // The server-side templates node is always created, even when it is removed just
             // below. That keeps a reference that showHideWebTemplatesTreeNode can add back later.
-            m_templatesServerSideTreeNode = TreeUI.LoadNavTreeNodes(m_templatesTreeNode.Nodes, NavigationTag.WorkspaceType.Template, Resources.NavTreeTemplatesServerSide, Preferences.TemporaryWebTemplatesFolder, false, ImageListImages.PreTaggedDocumentServerSide, true);
+            m_templatesServerSideTreeNode = TreeUI.LoadNavTreeNodes(m_templatesTreeNode.Nodes, NavigationTag.WorkspaceType.Template, Resources.NavTreeTemplatesServerSide, Preferences.TemporaryWebTemplatesFolder, false, ImageListImages.TemplatesServerSide, true);
             if (Preferences.ServerSideTemplatesPermission == ServerSideTemplatesPermissionType.WillNotStore)
             {
                //if the user set the field permission to the "willnotstore" remove the sidenote
@@ -534,7 +534,7 @@ namespace DocuSign.BraroRia
             // Server-side contacts have no local folder, so the node gets an empty directory.
             m_contactsServerSideTreeNode = TreeUI.LoadNavTreeNodes(m_contactsTreeNode.Nodes, NavigationTag.WorkspaceType.Contact, Resources.NavTreeContactsServerSide, "", false, ImageListImages.ContactServerSide, false);
 
-            m_deletedItemsTreeNode = TreeUI.LoadNavTreeNodes(tvNav.Nodes, NavigationTag.WorkspaceType.DocuSignFile, Resources.NavTreeDeletedItems, Preferences.DeletedItemsFolder, false, ImageListImages.Trash, false);
+            m_deletedItemsTreeNode = TreeUI.LoadNavTreeNodes(tvNav.Nodes, NavigationTag.WorkspaceType.DeletedItems, Resources.NavTreeDeletedItems, Preferences.DeletedItemsFolder, false, ImageListImages.TrashCan, false);
 
             tvNav.ExpandAll();
             tvNav.EndUpdate();
@@ -658,7 +658,7 @@ namespace DocuSign.BraroRia
                      SetMenuState();
                      customTabManager1.LoadData(nt.directory);
                   }
-                  else if (nt.workspace == NavigationTag.WorkspaceType.DocuSignFile)
+                  else if (nt.workspace == NavigationTag.WorkspaceType.DeletedItems)
                   {
                      foreach (Control control in m_managerControls)
                      {
@@ -834,7 +834,7 @@ namespace DocuSign.BraroRia
                   toolStripItem.Visible = true;
                }
                // Empty Deleted Items appears only for the node that shows the trash can icon.
-               bool allowEmptyRecycleBin = (m_contextMenuTreeNode.ImageIndex == (int)ImageListImages.Trash);
+               bool allowEmptyRecycleBin = (m_contextMenuTreeNode.ImageIndex == (int)ImageListImages.TrashCan);
                tscmiEmptyDeletedItems.Visible = allowEmptyRecycleBin;
 
                // Determine whether to display the new folder option
@@ -1695,7 +1695,7 @@ namespace DocuSign.BraroRia
             case NavigationTag.WorkspaceType.Template:
                workspaceControl = templateManager1;
                break;
-            case NavigationTag.WorkspaceType.DocuSignFile:
+            case NavigationTag.WorkspaceType.DeletedItems:
                workspaceControl = deletedItemsManager;
                break;
             case NavigationTag.WorkspaceType.Console:
