@@ -72,7 +72,6 @@ namespace DocuSign.BraroRia
          AddRow(m_serverPage, 0, "Server location set", null).Visible = false;
          m_serverSet.SetBounds(125, 10, 325, 22);
          m_serverSet.Items.AddRange(new List<string>(m_sets.Keys).ToArray());
-         m_serverSet.Text = Preferences.DefaultServerLocationsSetName;
          m_serverPage.Controls.Add(m_serverSet);
          m_apiUrl = AddRow(m_serverPage, 1, "API host", Preferences.ApiHost);
          m_salesforceUrl = AddRow(m_serverPage, 2, "Salesforce URL", Preferences.SalesforceApiHost);
@@ -88,6 +87,7 @@ namespace DocuSign.BraroRia
             }
             m_apiUrl.ReadOnly = m_salesforceUrl.ReadOnly = m_serverSet.Text.Trim() == ServerLocationsSet.DEFAULT_SERVER_LOCATION_SET;
          };
+         m_serverSet.Text = Preferences.DefaultServerLocationsSetName;
          AddRow(m_serverPage, 3, "Proxy", null).Visible = false;
          m_proxyType.DropDownStyle = ComboBoxStyle.DropDownList;
          m_proxyType.SetBounds(125, 100, 325, 22);
