@@ -25,7 +25,7 @@ namespace DocuSign.BraroRia
          logo.SetBounds(10, 10, 360, 50);
 
          Label info = new Label();
-         info.Text = string.Format("{0}\r\nVersion {1}\r\n{2}\r\n\r\n{3}", Resources.AppName, Application.ProductVersion, Resources.CompanyName, Resources.PDFTronCopyrightMessage);
+         info.Text = string.Format("{0}\r\nVersion {1}\r\n{2}\r\n\r\n{3}", Resources.AppName, typeof(AboutDialog).Assembly.GetName().Version, Resources.CompanyName, Resources.PDFTronCopyrightMessage);
          info.SetBounds(10, 65, 360, 80);
 
          LinkLabel support = new LinkLabel();
