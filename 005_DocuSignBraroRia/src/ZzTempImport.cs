@@ -1,0 +1,1 @@
+namespace DocuSign.BraroRia.Controls { public class ImportOutlookContactsDialog : System.Windows.Forms.Form { } }
