@@ -1,1 +1,0 @@
-namespace DocuSign.BraroRia.Controls { public class ImportOutlookContactsDialog : System.Windows.Forms.Form { } }
