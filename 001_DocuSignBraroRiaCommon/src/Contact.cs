@@ -496,9 +496,9 @@ namespace DocuSign.BraroRia.Common
 
                 // Rename, if necessary
                 string newName = FileHandlers.GetSuggestedFileNameNoExtension(GenerateUserName()) + ".vcf";
-                newName = GetNextAvailableFileName(newName, Directory);
                 if (rename && newName != FileName)
                 {
+                    newName = GetNextAvailableFileName(newName, Directory);
                     File.Move(Path.Combine(Directory, FileName), Path.Combine(Directory, newName));
                     FileName = newName;
                 }

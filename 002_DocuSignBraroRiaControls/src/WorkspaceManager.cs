@@ -64,6 +64,7 @@ namespace DocuSign.BraroRia.Controls
       txtPreview.Dock = DockStyle.Bottom;
       txtPreview.Multiline = true;
       txtPreview.ReadOnly = true;
+      txtPreview.BackColor = System.Drawing.SystemColors.Window;
       txtPreview.ScrollBars = ScrollBars.Vertical;
       txtPreview.Height = 120;
 
