@@ -3080,8 +3080,8 @@ namespace DocuSign.BraroRia.Common
             envelope.CustomFields[customFieldCount] = new CustomField();
             envelope.CustomFields[customFieldCount].Name = "SendingAppVersion";
             // The file version comes from the running process's main module. It is sent on every
-            // envelope whatever the user sets.
-            envelope.CustomFields[customFieldCount].Value = "Version=" + Process.GetCurrentProcess().MainModule.FileVersionInfo.FileVersion.ToString() + ";AppExe=" + Process.GetCurrentProcess().MainModule.ModuleName;
+            // envelope whatever the user sets. Under Mono the main module has no file version (null), sent as empty.
+            envelope.CustomFields[customFieldCount].Value = "Version=" + Process.GetCurrentProcess().MainModule.FileVersionInfo.FileVersion + ";AppExe=" + Process.GetCurrentProcess().MainModule.ModuleName;
             
             // Hide it from recipient, hide it from sender.
             envelope.CustomFields[customFieldCount].Required = false.ToString();

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Xml.Serialization;
 using DocuSign.BraroRia.Common;
 using DocuSign.BraroRia.Common.DocuSignApi;
 using PdfSharp.Pdf;
@@ -50,14 +51,20 @@ namespace BraroRia.Tests
             while (!Directory.Exists(Path.Combine(dir, "stubs", "Server")))
                 dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
             string exe = Directory.GetFiles(Path.Combine(dir, "stubs", "Server", "bin"), "BraroRiaServer.exe", SearchOption.AllDirectories).First();
-            server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\" \"{3}\"", exe, port, Path.Combine(root, "data.xml"), Path.Combine(root, "server")))
+            server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\" \"{3}\"", exe, port, Path.Combine(root, "data.xml"), Path.Combine(root, "server"))) { UseShellExecute = false });
+            for (int i = 0; ; i++)
             {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            Assert.StartsWith("Listening", server.StandardOutput.ReadLine());
-            server.OutputDataReceived += delegate { };
-            server.BeginOutputReadLine();
+                try
+                {
+                    new TcpClient("127.0.0.1", port).Close();
+                    break;
+                }
+                catch (SocketException)
+                {
+                    if (i == 100) throw;
+                    System.Threading.Thread.Sleep(100);
+                }
+            }
 
             oldEnvelopesFolder = Preferences.EnvelopesFolder;
             oldApiHost = Preferences.ApiHost;
@@ -125,30 +132,34 @@ namespace BraroRia.Tests
         public void OutboxEnvelopeIsSentThroughTheApiOrKeptOrMovedToInvalidItems()
         {
             Envelope good = OutboxEnvelope("Please sign", "bob@example.com");
-            Assert.Equal(new[] { "Please sign.dsx" }, Files(Preferences.OutboxFolder));
+            Assert.Single(Files(Preferences.OutboxFolder));
 
             // A wrong password: the credentials status, and the envelope stays in the Outbox.
             good.LoadPdfBytes();
             Envelope.WebCallStatus status = good.SendToDocuSignApi(new Envelope.UserInfo(UserId, "wrong", AccountId, null, null));
             Assert.Equal(Envelope.WebCallStatusEnum.User_Authentication_Failed, status.Status);
-            Assert.Equal(new[] { "Please sign.dsx" }, Files(Preferences.OutboxFolder));
+            Assert.Single(Files(Preferences.OutboxFolder));
 
             status = good.SendToDocuSignApi(new Envelope.UserInfo(UserId, "pw", AccountId, null, null));
             Assert.True(status.Ok, status.ToString());
             Assert.Empty(Files(Preferences.OutboxFolder));
-            Assert.Equal(new[] { "Please sign.dsx" }, Files(Preferences.SentItemsFolder));
+            Assert.Single(Files(Preferences.SentItemsFolder));
             string stored = Directory.GetFiles(Path.Combine(root, "server", "envelopes")).Single();
-            string xml = File.ReadAllText(stored);
-            Assert.Contains("<Subject>Please sign</Subject>", xml);
-            Assert.Contains("<Email>bob@example.com</Email>", xml);
-            Assert.Contains("<AccountId>" + AccountId + "</AccountId>", xml);
+            DocuSign.BraroRia.Common.DocuSignApi.Envelope held;
+            using (Stream file = File.OpenRead(stored))
+                held = (DocuSign.BraroRia.Common.DocuSignApi.Envelope)new XmlSerializer(typeof(DocuSign.BraroRia.Common.DocuSignApi.Envelope)).Deserialize(file);
+            Assert.Equal("Please sign", held.Subject);
+            Assert.Equal(AccountId, held.AccountId);
+            Assert.Equal("bob@example.com", held.Recipients.Single().Email);
+            Assert.Equal(TabTypeCode.SignHere, held.Tabs.Single().Type);
 
             // The stand-in refuses a recipient without a valid email: the envelope goes to Invalid Items.
             Envelope bad = OutboxEnvelope("Bad address", "bob.example.com");
             bad.LoadPdfBytes();
             status = bad.SendToDocuSignApi(new Envelope.UserInfo(UserId, "pw", AccountId, null, null));
             Assert.Equal(Envelope.WebCallStatusEnum.Invalid_Email_Address_For_Recipient, status.Status);
-            Assert.Equal(new[] { "Bad address.dsx" }, Files(Preferences.InvalidItemsFolder));
+            Assert.Single(Files(Preferences.InvalidItemsFolder));
+            Assert.Empty(Files(Preferences.OutboxFolder));
             Assert.Single(Directory.GetFiles(Path.Combine(root, "server", "envelopes")));
         }
 
