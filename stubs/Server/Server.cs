@@ -157,6 +157,8 @@ namespace BraroRia.Server
                 WriteEnvelope(context, 500, w =>
                 {
                     w.WriteStartElement("soap", "Fault", SoapNs);
+                    if (fault != null && fault.Code.StartsWith("sf:"))
+                        w.WriteAttributeString("xmlns", "sf", null, "urn:fault.partner.soap.sforce.com");
                     w.WriteElementString("faultcode", fault != null ? fault.Code : "soap:Server");
                     w.WriteElementString("faultstring", ex.Message);
                     w.WriteElementString("detail", "");
