@@ -10,6 +10,7 @@ using Xunit;
 
 namespace BraroRia.Tests
 {
+    [Collection("Preferences")]
     public class ApiProxyTests
     {
         private const string Wsse = "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-secext-1.0.xsd";
