@@ -176,7 +176,6 @@ namespace BraroRia.Server
                     success = false;
                     continue;
                 }
-                item.AccountName = account.AccountName;
                 stored.Item = item;
             }
             data.Write(AddressBookPath(account), book);
