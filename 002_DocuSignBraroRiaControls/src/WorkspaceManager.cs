@@ -265,6 +265,7 @@ namespace DocuSign.BraroRia.Controls
         dgv.Rows.Add(RowValues(item));
       else
         row.SetValues(RowValues(item));
+      UpdatePreview();
       RaiseOnItemChangedEvent();
     }
 
