@@ -108,5 +108,44 @@ namespace BraroRia.Tests
             Assert.Empty(Directory.GetFiles(Preferences.DeletedItemsFolder));
             Assert.Equal(0, Grid(manager).Rows.Count);
         }
+
+        [Fact]
+        public void ServerContactsComeFromTheAddressBookAndAreDeletedThere()
+        {
+            string[] credentials = { Preferences.ApiUserId, Preferences.ApiPassword, Preferences.ApiAccountId };
+            // ServerTests starts the stand-in server with Ann's account and points the program at it.
+            using (new ServerTests())
+            {
+                try
+                {
+                    Preferences.ApiUserId = "0a1b2c3d-4e5f-4a6b-8c7d-8e9f0a1b2c3d";
+                    Preferences.ApiPassword = "pw";
+                    Preferences.ApiAccountId = "6f1c2d3e-4a5b-4c6d-8e7f-90a1b2c3d4e5";
+                    Contact carol = new Contact();
+                    carol.Name = "Carol Client";
+                    carol.Email = "carol@example.org";
+                    Assert.True(Contact.UpdateAddressBookItems(new[] { carol }));
+                    ContactManager manager = new ContactManager();
+
+                    manager.LoadData(string.Empty);
+
+                    DataGridViewRow row = Grid(manager).Rows.Cast<DataGridViewRow>().Single();
+                    Assert.Equal("carol@example.org", row.Cells["ColEmail"].Value);
+                    Assert.Equal("Carol", row.Cells["ColFirstName"].Value);
+                    SelectAll(manager);
+
+                    manager.Delete();
+
+                    Assert.Equal(0, Grid(manager).Rows.Count);
+                    Assert.Empty(Contact.GetServerContactsAsBraroRiaContacts());
+                }
+                finally
+                {
+                    Preferences.ApiUserId = credentials[0];
+                    Preferences.ApiPassword = credentials[1];
+                    Preferences.ApiAccountId = credentials[2];
+                }
+            }
+        }
     }
 }
