@@ -6,6 +6,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Diagnostics.CodeAnalysis;
 using System.Security.Permissions;
 using System.Diagnostics;
+using System.Reflection;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
 
@@ -216,8 +217,9 @@ namespace DocuSign.BraroRia.Common
             {
                 if (m_config.LastManifest == null) return false;
                 // FileVersion must parse as a Version of two to four numeric parts, otherwise the
-                // Version constructor throws.
-                string version = Process.GetCurrentProcess().MainModule.FileVersionInfo.FileVersion;
+                // Version constructor throws. It is the program's own file (under Mono the process's
+                // main module is the runtime).
+                string version = FileVersionInfo.GetVersionInfo(Assembly.GetEntryAssembly().Location).FileVersion;
                 Version local = new Version(version);
 
                 return (local.CompareTo(new Version(m_config.LastManifest.LatestVersion)) < 0);
@@ -233,7 +235,7 @@ namespace DocuSign.BraroRia.Common
             get
             {
                 if (m_config.LastManifest == null) return false;
-                string version = Process.GetCurrentProcess().MainModule.FileVersionInfo.FileVersion;
+                string version = FileVersionInfo.GetVersionInfo(Assembly.GetEntryAssembly().Location).FileVersion;
                 Version local = new Version(version);
 
                 return (local.CompareTo(new Version(m_config.LastManifest.MinimumVersion)) < 0);
@@ -262,7 +264,7 @@ namespace DocuSign.BraroRia.Common
             {
                 try
                 {
-                    string version = Process.GetCurrentProcess().MainModule.FileVersionInfo.FileVersion;
+                    string version = FileVersionInfo.GetVersionInfo(Assembly.GetEntryAssembly().Location).FileVersion;
                     string[] myParts = version.Split('.');
                     string[] nextParts = (AvailableUpgradeVersion).Split('.');
 
