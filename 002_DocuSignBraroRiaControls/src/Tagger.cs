@@ -320,6 +320,12 @@ namespace DocuSign.BraroRia.Controls
             m_envelope = envelope;
             m_template = null;
             m_envelope.LoadPdfBytes();
+            Tab.PlaceAllAnchoredTabs(m_envelope);
+            // Placing the anchored tabs of a file read from disk leaves it unchanged.
+            if (!string.IsNullOrEmpty(m_envelope.FileName))
+            {
+                m_envelope.ClearDirty();
+            }
             if (autoRecognize && Preferences.IntelligentDocumentRecognition && !m_readOnly)
             {
                 this.RecognizeDocuments(this.GetUnrecognizedDocuments());
@@ -332,6 +338,7 @@ namespace DocuSign.BraroRia.Controls
             m_template = template;
             m_envelope = null;
             m_template.LoadPdfBytes();
+            Tab.PlaceAllAnchoredTabs(m_template);
             this.LoadData();
         }
 
@@ -941,6 +948,10 @@ namespace DocuSign.BraroRia.Controls
                 }
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                 {
+                    if (tab.Anchored)
+                    {
+                        Tab.PlaceAnchoredTabs(tab);
+                    }
                     this.pagesViewMain.InvalidatePages();
                     this.pagesViewThumbnails.InvalidatePages();
                 }
@@ -1461,7 +1472,11 @@ namespace DocuSign.BraroRia.Controls
                 {
                     m_envelope.GoToOutbox();
                 }
+                // Placing the anchored tabs of a file read from disk leaves it unchanged.
+            if (!string.IsNullOrEmpty(m_envelope.FileName))
+            {
                 m_envelope.ClearDirty();
+            }
             }
             catch (Exception ex)
             {
