@@ -26,6 +26,8 @@ namespace DocuSign.BraroRia.Controls
         private readonly Label m_signerNameLabel;
         private readonly TextBox m_signerName;
         private readonly NumericUpDown m_routingOrder;
+        private readonly CheckBox m_bulk;
+        private string m_bulkFile;
 
         public RecipientDialog(Envelope envelope, Template template, Recipient recipient)
             : base(template != null ? Resources.EnvelopeRecipientDialog_TemplateTitle : Resources.RecipientDialog_IndividualRecipient, 320, 300)
@@ -65,6 +67,16 @@ namespace DocuSign.BraroRia.Controls
             m_routingOrder.Name = "nudRoutingOrder";
             m_routingOrder.Minimum = 1;
             m_routingOrder.Maximum = 32767;
+            if (envelope != null)
+            {
+                // A bulk recipient stands for the rows of a CSV file, one envelope each.
+                m_bulk = Add(new CheckBox());
+                m_bulk.Name = "chkBulk";
+                m_bulk.Text = Resources.RecipientDialog_BulkRecipient;
+                m_bulk.Checked = recipient != null && recipient.BulkRecipient;
+                m_bulkFile = envelope.BulkRecipientFilename;
+                m_bulk.CheckedChanged += delegate { UpdateLabels(); };
+            }
 
             Button lookup = new Button();
             lookup.Text = Resources.Select;
@@ -106,6 +118,11 @@ namespace DocuSign.BraroRia.Controls
             recipient.Email = m_email.Text;
             recipient.SignerName = RecipientType == DocuSignApi.RecipientTypeCode.InPersonSigner ? m_signerName.Text : string.Empty;
             recipient.RoutingOrder = (ushort)m_routingOrder.Value;
+            if (m_bulk != null)
+            {
+                recipient.BulkRecipient = m_bulk.Checked;
+                m_envelope.BulkRecipientFilename = m_bulk.Checked ? m_bulkFile : null;
+            }
             if (m_role != null)
             {
                 recipient.RoleName = m_role.Text.Trim();
@@ -127,6 +144,7 @@ namespace DocuSign.BraroRia.Controls
             m_nameLabel.Text = inPerson ? Resources.RecipientDialog_SigningHostName : Resources.RecipientDialog_Name;
             m_emailLabel.Text = inPerson ? Resources.RecipientDialog_SigningHostEmail : Resources.RecipientDialog_Email;
             m_signerNameLabel.Visible = m_signerName.Visible = inPerson;
+            m_name.Enabled = m_email.Enabled = m_bulk == null || !m_bulk.Checked;
         }
 
         private void lookup_Click(object sender, EventArgs e)
@@ -146,6 +164,26 @@ namespace DocuSign.BraroRia.Controls
         {
             string error = null;
             bool inPerson = RecipientType == DocuSignApi.RecipientTypeCode.InPersonSigner;
+            if (m_bulk != null && m_bulk.Checked)
+            {
+                if (m_recipient == null && m_envelope.ContainsBulkRecipient)
+                {
+                    ValidationErrorDialog.ShowValidationMessage(this, Resources.RecipientDialog_BulkRecipientExists);
+                    return;
+                }
+                using (OpenFileDialog dialog = new OpenFileDialog())
+                {
+                    dialog.Filter = "CSV (*.csv)|*.csv";
+                    dialog.FileName = m_bulkFile;
+                    if (dialog.ShowDialog(this) != DialogResult.OK)
+                    {
+                        return;
+                    }
+                    m_bulkFile = dialog.FileName;
+                }
+                DialogResult = DialogResult.OK;
+                return;
+            }
             if (m_role != null && m_role.Text.Trim().Length == 0)
             {
                 error = Resources.RecipientDialog_RoleRequired;
