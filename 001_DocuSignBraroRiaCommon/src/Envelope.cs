@@ -1141,9 +1141,10 @@ namespace DocuSign.BraroRia.Common
 
                     // The file name follows the current subject and is made unique in the folder.
                     // Example: a subject of "Lease" gives "Lease.dsx", or the next free name when
-                    // that one is taken.
+                    // that one is taken by another file.
                     FileName = FileHandlers.GetSuggestedFileNameNoExtension(this.Subject) + ".dsx";
-                    FileName = DocuSignFile.GetNextAvailableFileName(FileName, Directory);
+                    if (FileName != oldFilename)
+                        FileName = DocuSignFile.GetNextAvailableFileName(FileName, Directory);
 
                     string fullPath = Path.Combine(this.Directory, FileName);
 
