@@ -23,7 +23,7 @@ namespace BraroRia.Tests
     /// stand-in's API URL, made the default, and the API host set from it.
     /// </summary>
     [Collection("Preferences")]
-    public class ServerTests : IDisposable
+    public partial class ServerTests : IDisposable
     {
         const string AccountId = "6f1c2d3e-4a5b-4c6d-8e7f-90a1b2c3d4e5";
         const string UserId = "0a1b2c3d-4e5f-4a6b-8c7d-8e9f0a1b2c3d";
