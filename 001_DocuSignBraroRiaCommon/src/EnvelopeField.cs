@@ -104,7 +104,7 @@ namespace DocuSign.BraroRia.Common
     }
 
     /// <summary>
-    /// The envelope fields of a DocuSign file; fields are told apart by name (ignoring case).
+    /// The envelope fields of an envelope or template; fields are told apart by name (ignoring case).
     /// </summary>
     public class EnvelopeFieldsCollection : IEnumerable<EnvelopeField>
     {

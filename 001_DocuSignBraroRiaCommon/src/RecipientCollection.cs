@@ -60,7 +60,7 @@ namespace DocuSign.BraroRia.Common
     }
 
     /// <summary>
-    /// The recipients of a DocuSign file, in the order they were added.
+    /// The recipients of an envelope or template file, in the order they were added.
     /// Adding a recipient does not change its parent.
     /// </summary>
     public class RecipientCollection : IEnumerable<Recipient>
