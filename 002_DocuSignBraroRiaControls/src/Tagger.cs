@@ -137,6 +137,7 @@ namespace DocuSign.BraroRia.Controls
         private PageView m_contextPageView;
         private Point m_contextPoint;
         private string m_sendToolTip;
+        private string m_dragDropHint;
 
         /// <summary>
         /// Raised whenever the selection, the clipboard or the mode changes, so the editor can
@@ -158,6 +159,7 @@ namespace DocuSign.BraroRia.Controls
                 this.comboBoxVaulting.Items.Add(Envelope.GetVaultingOptionDescr(mode));
             }
             m_sendToolTip = this.tsBtnSend.ToolTipText;
+            m_dragDropHint = this.lblDragDropHint.Text;
             s_credentialsErrorChanged += new EventHandler(this.OnCredentialsErrorChanged);
             this.OnCredentialsErrorChanged(null, EventArgs.Empty);
             this.UpdateZoomControls();
@@ -2040,7 +2042,7 @@ namespace DocuSign.BraroRia.Controls
         /// </summary>
         private void tvTabs_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            this.lblDragDropHint.Text = e.Node.ToolTipText;
+            this.lblDragDropHint.Text = string.IsNullOrEmpty(e.Node.ToolTipText) ? m_dragDropHint : e.Node.ToolTipText;
             if (e.Action != TreeViewAction.Unknown && !m_readOnly)
             {
                 this.pagesViewMain.AddingTab = e.Node.Tag as Tab;
