@@ -1657,9 +1657,20 @@ namespace DocuSign.BraroRia.Controls
             }
         }
 
+        /// <summary>
+        /// The source of an envelope document's tabs is the templates laid over it; a template's
+        /// source is its PDF.
+        /// </summary>
         private void changeSourceToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            this.ChangeDocumentSource(m_contextPageView.Page.Document);
+            if (m_envelope != null)
+            {
+                this.ChangeOverlay(m_contextPageView.Page.Document);
+            }
+            else
+            {
+                this.ChangeDocumentSource(m_contextPageView.Page.Document);
+            }
         }
 
         /// <summary>
