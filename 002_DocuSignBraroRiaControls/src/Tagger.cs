@@ -150,7 +150,6 @@ namespace DocuSign.BraroRia.Controls
             this.InitializeComponent();
             this.pagesViewMain.ParentTagger = this;
             this.pagesViewThumbnails.ParentTagger = this;
-            this.pagesViewMain.ContextMenuStrip = null;
             this.pnlRecipients.AutoScroll = true;
             this.txtDescriptionML.Visible = false;
             this.HideGradientPanelButtons(this, EventArgs.Empty);
