@@ -177,8 +177,8 @@ namespace DocuSign.BraroRia.Controls
       finally
       {
         m_loading = false;
+        UpdatePreview();
       }
-      UpdatePreview();
       RaiseOnItemChangedEvent();
     }
 
