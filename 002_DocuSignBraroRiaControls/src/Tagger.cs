@@ -137,6 +137,7 @@ namespace DocuSign.BraroRia.Controls
         private PageView m_contextPageView;
         private Point m_contextPoint;
         private string m_sendToolTip;
+        private string m_dragDropHint;
 
         /// <summary>
         /// Raised whenever the selection, the clipboard or the mode changes, so the editor can
@@ -149,7 +150,6 @@ namespace DocuSign.BraroRia.Controls
             this.InitializeComponent();
             this.pagesViewMain.ParentTagger = this;
             this.pagesViewThumbnails.ParentTagger = this;
-            this.pagesViewMain.ContextMenuStrip = null;
             this.pnlRecipients.AutoScroll = true;
             this.txtDescriptionML.Visible = false;
             this.HideGradientPanelButtons(this, EventArgs.Empty);
@@ -158,6 +158,7 @@ namespace DocuSign.BraroRia.Controls
                 this.comboBoxVaulting.Items.Add(Envelope.GetVaultingOptionDescr(mode));
             }
             m_sendToolTip = this.tsBtnSend.ToolTipText;
+            m_dragDropHint = this.lblDragDropHint.Text;
             s_credentialsErrorChanged += new EventHandler(this.OnCredentialsErrorChanged);
             this.OnCredentialsErrorChanged(null, EventArgs.Empty);
             this.UpdateZoomControls();
@@ -1655,9 +1656,20 @@ namespace DocuSign.BraroRia.Controls
             }
         }
 
+        /// <summary>
+        /// The source of an envelope document's tabs is the templates laid over it; a template's
+        /// source is its PDF.
+        /// </summary>
         private void changeSourceToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            this.ChangeDocumentSource(m_contextPageView.Page.Document);
+            if (m_envelope != null)
+            {
+                this.ChangeOverlay(m_contextPageView.Page.Document);
+            }
+            else
+            {
+                this.ChangeDocumentSource(m_contextPageView.Page.Document);
+            }
         }
 
         /// <summary>
@@ -2040,7 +2052,7 @@ namespace DocuSign.BraroRia.Controls
         /// </summary>
         private void tvTabs_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            this.lblDragDropHint.Text = e.Node.ToolTipText;
+            this.lblDragDropHint.Text = string.IsNullOrEmpty(e.Node.ToolTipText) ? m_dragDropHint : e.Node.ToolTipText;
             if (e.Action != TreeViewAction.Unknown && !m_readOnly)
             {
                 this.pagesViewMain.AddingTab = e.Node.Tag as Tab;
