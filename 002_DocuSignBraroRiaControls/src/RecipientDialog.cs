@@ -166,7 +166,7 @@ namespace DocuSign.BraroRia.Controls
             bool inPerson = RecipientType == DocuSignApi.RecipientTypeCode.InPersonSigner;
             if (m_bulk != null && m_bulk.Checked)
             {
-                if (m_recipient == null && m_envelope.ContainsBulkRecipient)
+                if (m_envelope.ContainsBulkRecipient && (m_recipient == null || !m_recipient.BulkRecipient))
                 {
                     ValidationErrorDialog.ShowValidationMessage(this, Resources.RecipientDialog_BulkRecipientExists);
                     return;
