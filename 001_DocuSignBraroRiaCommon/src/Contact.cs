@@ -344,7 +344,7 @@ namespace DocuSign.BraroRia.Common
                         else if (propertyKey.StartsWith("X-ADDRESSBOOKID"))
                         {
                             AddressBookId = propertyValue;
-                            Verified = true;
+                            Verified |= propertyValue.Length > 0;
                         }
                         else if (propertyKey.StartsWith("X-ADDRESSBOOKSHARED"))
                         {
