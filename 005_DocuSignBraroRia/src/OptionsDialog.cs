@@ -27,6 +27,7 @@ namespace DocuSign.BraroRia
       private TextBox m_apiUrl, m_salesforceUrl;
       private ComboBox m_proxyType = new ComboBox();
       private CheckBox m_proxyDefaultCredentials = new CheckBox();
+      private CheckBox m_salesforceEnabled = new CheckBox();
       private TextBox m_email, m_password;
       private CheckBox m_remember = new CheckBox();
       private Dictionary<string, ServerLocationsSet> m_sets;
@@ -97,7 +98,10 @@ namespace DocuSign.BraroRia
          m_proxyDefaultCredentials.Text = "Send default credentials to the proxy";
          m_proxyDefaultCredentials.Checked = Preferences.WebProxySendDefaultCredentials;
          m_proxyDefaultCredentials.SetBounds(125, 130, 325, 22);
-         m_serverPage.Controls.AddRange(new Control[] { m_proxyType, m_proxyDefaultCredentials });
+         m_salesforceEnabled.Text = "Look up contacts in Salesforce";
+         m_salesforceEnabled.Checked = Preferences.SalesforceEnabled;
+         m_salesforceEnabled.SetBounds(125, 160, 325, 22);
+         m_serverPage.Controls.AddRange(new Control[] { m_proxyType, m_proxyDefaultCredentials, m_salesforceEnabled });
 
          // Credentials
          m_email = AddRow(m_accountPage, 0, "E-mail", Preferences.UserEmail);
@@ -230,6 +234,7 @@ namespace DocuSign.BraroRia
          Preferences.SalesforceApiHost = m_sets[name].SalesforceApiUrl;
          Preferences.WebProxySettingsType = (ProxySettingTypes)m_proxyType.SelectedItem;
          Preferences.WebProxySendDefaultCredentials = m_proxyDefaultCredentials.Checked;
+         Preferences.SalesforceEnabled = m_salesforceEnabled.Checked;
          return true;
       }
 
