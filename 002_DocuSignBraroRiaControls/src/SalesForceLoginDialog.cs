@@ -19,11 +19,12 @@ namespace DocuSign.BraroRia.Controls
         private readonly TextBox m_password;
 
         public SalesForceLoginDialog()
-            : base("Salesforce", 300, 130)
+            : base("Salesforce", 300, 150)
         {
             AddLabel(Properties.Resources.RecipientDialog_Email);
             m_userName = Add(new TextBox());
             m_userName.Text = Preferences.SalesforceUsername;
+            AddLabel("Password:");
             m_password = Add(new TextBox());
             m_password.UseSystemPasswordChar = true;
             m_password.Text = Preferences.SalesforcePassword;
