@@ -10,6 +10,7 @@ using Envelope = DocuSign.BraroRia.Common.Envelope;
 
 namespace BraroRia.Tests
 {
+    [Collection("Preferences")]
     public class AnchorTabTests
     {
         /// <summary>A one-page PDF (Letter) whose page shows the given text operators in Helvetica.</summary>
@@ -46,7 +47,11 @@ namespace BraroRia.Tests
             {
                 Envelope envelope = new Envelope(new FileInfo(file));
 
-                new Tagger().LoadEnvelope(envelope, false);
+                using (Tagger tagger = new Tagger())
+                {
+                    tagger.LoadEnvelope(envelope, false);
+                    tagger.StopRenderingPages();
+                }
 
                 Rectangle word = PDFSearch.FindWordPositions(bytes, "Signature").Single().Position;
                 DocuSign.BraroRia.Common.Tab tab = envelope.GetAllEnvelopeAndTemplateTabs().Single();
