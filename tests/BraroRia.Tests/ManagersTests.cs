@@ -112,7 +112,7 @@ namespace BraroRia.Tests
         [Fact]
         public void ServerContactsComeFromTheAddressBookAndAreDeletedThere()
         {
-            string[] credentials = { Preferences.ApiUserId, Preferences.ApiPassword, Preferences.ApiAccountId };
+            string[] credentials = { Preferences.ApiUserId ?? string.Empty, Preferences.ApiPassword, Preferences.ApiAccountId ?? string.Empty };
             // ServerTests starts the stand-in server with Ann's account and points the program at it.
             using (new ServerTests())
             {
