@@ -944,6 +944,10 @@ namespace DocuSign.BraroRia.Controls
                 {
                     this.pagesViewMain.InvalidatePages();
                     this.pagesViewThumbnails.InvalidatePages();
+                    if (dialog.NewTabSavedToLibrary)
+                    {
+                        this.LoadTabsPalette();
+                    }
                 }
             }
             this.SetState();
