@@ -161,7 +161,6 @@ namespace DocuSign.BraroRia.Controls
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.AutoSize = true;
             this.CancelButton = this.closeButton;
             this.ClientSize = new System.Drawing.Size(376, 254);
             this.Controls.Add(this.middlePanel);
