@@ -98,7 +98,14 @@ namespace DocuSign.BraroRia.Controls
                 if (Directory.Exists(target))
                     return Resources.MoveDialog_DuplicateFolder;
                 if (Moving)
+                {
                     Directory.Move(m_directory, target);
+                    // The cloned nodes share their tags with the navigation tree: the moved folder's tag
+                    // follows it, so the caller can find and select the folder at its new place.
+                    TreeNode moved = TreeUI.FindTreeNodeByDirectory(m_tree.Nodes, m_directory);
+                    if (moved != null)
+                        ((NavigationTag)moved.Tag).directory = target;
+                }
                 else
                     CopyFolder(m_directory, target);
                 return null;
