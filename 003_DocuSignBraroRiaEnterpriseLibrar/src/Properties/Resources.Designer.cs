@@ -58,7 +58,7 @@ namespace DocuSign.BraroRia.EnterpriseLibrary.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to An unexpected error occurred and BraroRia must close. Details of the error follow..
+        ///   Looks up a localized string similar to An unexpected error occurred in BraroRia. Details of the error follow..
         /// </summary>
         internal static string Exception_CaughtByGlobalExceptionHandler {
             get {
