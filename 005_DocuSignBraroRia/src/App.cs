@@ -33,6 +33,9 @@ namespace DocuSign.BraroRia
             return;
 
          Application.Run(new DocuSignPro(args));
+         // The process ends with the main form. Returning would let Mono abort the background workers
+         // still waiting (the sender), and their handlers would show each abort as an error.
+         Environment.Exit(0);
       }
 
       /// <summary>
