@@ -749,7 +749,7 @@ namespace DocuSign.BraroRia
                      errorText = Resources.NavTreeRenameUnableToRename;
                   }
                   // Name in use already?
-                  else if (Directory.GetFiles(parent.directory, e.Label).Length > 0)
+                  else if (Directory.GetFileSystemEntries(parent.directory, e.Label).Length > 0)
                   {
                      errorText = Resources.NavTreeRenameDuplicateName;
                   }
