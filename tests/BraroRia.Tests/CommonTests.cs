@@ -25,37 +25,17 @@ namespace BraroRia.Tests
     [Collection("Preferences")]
     public class CommonTests : IDisposable
     {
-        private class DejaVuFonts : IFontResolver
-        {
-            public FontResolverInfo ResolveTypeface(string familyName, bool bold, bool italic) { return new FontResolverInfo("DejaVuSans"); }
-            public byte[] GetFont(string faceName) { return File.ReadAllBytes("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf"); }
-        }
-
-        private readonly string root = Path.Combine(Path.GetTempPath(), "BraroRiaCommon" + Guid.NewGuid().ToString("N"));
-        private readonly string[] oldFolders;
+        private readonly TempDataFolders folders = new TempDataFolders();
+        private readonly string root;
 
         public CommonTests()
         {
-            oldFolders = new[] { Preferences.EnvelopesFolder, Preferences.TemplatesFolder, Preferences.ContactsFolder, Preferences.CustomTabsFolder, Preferences.DeletedItemsFolder };
-            Preferences.EnvelopesFolder = Path.Combine(root, "Envelopes");
-            Preferences.TemplatesFolder = Path.Combine(root, "Templates");
-            Preferences.ContactsFolder = Path.Combine(root, "Contacts");
-            Preferences.CustomTabsFolder = Path.Combine(root, "Form Field Library");
-            Preferences.DeletedItemsFolder = Path.Combine(root, "Deleted Items");
-            StringCollection problems;
-            Preferences.VerifyEverythingCreated(out problems);
-            if (GlobalFontSettings.FontResolver == null)
-                GlobalFontSettings.FontResolver = new DejaVuFonts();
+            root = folders.Root;
         }
 
         public void Dispose()
         {
-            Preferences.EnvelopesFolder = oldFolders[0];
-            Preferences.TemplatesFolder = oldFolders[1];
-            Preferences.ContactsFolder = oldFolders[2];
-            Preferences.CustomTabsFolder = oldFolders[3];
-            Preferences.DeletedItemsFolder = oldFolders[4];
-            try { Directory.Delete(root, true); } catch (IOException) { }
+            folders.Dispose();
         }
 
         /// <summary>A PDF with one page per text, each text drawn at (72, 100) from the top left.</summary>

@@ -24,29 +24,14 @@ namespace BraroRia.Tests
     [Collection("Preferences")]
     public class TaggerTests : IDisposable
     {
-        private class DejaVuFonts : IFontResolver
-        {
-            public FontResolverInfo ResolveTypeface(string familyName, bool bold, bool italic) { return new FontResolverInfo("DejaVuSans"); }
-            public byte[] GetFont(string faceName) { return File.ReadAllBytes("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf"); }
-        }
-
-        private readonly string root = Path.Combine(Path.GetTempPath(), "BraroRiaTagger" + Guid.NewGuid().ToString("N"));
-        private readonly string[] oldFolders;
+        private readonly TempDataFolders folders = new TempDataFolders();
+        private readonly string root;
         private readonly Form host = new Form();
         private readonly Tagger tagger = new Tagger();
 
         public TaggerTests()
         {
-            oldFolders = new[] { Preferences.EnvelopesFolder, Preferences.TemplatesFolder, Preferences.ContactsFolder, Preferences.CustomTabsFolder, Preferences.DeletedItemsFolder };
-            Preferences.EnvelopesFolder = Path.Combine(root, "Envelopes");
-            Preferences.TemplatesFolder = Path.Combine(root, "Templates");
-            Preferences.ContactsFolder = Path.Combine(root, "Contacts");
-            Preferences.CustomTabsFolder = Path.Combine(root, "Form Field Library");
-            Preferences.DeletedItemsFolder = Path.Combine(root, "Deleted Items");
-            StringCollection problems;
-            Preferences.VerifyEverythingCreated(out problems);
-            if (GlobalFontSettings.FontResolver == null)
-                GlobalFontSettings.FontResolver = new DejaVuFonts();
+            root = folders.Root;
             host.ClientSize = new Size(1000, 700);
             tagger.Dock = DockStyle.Fill;
             host.Controls.Add(tagger);
@@ -56,12 +41,7 @@ namespace BraroRia.Tests
         public void Dispose()
         {
             host.Dispose();
-            Preferences.EnvelopesFolder = oldFolders[0];
-            Preferences.TemplatesFolder = oldFolders[1];
-            Preferences.ContactsFolder = oldFolders[2];
-            Preferences.CustomTabsFolder = oldFolders[3];
-            Preferences.DeletedItemsFolder = oldFolders[4];
-            try { Directory.Delete(root, true); } catch (IOException) { }
+            folders.Dispose();
         }
 
         private string MakePdfFile(string name, int pages)
