@@ -1410,6 +1410,11 @@ namespace DocuSign.BraroRia.Controls
                 this.ShowMessage(Properties.Resources.EnvelopeEditor_ServerSideTemplateCantSave);
                 return false;
             }
+            if (string.IsNullOrWhiteSpace(this.File.Name))
+            {
+                this.ShowMessage(m_template != null ? Properties.Resources.AutoCreateTemplateRolesDialog_TemplateNameMissing : Properties.Resources.EnvEditor_NameRequired);
+                return false;
+            }
             try
             {
                 this.File.SaveToDisk();
@@ -1604,6 +1609,7 @@ namespace DocuSign.BraroRia.Controls
                     if (tab.Anchored)
                     {
                         tab.ParentTabCollection.FlattenAnchoredTabsToNormal(tab);
+                        tab.Anchored = false;
                     }
                     else
                     {
@@ -2103,7 +2109,7 @@ namespace DocuSign.BraroRia.Controls
             this.txtDescriptionML.Bounds = new Rectangle(location, new Size(this.txtDescription.Width, this.txtDescription.Height * 5));
             this.txtDescriptionML.Visible = true;
             this.txtDescriptionML.BringToFront();
-            this.txtDescriptionML.Focus();
+            this.BeginInvoke(new MethodInvoker(delegate { this.txtDescriptionML.Focus(); }));
         }
 
         private void txtDescriptionML_TextChanged(object sender, EventArgs e)

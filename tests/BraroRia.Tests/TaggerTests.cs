@@ -14,6 +14,7 @@ using PdfSharp.Pdf;
 using Xunit;
 using Envelope = DocuSign.BraroRia.Common.Envelope;
 using Tab = DocuSign.BraroRia.Common.Tab;
+using Template = DocuSign.BraroRia.Common.Template;
 
 namespace BraroRia.Tests
 {
@@ -122,6 +123,28 @@ namespace BraroRia.Tests
             Assert.Equal(ann.Id, sign.RecipientId);
             Assert.Equal("Contract", sign.Document.Name);
             Assert.Equal(new[] { 1, 100, 200 }, new[] { sign.PageNumber, sign.X, sign.Y });
+        }
+
+        [Fact]
+        public void SaveWithABlankNameShowsTheNameMessageAndWritesNoFile()
+        {
+            Envelope envelope = new Envelope();
+            envelope.Directory = Preferences.DraftsFolder;
+            tagger.LoadEnvelope(envelope, false);
+            tagger.AddDocuments(new[] { MakePdfFile("Unnamed.pdf", 1) });
+            string shown = null;
+            WhenModalShown(message => { shown = ShownText(message); message.Close(); });
+            Assert.False(tagger.SaveData());
+            Assert.Contains("An envelope name is required.", shown);
+            Assert.Empty(Directory.GetFiles(Preferences.DraftsFolder));
+
+            Template template = new Template();
+            template.Name = " ";
+            template.Directory = Preferences.TemplatesFolder;
+            tagger.LoadTemplate(template);
+            WhenModalShown(message => message.Close());
+            Assert.False(tagger.SaveData());
+            Assert.Empty(Directory.GetFiles(Preferences.TemplatesFolder));
         }
 
         [Fact]
