@@ -183,9 +183,8 @@ namespace DocuSign.BraroRia.Common
         public AutoUpdater(string configPath)
         {
             m_configPath = configPath;
-            // A missing or unreadable config file falls back to the defaults. Only IOException is
-            // handled here, so malformed XML still throws InvalidOperationException from
-            // Deserialize.
+            // A missing or unreadable config file falls back to the defaults. IOException and the
+            // InvalidOperationException that Deserialize throws on malformed XML are handled here.
             if (System.IO.File.Exists(configPath))
             {
                 try
@@ -202,6 +201,10 @@ namespace DocuSign.BraroRia.Common
                     {
                         throw;
                     }
+                }
+                catch (InvalidOperationException ex)
+                {
+                    Logger.Write(ex.ToString(), LogCategories.Updater.ToString(), (int)DEBUG.PRODUCTION_ERRORS);
                 }
             }
             if (m_config == null) m_config = new AutoUpdateConfig();
