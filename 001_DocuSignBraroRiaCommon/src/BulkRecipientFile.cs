@@ -764,10 +764,10 @@ namespace DocuSign.BraroRia.Common
             {
                 if (headerName.StartsWith(ColumnNames[(int)ColumnTypes.EnvelopeField], StringComparison.InvariantCultureIgnoreCase))
                 {
-                    // Throws on "envelope field" with no number; headers reaching here have passed
+                    // "envelope field" with no number adds no slot; headers reaching here have passed
                     // a prefix and number check only when valid.
-                    int ind = int.Parse(headerName.Substring(ColumnNames[(int)ColumnTypes.EnvelopeField].Length));
-                    if (ind > n)
+                    int ind;
+                    if (int.TryParse(headerName.Substring(ColumnNames[(int)ColumnTypes.EnvelopeField].Length), out ind) && ind > n)
                         n = ind;
                 }
             }
