@@ -97,7 +97,7 @@ namespace DocuSign.BraroRia.Common
                     TallComponents.PDF.Rasterizer.Document doc = new TallComponents.PDF.Rasterizer.Document(stream);
                     m_pages = doc.Pages.Count;
 
-                    if (usePDFTitle)
+                    if (usePDFTitle && !string.IsNullOrEmpty(doc.Title))
                         m_document.Name = System.IO.Path.GetFileNameWithoutExtension(doc.Title);
                 }
             }
