@@ -270,7 +270,8 @@ namespace DocuSign.BraroRia.Common
 
                                 // could have been exported by a version that doesn't support sequential ids for pretagged docs
                                 // in this case, just use 1 since it was essentially being hard coded to
-                                int.TryParse(reader.GetAttribute("DocumentId"), out containerDocSeqId);
+                                if (!int.TryParse(reader.GetAttribute("DocumentId"), out containerDocSeqId))
+                                    containerDocSeqId = 1;
                                 Document containerDoc = documentIds.ContainsKey(containerDocSeqId) ? envelope.Documents[documentIds[containerDocSeqId]] : null;
 
                                 // The overlay's own documents are registered, except the
