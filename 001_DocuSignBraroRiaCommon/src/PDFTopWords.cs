@@ -501,9 +501,10 @@ namespace DocuSign.BraroRia.Common
             {
                 foreach (TemplatePDFPageInfo pageInfo in this.PagesInfo)
                 {
-                    // Throws on a null page slot, which exists after first-page-only processing of
-                    // a multi-page PDF.
-                    boxes.AddRange(pageInfo.MatchBoxes);
+                    // Null page slots, which exist after first-page-only processing of a
+                    // multi-page PDF, are skipped.
+                    if (pageInfo != null)
+                        boxes.AddRange(pageInfo.MatchBoxes);
                 }
             }
             return boxes;
