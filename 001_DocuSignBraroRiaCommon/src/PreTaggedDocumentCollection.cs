@@ -120,8 +120,13 @@ namespace DocuSign.BraroRia.Common
 
         public bool Remove(Guid key)
         {
-            // Unlike Add, Remove and Clear do not mark the parent dirty.
-            return m_items.Remove(key);
+            // Like Add, Remove and Clear mark the parent dirty.
+            bool removed = m_items.Remove(key);
+            if (removed)
+            {
+                m_parent.SetDirty(this);
+            }
+            return removed;
 
         }
 
@@ -129,6 +134,7 @@ namespace DocuSign.BraroRia.Common
         {
 
             m_items.Clear();
+            m_parent.SetDirty(this);
         }
 
         public int Count
