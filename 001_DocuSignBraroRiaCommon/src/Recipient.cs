@@ -1662,9 +1662,11 @@ namespace DocuSign.BraroRia.Common
 
 			public override int GetHashCode()
 			{
-				// base.GetHashCode is object identity, not the name and email, so equal instances
-				// can hash differently.
-				return base.GetHashCode() + m_routingOrder.GetHashCode();
+				// The hash uses the routing order and the name and email under the same
+				// case-insensitive comparer that CompareTo uses, so equal instances hash alike.
+				return m_routingOrder.GetHashCode()
+					^ (Name == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(Name))
+					^ (Email == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(Email) * 31);
 			}
 
 			#region IComparable Members
