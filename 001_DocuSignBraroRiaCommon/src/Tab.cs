@@ -1844,10 +1844,15 @@ namespace DocuSign.BraroRia.Common
                             count++;
                         }
                     }
-                    rootTab.ParentTabCollection.Remove(rootTab);
-                    // All group members are moved by one shared correction, so the layout of the
-                    // group is kept.
-                    AdjustAnchoredTabsGroupToFitInsideDocument(rootTab);
+                    if (count > 0)
+                    {
+                        rootTab.ParentTabCollection.Remove(rootTab);
+                        // All group members are moved by one shared correction, so the layout of the
+                        // group is kept.
+                        AdjustAnchoredTabsGroupToFitInsideDocument(rootTab);
+                    }
+                    else
+                        rootTab.AnchorPoint = new PointF(rootTab.X, rootTab.Y);
                 }
                 else
                 {
