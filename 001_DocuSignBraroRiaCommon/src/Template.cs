@@ -2320,7 +2320,7 @@ namespace DocuSign.BraroRia.Common
                         }
 
                         string templateXml = File.ReadAllText(fi.FullName, Encoding.UTF8);
-                        success = success && wsApi.UploadTemplate(templateXml, Preferences.ApiAccountId, shared).Success;
+                        success = wsApi.UploadTemplate(templateXml, Preferences.ApiAccountId, shared).Success && success;
 
                         i++;
                     }
