@@ -85,8 +85,8 @@ namespace DocuSign.BraroRia.Common
          if (obj is TemplateRating)
          {
             TemplateRating tr = obj as TemplateRating;
-            // All five fields must match; a null Filename here throws instead of comparing.
-            if (Filename.Equals(tr.Filename) &&
+            // All five fields must match; a null Filename matches only another null Filename.
+            if (string.Equals(Filename, tr.Filename) &&
                  this.MatchingPdfPageIndex == tr.MatchingPdfPageIndex &&
                  this.MatchingTemplatePagesCount == tr.MatchingTemplatePagesCount &&
                  this.Name.Equals(tr.Name) &&
@@ -103,9 +103,9 @@ namespace DocuSign.BraroRia.Common
 
       public override int GetHashCode()
       {
-         // Summing the field hashes keeps equal ratings at equal hashes; a null Filename or Name
-         // throws.
-         return this.Filename.GetHashCode() + 
+         // Summing the field hashes keeps equal ratings at equal hashes; a null Filename hashes
+         // as zero.
+         return (this.Filename == null ? 0 : this.Filename.GetHashCode()) + 
             this.MatchingPdfPageIndex.GetHashCode() + 
             this.MatchingTemplatePagesCount.GetHashCode() + 
             this.Name.GetHashCode() + 
