@@ -26,7 +26,7 @@ namespace DocuSign.BraroRia.Controls
             // 
             // cancelProgressButton
             // 
-            this.cancelProgressButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.cancelProgressButton.DialogResult = System.Windows.Forms.DialogResult.None;
             this.cancelProgressButton.Location = new System.Drawing.Point(165, 104);
             this.cancelProgressButton.Name = "cancelProgressButton";
             this.cancelProgressButton.Size = new System.Drawing.Size(75, 23);
