@@ -71,9 +71,10 @@ namespace DocuSign.BraroRia.Controls
             }
             catch
             {
-                // Any exception ends the run as cancelled, so RunWorkerCompleted sees Cancelled
-                // rather than Error.
+                // Any exception is passed on, so RunWorkerCompleted sees Error rather than
+                // Cancelled.
                 e.Cancel = true;
+                throw;
             }
         }
 
@@ -154,7 +155,7 @@ namespace DocuSign.BraroRia.Controls
             this.DialogResult = DialogResult.OK; // Always Ok, we'll let the sender handle errors
             if (e.Cancelled || (e.Error != null))
             {
-                if (m_numberSent < m_envelope.BulkRecipientEnvelopesList.Count)
+                if ((e.Error != null) || (m_numberSent < m_envelope.BulkRecipientEnvelopesList.Count))
                     this.DialogResult = DialogResult.Cancel;
             }
             this.Close();
