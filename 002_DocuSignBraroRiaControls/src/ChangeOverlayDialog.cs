@@ -116,6 +116,11 @@ namespace DocuSign.BraroRia.Controls
                 // still shows as a list row.
                 if(m_doc.MegaTemplateRatings == null || m_doc.MegaTemplateRatings.Count == 0)
                 {
+                    if (m_doc.MegaTemplateRatings == null)
+                    {
+                        m_doc.MegaTemplateRatings = new List<TemplateRating>();
+                    }
+
                     m_doc.MegaTemplateRatings.Add(
                         new TemplateRating(m_doc.Template.Name, m_doc.Template.FileName, 0, 0, (uint)m_doc.Pages));
                 }
@@ -188,6 +193,7 @@ namespace DocuSign.BraroRia.Controls
             // Removal runs before the browse and is not undone if the browse is cancelled. Merge
             // mode is used only when a template is still left after the removal.
             RemoveSelectedTemplates();
+            m_overlayChanged = true;
             bool overlayChanged = (BrowseForOverlay(m_doc.Template != null) == DialogResult.OK);
             m_overlayChanged = m_overlayChanged ? true : overlayChanged;
 
