@@ -58,9 +58,6 @@ namespace DocuSign.BraroRia.Controls
 		{
 			try 
 			{
-				// In order for the new browser instance to share the original's cookie container,
-				// it needs to be set "RegisterAsBrowser = true" before its Navigate is called.
-				axWebBrowser1.RegisterAsBrowser = true;
 				Form frm = new Form();
 				frm.SuspendLayout();
 				frm.Icon = Properties.Resources.ICO_Info;
@@ -71,6 +68,9 @@ namespace DocuSign.BraroRia.Controls
 				frm.Controls.Add(ctl);
 				frm.ResumeLayout();
 				frm.Show();
+				// In order for the new browser instance to share the original's cookie container,
+				// it needs to be set "RegisterAsBrowser = true" before its Navigate is called.
+				ctl.WebBrowser.RegisterAsBrowser = true;
 				// Handing back the new panel's browser makes the pop-up load there, sharing this
 				// session's cookies.
 				e.ppDisp = ctl.WebBrowser.Application;
