@@ -281,14 +281,18 @@ namespace DocuSign.BraroRia.Controls
                                 if (m_envelope != null)
                                 {
                                     string directory = m_envelope.Directory;
+                                    this.m_envelope.OnDirtyChanged -= new DirtyChangedEventHandler(this.OnDirtyChanged);
                                     this.m_envelope = new Envelope();
                                     this.m_envelope.Directory = directory;
+                                    this.m_envelope.OnDirtyChanged += new DirtyChangedEventHandler(this.OnDirtyChanged);
                                 }
                                 else
                                 {
                                     string directory = m_template.Directory;
+                                    this.m_template.OnDirtyChanged -= new DirtyChangedEventHandler(this.OnDirtyChanged);
                                     this.m_template = new Template();
                                     this.m_template.Directory = directory;
+                                    this.m_template.OnDirtyChanged += new DirtyChangedEventHandler(this.OnDirtyChanged);
                                 }
                                 LoadData(false);
                                 break;
