@@ -377,14 +377,15 @@ namespace DocuSign.BraroRia.Controls
             try
             {
                 // Repaint the background at the new size
-                Graphics graphics = this.CreateGraphics();
+                using (Graphics graphics = this.CreateGraphics())
+                {
+                    // Get the clipping cube for the background
+                    Rectangle rectangle = new Rectangle(0, 0, this.Width, this.Height);
 
-                // Get the clipping cube for the background
-                Rectangle rectangle = new Rectangle(0, 0, this.Width, this.Height);
-
-                // Fill the background
-                PaintEventArgs args = new PaintEventArgs(graphics, rectangle);
-                OnPaintBackground(args);
+                    // Fill the background
+                    PaintEventArgs args = new PaintEventArgs(graphics, rectangle);
+                    OnPaintBackground(args);
+                }
             }
             catch
             {
