@@ -316,9 +316,9 @@ namespace DocuSign.BraroRia.Controls
       foreach (DataGridViewRow row in dgv.SelectedRows)
       {
         string filename = row.Cells[filenameColumn].Value as string;
-        // The null check below comes after Path.Combine has run, so a null cell value is combined
-        // with the directory first.
-        filename = Path.Combine(itemCollection.Directory, filename);
+        // A null cell value is left null, so it is not combined with the directory.
+        if (filename != null)
+          filename = Path.Combine(itemCollection.Directory, filename);
 
         // A row is grayed even if its file name is missing.
         RowSetCutStyle(row);
