@@ -356,6 +356,8 @@ namespace DocuSign.BraroRia.Controls
 
         private void dataGridView_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0 || dataGridView.SelectedRows.Count == 0)
+                return;
             SelectItem();
             // Closing with OK mirrors btnSelect, whose DialogResult is OK.
             this.DialogResult = DialogResult.OK;
