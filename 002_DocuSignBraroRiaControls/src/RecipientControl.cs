@@ -233,11 +233,11 @@ namespace DocuSign.BraroRia.Controls
 				}
 				else if (temp.RecipientType == DocuSignApi.RecipientTypeCode.CarbonCopy)
 				{
-					image = Properties.Resources.IMG_CDStamp;
-				}
-				else if (temp.RecipientType == DocuSignApi.RecipientTypeCode.Agent)
-				{
 					image = Properties.Resources.IMG_CCStamp;
+				}
+				else if (temp.RecipientType == DocuSignApi.RecipientTypeCode.CertifiedDelivery)
+				{
+					image = Properties.Resources.IMG_CDStamp;
 				}
 				else
 				{
