@@ -494,6 +494,11 @@ namespace DocuSign.BraroRia
                                 // On OK, _selectAccount has already filled the four account
                                 // fields. On cancel the run ends as Fail and m_errorMessage stays
                                 // as it was, so usually only the status label changes.
+                                if (worker.CancellationPending)
+                                {
+                                    e.Cancel = true;
+                                    return;
+                                }
                                 if (SelectAccount(m_loginResult.Accounts))
                                 {
                                     worker.ReportProgress(40, UserState.AccountLookedUp);
@@ -510,6 +515,11 @@ namespace DocuSign.BraroRia
 
                         // This point is reached only once one account has been chosen by one of
                         // the routes above.
+                        if (worker.CancellationPending)
+                        {
+                            e.Cancel = true;
+                            return;
+                        }
                         worker.ReportProgress(50, UserState.CheckAccountSettings);
                         
                         // reset user conditional parser fields as errored.
@@ -517,6 +527,11 @@ namespace DocuSign.BraroRia
                         // The features are fetched before the settings check, so they are listed
                         // even when that check reports missing permissions.
                         m_enabledFeaturesSet = AccountSettings.GetAccountMembershipFeaturesList(m_userId, m_password, m_accountId);
+                        if (worker.CancellationPending)
+                        {
+                            e.Cancel = true;
+                            return;
+                        }
 
                         // The out argument overwrites m_errorMessage. The NoPermissions state
                         // shows that text, and every other result goes on to Pass.
