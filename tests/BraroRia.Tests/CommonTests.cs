@@ -123,6 +123,10 @@ namespace BraroRia.Tests
             Assert.Null(list[1].GetBulkRecipient(2, 1));
             Assert.Contains("1 envelope with 2 recipients", file.Summary);
             Assert.Contains("1 envelope with 1 recipient.", file.Summary);
+
+            // "envelope field" is a valid header also without a number.
+            string unnumbered = WriteFile("field.csv", "name,email,envelope field\r\nAnn,ann@example.com,x\r\n");
+            Assert.Equal(0, file.Parse(unnumbered, new BulkEnvelopesDataCollection()));
         }
 
         [Fact]
@@ -175,6 +179,15 @@ namespace BraroRia.Tests
             Assert.Equal((int)(first.AnchorPoint.X - first.AnchorXOffset), first.X);
             Assert.Equal((int)(first.AnchorPoint.Y - first.AnchorYOffset), first.Y);
             Assert.Equal(2, envelope.Tabs.Single(t => t.PageNumber == 2).PageNumber);
+
+            // A word found only outside the tab's page range leaves the tab where it was drawn.
+            Tab outside = new Tab(envelope, doc, ann.Id, TabTypeCode.SignHere, "SignHere", "Sign");
+            outside.AnchorTabString = "SIGNHERE";
+            outside.Anchored = true;
+            outside.AnchoredTabPageRange.StartPage = 3;
+            envelope.Tabs.Add(outside);
+            Assert.Equal(0, Tab.PlaceAnchoredTabs(outside));
+            Assert.Contains(outside, envelope.Tabs);
         }
 
         [Fact]
@@ -226,6 +239,15 @@ namespace BraroRia.Tests
             Recipient merged = first.Recipients[signer.Id];
             Assert.Equal("ann@example.com", merged.Email);
             Assert.Equal(2, merged.Tabs.Count);
+        }
+
+        [Fact]
+        public void TruncatedUpdateConfigFallsBackToTheDefaults()
+        {
+            string config = WriteFile("AutoUpdate.config", "<?xml version=\"1.0\"?><AutoUpdateConfig><UpdateUrl>http://loc");
+
+            Assert.True(new AutoUpdater(config).SaveToDisk());
+            Assert.Equal("", new AutoUpdater(config).UpdateUrl);
         }
 
         [Fact]

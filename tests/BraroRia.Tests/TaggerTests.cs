@@ -148,6 +148,30 @@ namespace BraroRia.Tests
         }
 
         [Fact]
+        public void AfterSaveAndNewTheSaveMenuFollowsTheNewEnvelope()
+        {
+            Envelope envelope = new Envelope();
+            envelope.Directory = Preferences.DraftsFolder;
+            using (EnvelopeEditor editor = new EnvelopeEditor(envelope, null))
+            {
+                editor.Show();
+                BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
+                ((Tagger)typeof(EnvelopeEditor).GetField("tagger1", own).GetValue(editor)).AddDocuments(new[] { MakePdfFile("First.pdf", 1) });
+                envelope.Subject = "First";
+                ToolStripMenuItem save = (ToolStripMenuItem)typeof(EnvelopeEditor).GetField("tsmiFileSave", own).GetValue(editor);
+                WhenModalShown(question => question.DialogResult = DialogResult.Yes);
+                typeof(EnvelopeEditor).GetMethod("Menu_Click", own).Invoke(editor, new[] { typeof(EnvelopeEditor).GetField("tsmiFileSaveAndNew", own).GetValue(editor), EventArgs.Empty });
+                Envelope fresh = (Envelope)typeof(EnvelopeEditor).GetField("m_envelope", own).GetValue(editor);
+                Assert.True(File.Exists(Path.Combine(Preferences.DraftsFolder, "First.dsx")));
+                Assert.NotSame(envelope, fresh);
+                Assert.False(save.Enabled);
+
+                fresh.Subject = "Next";
+                Assert.True(save.Enabled);
+            }
+        }
+
+        [Fact]
         public void SendWithoutRecipientShowsTheValidationMessageAndLeavesTheOutboxEmpty()
         {
             Envelope envelope = new Envelope();
