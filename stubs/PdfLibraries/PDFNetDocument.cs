@@ -1,5 +1,5 @@
 // Stands in for pdftron PDFNet: PDFDoc, PDFDocInfo, PageIterator, Page, Rect and SDFDoc.SaveOptions, the members
-// part 001 calls. Reading is done by PdfPig; form fields are filled and saved by PDFsharp (see PDFNetFields.cs).
+// DocuSign.BraroRia.Common calls. Reading is done by PdfPig; form fields are filled and saved by PDFsharp (see PDFNetFields.cs).
 // Coordinates are PDF user space: origin bottom-left, in points.
 using System;
 using System.IO;

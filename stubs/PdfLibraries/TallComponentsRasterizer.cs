@@ -1,6 +1,7 @@
-// Stands in for TallComponents.PDF.Rasterizer: the members part 001 and part 002 call (Document, Pages, Title,
-// Page.Width/Height/Rotate). Pages are measured by PdfPig. Nothing here draws a page: the page view of part 002
-// draws a plain white page of the size read here.
+// Stands in for TallComponents.PDF.Rasterizer: the members DocuSign.BraroRia.Common and
+// DocuSign.BraroRia.Controls call (Document, Pages, Title, Page.Width/Height/Rotate). Pages are measured by
+// PdfPig. Nothing here draws a page: the page view of DocuSign.BraroRia.Controls draws a plain white page of
+// the size read here.
 using System.Collections.Generic;
 using System.IO;
 using PdfPig = UglyToad.PdfPig;

@@ -1,7 +1,7 @@
 // Stand-in server (stubs/Server): the credential service (path .../Credential.asmx: Login, Ping) and the
 // Salesforce partner API (path /services/Soap/u/...: login, query, logout) with a small SOQL evaluator over
 // the contacts of the data file. The wire names match the client proxies DocuSignCredentialApi/CredentialWse.cs
-// and SforceService/SforceService.cs of part 001.
+// and SforceService/SforceService.cs of DocuSign.BraroRia.Common.
 using System;
 using System.Collections.Generic;
 using System.Linq;

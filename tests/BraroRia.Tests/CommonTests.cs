@@ -19,7 +19,7 @@ using Tab = DocuSign.BraroRia.Common.Tab;
 namespace BraroRia.Tests
 {
     /// <summary>
-    /// Part 001's jobs on files in a temporary data folder (set in Preferences, i.e. the registry, as the
+    /// DocuSign.BraroRia.Common's jobs on files in a temporary data folder (set in Preferences, i.e. the registry, as the
     /// Options dialog does; the previous folders are put back afterwards).
     /// </summary>
     [Collection("Preferences")]

@@ -18,7 +18,7 @@ using Tab = DocuSign.BraroRia.Common.Tab;
 namespace BraroRia.Tests
 {
     /// <summary>
-    /// Part 001 talking to the stand-in server (stubs/Server), started on a free loopback port with a data file
+    /// DocuSign.BraroRia.Common talking to the stand-in server (stubs/Server), started on a free loopback port with a data file
     /// written here. The program is pointed at it as the Options dialog does: a server location set with the
     /// stand-in's API URL, made the default, and the API host set from it.
     /// </summary>
