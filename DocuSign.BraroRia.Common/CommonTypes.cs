@@ -143,6 +143,6 @@ namespace DocuSign.BraroRia.Common
     }
 }
 
-// Namespaces that Tab.cs and Tab.2.cs import; nothing is used from them.
+// Namespaces that Tab.cs and TabCollections.cs import; nothing is used from them.
 namespace DocuSign.BraroRia.Common.files { }
 namespace DocuSign.BraroRia.Common.FormFields { }
