@@ -157,7 +157,7 @@ namespace DocuSign.BraroRia.Common
 
         // Waits until the file is gone, or was last written at least lastWriteWaitSeconds ago and is not locked,
         // or until maxSeconds have passed.
-        public static void WaitForFileToBecomeAvaialable(String fileName, float lastWriteWaitSeconds, float maxSeconds)
+        public static void WaitForFileToBecomeAvailable(String fileName, float lastWriteWaitSeconds, float maxSeconds)
         {
             // The quiet period cannot exceed the overall time limit.
             if (lastWriteWaitSeconds > maxSeconds)

@@ -1229,9 +1229,9 @@ namespace DocuSign.BraroRia.Common
             {
                 // The renumbering is internal bookkeeping, so dirty events are suppressed around
                 // the assignment.
-                r.SuppressDurtyEvents = true;
+                r.SuppressDirtyEvents = true;
                 r.SequentialId = nextReceiptId;
-                r.SuppressDurtyEvents = false;
+                r.SuppressDirtyEvents = false;
                 ++nextReceiptId;
             }
 
@@ -2394,14 +2394,14 @@ namespace DocuSign.BraroRia.Common
             return false;
         }
 
-        public bool ContainsCustomTab(string customTabLabel, bool dataFieldsOnly, bool tabsOfBulkRecpientsOnly)
+        public bool ContainsCustomTab(string customTabLabel, bool dataFieldsOnly, bool tabsOfBulkRecipientsOnly)
         {
-            List<Tab> customTabs = GetCustomTabsWithLabel(customTabLabel, dataFieldsOnly, tabsOfBulkRecpientsOnly);
+            List<Tab> customTabs = GetCustomTabsWithLabel(customTabLabel, dataFieldsOnly, tabsOfBulkRecipientsOnly);
 
             return customTabs.Count > 0;
         }
 
-        public List<Tab> GetCustomTabsWithLabel(string customTabLabel, bool dataFieldsOnly, bool tabsOfBulkRecpientsOnly)
+        public List<Tab> GetCustomTabsWithLabel(string customTabLabel, bool dataFieldsOnly, bool tabsOfBulkRecipientsOnly)
         {
             List<Tab> customTabs = new List<Tab>();
 
@@ -2413,7 +2413,7 @@ namespace DocuSign.BraroRia.Common
                     {
                         Recipient recip = Recipient.GetRecipientById(this, null, tab.RecipientId);
 
-                        if (!tabsOfBulkRecpientsOnly || (tabsOfBulkRecpientsOnly && recip.BulkRecipient))
+                        if (!tabsOfBulkRecipientsOnly || (tabsOfBulkRecipientsOnly && recip.BulkRecipient))
                         {
                             customTabs.Add(tab);
                         }
@@ -2423,12 +2423,12 @@ namespace DocuSign.BraroRia.Common
 
             foreach (Template temp in this.TabOverlays)
             {
-                customTabs.AddRange(temp.GetCustomTabsWithLabel(customTabLabel, dataFieldsOnly, tabsOfBulkRecpientsOnly));
+                customTabs.AddRange(temp.GetCustomTabsWithLabel(customTabLabel, dataFieldsOnly, tabsOfBulkRecipientsOnly));
             }
 
             foreach (Template temp in this.PreTaggedDocuments)
             {
-                customTabs.AddRange(temp.GetCustomTabsWithLabel(customTabLabel, dataFieldsOnly, tabsOfBulkRecpientsOnly));
+                customTabs.AddRange(temp.GetCustomTabsWithLabel(customTabLabel, dataFieldsOnly, tabsOfBulkRecipientsOnly));
             }
 
             return customTabs;

@@ -731,7 +731,7 @@ namespace DocuSign.BraroRia.Common
                 bLocked = false;
 
             // We want to mark them as not dirty even though we read in recipient data below.
-            r.SuppressDurtyEvents = true;
+            r.SuppressDirtyEvents = true;
             // Dirty events are suppressed from here until the end of the method, so loading does
             // not mark the recipient as modified.
             r.Locked = bLocked;
@@ -838,7 +838,7 @@ namespace DocuSign.BraroRia.Common
 
             // Event suppression is lifted only on a normal exit. An exception thrown while reading
             // leaves it on.
-            r.SuppressDurtyEvents = false;
+            r.SuppressDirtyEvents = false;
 
             return sequentialId;
         }

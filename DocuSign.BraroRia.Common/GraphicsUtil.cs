@@ -42,9 +42,9 @@ namespace DocuSign.BraroRia.Common
         }
 
         /// <summary>
-        /// Despite the Blue name, this returns the gray start color, which is white.
+        /// The gray start color, which is white.
         /// </summary>
-        public static Color BlueGradientStartColor
+        public static Color GrayGradientStartColor
         {
             get
             {
@@ -52,7 +52,7 @@ namespace DocuSign.BraroRia.Common
             }
         }
 
-        public static Color BlueGradientEndColor
+        public static Color GrayGradientEndColor
         {
             get
             {

@@ -329,7 +329,7 @@ namespace DocuSign.BraroRia.Common
                 {
                     // Waits for the writer to release the file before reading its summary. Polls
                     // every 0.2 s for up to 3 s, per the arguments.
-                    DocuSignFile.WaitForFileToBecomeAvaialable(fi.FullName, 0.2f, 3f);
+                    DocuSignFile.WaitForFileToBecomeAvailable(fi.FullName, 0.2f, 3f);
 
 
                     if (fi.Directory.FullName == Directory)
@@ -377,7 +377,7 @@ namespace DocuSign.BraroRia.Common
                         DocuSignFile item = (DocuSignFile)this[e.Name];
 
                         // Wait until the file is available
-                        DocuSignFile.WaitForFileToBecomeAvaialable(fi.FullName, 0.2f, 3f);
+                        DocuSignFile.WaitForFileToBecomeAvailable(fi.FullName, 0.2f, 3f);
 
 
                         try

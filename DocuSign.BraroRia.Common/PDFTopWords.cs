@@ -228,7 +228,7 @@ namespace DocuSign.BraroRia.Common
                         //This logic only runs for pages without match boxes.
                         //In this logic we sort the words on their location on the page and then remove any words
                         //that follow a word ending with a colon.  
-                        WordPostionOnPageComparer comp = new WordPostionOnPageComparer();
+                        WordPositionOnPageComparer comp = new WordPositionOnPageComparer();
                         // The comparer puts the words in reading position before adjacency is
                         // judged, so "previous word" means the word just before this one on the
                         // page.

@@ -2088,9 +2088,9 @@ namespace DocuSign.BraroRia.Common
                         
                         serverLocationSet.DocuSignApiUrl = serverLocationsSetKey.GetValue(API_HOST_KEY) as String;
                         // TryParse writes straight into the field and leaves false on failure.
-                        bool.TryParse(serverLocationsSetKey.GetValue(API_HOST_VERIFIED_KEY) as String, out serverLocationSet.DocuSignApiUrlVerfied);
+                        bool.TryParse(serverLocationsSetKey.GetValue(API_HOST_VERIFIED_KEY) as String, out serverLocationSet.DocuSignApiUrlVerified);
                         serverLocationSet.SalesforceApiUrl = serverLocationsSetKey.GetValue(SALESFORCE_API_HOST_KEY) as String;
-                        bool.TryParse(serverLocationsSetKey.GetValue(SALESFORCE_API_HOST_VERIFIED_KEY) as String, out serverLocationSet.SalesforceApiUrlVerfied);
+                        bool.TryParse(serverLocationsSetKey.GetValue(SALESFORCE_API_HOST_VERIFIED_KEY) as String, out serverLocationSet.SalesforceApiUrlVerified);
                         
                         serverLocationSets[serverLocationsSetName] = serverLocationSet;
                     }
@@ -2102,9 +2102,9 @@ namespace DocuSign.BraroRia.Common
                 {
                     ServerLocationsSet serverLocationSet = new ServerLocationsSet();
                     serverLocationSet.DocuSignApiUrl = PRODUCTION_API_HOST;
-                    serverLocationSet.DocuSignApiUrlVerfied = true;
+                    serverLocationSet.DocuSignApiUrlVerified = true;
                     serverLocationSet.SalesforceApiUrl = PRODUCTION_SALESFORCE_API_HOST;
-                    serverLocationSet.SalesforceApiUrlVerfied = true;
+                    serverLocationSet.SalesforceApiUrlVerified = true;
                     serverLocationSets["Production (Default)"] = serverLocationSet;
                 }
 
@@ -2136,9 +2136,9 @@ namespace DocuSign.BraroRia.Common
                         serverLocationSetKey.SetValue(API_HOST_KEY, set.DocuSignApiUrl);
                         // The bool is written as "True" or "False" text, matching the TryParse on
                         // read.
-                        serverLocationSetKey.SetValue(API_HOST_VERIFIED_KEY, set.DocuSignApiUrlVerfied);
+                        serverLocationSetKey.SetValue(API_HOST_VERIFIED_KEY, set.DocuSignApiUrlVerified);
                         serverLocationSetKey.SetValue(SALESFORCE_API_HOST_KEY, set.SalesforceApiUrl);
-                        serverLocationSetKey.SetValue(SALESFORCE_API_HOST_VERIFIED_KEY, set.SalesforceApiUrlVerfied);
+                        serverLocationSetKey.SetValue(SALESFORCE_API_HOST_VERIFIED_KEY, set.SalesforceApiUrlVerified);
                     }
                 }
             }

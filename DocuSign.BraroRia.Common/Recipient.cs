@@ -580,7 +580,7 @@ namespace DocuSign.BraroRia.Common
 			}
 		}
 
-		public bool SuppressDurtyEvents
+		public bool SuppressDirtyEvents
 		{
 			get
 			{
@@ -894,7 +894,7 @@ namespace DocuSign.BraroRia.Common
 			Recipient newRecipient = new Recipient(Parent, Id, Name, RecipientType);
 			// The constructor leaves events on, so they are suppressed before copying. Otherwise
 			// each setter would mark the parent dirty.
-			newRecipient.SuppressDurtyEvents = true;
+			newRecipient.SuppressDirtyEvents = true;
 
 			//Template data
 						
@@ -922,9 +922,9 @@ namespace DocuSign.BraroRia.Common
 			{
 				foreach(Tab t in Tabs)
 				{
-					newRecipient.Tabs.SuppressDurtyEvents = true;
+					newRecipient.Tabs.SuppressDirtyEvents = true;
 					newRecipient.Tabs.Add(t.Clone());
-					newRecipient.Tabs.SuppressDurtyEvents = false;
+					newRecipient.Tabs.SuppressDirtyEvents = false;
 				}
 			}
 			newRecipient.TemplateRequiresIdLookup = TemplateRequiresIdLookup;
@@ -932,7 +932,7 @@ namespace DocuSign.BraroRia.Common
 			//End Template data
 
 
-			newRecipient.SuppressDurtyEvents = false;
+			newRecipient.SuppressDirtyEvents = false;
 			return newRecipient;
 		}
 
@@ -1047,7 +1047,7 @@ namespace DocuSign.BraroRia.Common
 						{
 							// Events are suppressed only for r1, so lowering r2's routing order
 							// below still raises a dirty event on r2's parent.
-							r1.SuppressDurtyEvents = true;
+							r1.SuppressDirtyEvents = true;
 							r1.MergeProperties(r2);
 							// Routing orders are aligned only when recipients come from more than
 							// one pre-tagged document or tab overlay. Both copies then take the
@@ -1059,7 +1059,7 @@ namespace DocuSign.BraroRia.Common
 								r2.RoutingOrder = minRoutingOrder;
 								r1.RoutingOrder = minRoutingOrder;
 							}
-							r1.SuppressDurtyEvents = false;
+							r1.SuppressDirtyEvents = false;
 							break;
 						}
 					}
@@ -1322,7 +1322,7 @@ namespace DocuSign.BraroRia.Common
 						}
 						try
 						{
-							combinedRecipient.Tabs.SuppressDurtyEvents = true;
+							combinedRecipient.Tabs.SuppressDirtyEvents = true;
 							// Tabs from every member are cloned into one collection, so a merged
 							// group shows the union of its members' tabs, including duplicates.
 							foreach (Tab t in recip.Tabs)
@@ -1332,7 +1332,7 @@ namespace DocuSign.BraroRia.Common
 						}
 						finally
 						{
-							combinedRecipient.Tabs.SuppressDurtyEvents = false;
+							combinedRecipient.Tabs.SuppressDirtyEvents = false;
 						}
 					}
 				}
@@ -1384,26 +1384,26 @@ namespace DocuSign.BraroRia.Common
 			{
 				// Events are suppressed on the source recipient while it is cloned, so building
 				// this list doesn't mark the envelope dirty.
-				r.SuppressDurtyEvents = true;
+				r.SuppressDirtyEvents = true;
 				envelopeRecipientListUnsorted.Add(r.Clone(true));
-				r.SuppressDurtyEvents = false;
+				r.SuppressDirtyEvents = false;
 			}
 
 			envelopeRecipientListUnsorted.Sort(new RecipientComparer());
 			RecipientCollection recipients = new RecipientCollection(envelope);
-			recipients.SuppressDurtyEvents = true;
+			recipients.SuppressDirtyEvents = true;
 
 			foreach (Recipient r in envelopeRecipientListUnsorted)
 			{
-				r.SuppressDurtyEvents = true;
-				r.Tabs.SuppressDurtyEvents = true;
+				r.SuppressDirtyEvents = true;
+				r.Tabs.SuppressDirtyEvents = true;
 				// CertifiedDelivery and CarbonCopy recipients are kept even with no tabs on this
 				// document, so they still appear in the per-document list.
 				if (r.Tabs.ContainsTabsForDocument(documentId) || r.RecipientType == DocuSignAPI.RecipientTypeCode.CertifiedDelivery || r.RecipientType == DocuSignAPI.RecipientTypeCode.CarbonCopy)
 				{
 					Recipient selectRecp = r.Clone(true);
-					selectRecp.SuppressDurtyEvents = true;
-					selectRecp.Tabs.SuppressDurtyEvents = true;
+					selectRecp.SuppressDirtyEvents = true;
+					selectRecp.Tabs.SuppressDirtyEvents = true;
 					foreach(Tab t in new List<Tab>(selectRecp.Tabs))
 					{
 						// A copy is enumerated, since tabs are removed from the collection.
@@ -1416,13 +1416,13 @@ namespace DocuSign.BraroRia.Common
 							selectRecp.Tabs.Remove(t);
 						}
 					}
-					selectRecp.Tabs.SuppressDurtyEvents = false;
-					selectRecp.SuppressDurtyEvents = false;
+					selectRecp.Tabs.SuppressDirtyEvents = false;
+					selectRecp.SuppressDirtyEvents = false;
 					//Adding tabless recipients (CCs) is clumsy, but if we don't do add them here, we don't get them later...
 					recipients.Add(selectRecp);
 				}
-				r.Tabs.SuppressDurtyEvents = false;
-				r.SuppressDurtyEvents = false;
+				r.Tabs.SuppressDirtyEvents = false;
+				r.SuppressDirtyEvents = false;
 			}
 			//Ensure there are as many Recipients as Tabs
 			if (envelope.Tabs.ContainsTabsForDocument(documentId))
@@ -1434,13 +1434,13 @@ namespace DocuSign.BraroRia.Common
 					{
 						recipients.Add(envelope.Recipients[t.RecipientId].Clone(false));
 					}
-					recipients[t.RecipientId].Tabs.SuppressDurtyEvents = true;
+					recipients[t.RecipientId].Tabs.SuppressDirtyEvents = true;
 					recipients[t.RecipientId].Tabs.Add(t.Clone());
-					recipients[t.RecipientId].Tabs.SuppressDurtyEvents = false;
+					recipients[t.RecipientId].Tabs.SuppressDirtyEvents = false;
 				}
 			}
 
-			recipients.SuppressDurtyEvents = false;
+			recipients.SuppressDirtyEvents = false;
 
 			return recipients.GetRecipientsSorted();
 		}

@@ -137,7 +137,7 @@ namespace DocuSign.BraroRia.Common
             SetDirty();
         }
 
-        public bool SuppressDurtyEvents
+        public bool SuppressDirtyEvents
         {
             get { return !m_generatesDirtyEvents; }
             set { m_generatesDirtyEvents = !value; }
@@ -151,9 +151,9 @@ namespace DocuSign.BraroRia.Common
             List<Recipient> sorted = new List<Recipient>(m_items);
             sorted.Sort(new RecipientComparer());
             RecipientCollection result = new RecipientCollection(m_parent);
-            result.SuppressDurtyEvents = true;
+            result.SuppressDirtyEvents = true;
             result.AddRange(sorted);
-            result.SuppressDurtyEvents = false;
+            result.SuppressDirtyEvents = false;
             return result;
         }
 

@@ -6,9 +6,9 @@ namespace DocuSign.BraroRia.Common
     {
         public const string DEFAULT_SERVER_LOCATION_SET = "Production (Default)";
         public string             DocuSignApiUrl;
-        public bool               DocuSignApiUrlVerfied;
+        public bool               DocuSignApiUrlVerified;
         public string             SalesforceApiUrl;
-        public bool               SalesforceApiUrlVerfied;
+        public bool               SalesforceApiUrlVerified;
         public string             DocuSignCredentialsUrl
         {
             get

@@ -401,7 +401,7 @@ namespace DocuSign.BraroRia.Common
 
         private bool m_generatesDirtyEvents;
 
-        public bool SuppressDurtyEvents
+        public bool SuppressDirtyEvents
         {
             get
             {
@@ -511,11 +511,11 @@ namespace DocuSign.BraroRia.Common
             }
         }
 
-        private bool m_anchoredToNonExstingString = false;
-        public bool AnchoredToNonExstingString
+        private bool m_anchoredToNonExistingString = false;
+        public bool AnchoredToNonExistingString
         {
-            get { return m_anchoredToNonExstingString; }
-            set { m_anchoredToNonExstingString = value; }
+            get { return m_anchoredToNonExistingString; }
+            set { m_anchoredToNonExistingString = value; }
         }
 
         public class PageRange
@@ -956,7 +956,7 @@ namespace DocuSign.BraroRia.Common
         public bool HitTestAnchor(int x, int y)
         {
             bool retVal = false;
-            if (AnchoredToNonExstingString)
+            if (AnchoredToNonExistingString)
                 if (m_drawRegion != null)
                     retVal = m_drawAnchorRegion.IsVisible(x, y);
             return retVal;
@@ -1041,7 +1041,7 @@ namespace DocuSign.BraroRia.Common
 
             // This recomputes X/Y from the anchor point, as DrawSignatureTab does, so that
             // anchored tabs follow their text.
-            if (Anchored && !AnchoredToNonExstingString)
+            if (Anchored && !AnchoredToNonExistingString)
             {
                 X = (int)(AnchorPoint.X - AnchorXOffset);
                 Y = (int)(AnchorPoint.Y - AnchorYOffset);
@@ -1149,7 +1149,7 @@ namespace DocuSign.BraroRia.Common
             // When the anchor text was found, the stored position is recomputed from the anchor
             // point on every draw. Note that the x and y arguments were captured before this, so
             // the new values take effect on the next paint.
-            if (Anchored && !AnchoredToNonExstingString)
+            if (Anchored && !AnchoredToNonExistingString)
             {
                 X = (int)(AnchorPoint.X - AnchorXOffset);
                 Y = (int)(AnchorPoint.Y - AnchorYOffset);
@@ -1352,7 +1352,7 @@ namespace DocuSign.BraroRia.Common
                     m_height += 2;
                 }
             }
-            if (Anchored && !AnchoredToNonExstingString)
+            if (Anchored && !AnchoredToNonExistingString)
             {
                 X = (int)(AnchorPoint.X - AnchorXOffset);
                 Y = (int)(AnchorPoint.Y - AnchorYOffset);
@@ -1471,7 +1471,7 @@ namespace DocuSign.BraroRia.Common
             g.DrawImage(Resources.IMG_Anchor, anchorRect);
             g.EndContainer(gContainer);
             // A red "?" marks a tab whose anchor text was not found in the document.
-            if (m_anchoredToNonExstingString)
+            if (m_anchoredToNonExistingString)
                 g.DrawString("?", DATA_FONT, Brushes.Red, anchorIconPos.X + anchorSize.Width / 1.85f, anchorIconPos.Y - anchorSize.Height / 1.7f);
             if (AnchorXOffset < 0)
                 g.DrawLine(Pens.Red, anchorPos.X, anchorPos.Y, x, tabCenter.Y);
@@ -1589,7 +1589,7 @@ namespace DocuSign.BraroRia.Common
             // The clone starts with suppressed change events, so copying the fields does not flood
             // the parent with dirty notifications. Events are turned back on at the end.
             Tab t = new Tab(Parent, Document, RecipientId, TabType, Name, Label);
-            t.SuppressDurtyEvents = true;
+            t.SuppressDirtyEvents = true;
             t.WebTab.DocumentID = WebTab.DocumentID;
             t.WebTab.RecipientID = WebTab.RecipientID;
             // CustomTabType is set before the FormField clone. The setter replaces m_formField,
@@ -1614,7 +1614,7 @@ namespace DocuSign.BraroRia.Common
             // requires a non-empty string.
             t.AnchorTabString = AnchorTabString;
             t.Anchored = Anchored;
-            t.AnchoredToNonExstingString = AnchoredToNonExstingString;
+            t.AnchoredToNonExistingString = AnchoredToNonExistingString;
             // The setter for AnchorTabString generates a new group id when one is empty. The
             // source group id is copied explicitly so the clone stays in the same group.
             t.AnchorTabGroupId = AnchorTabGroupId;
@@ -1625,7 +1625,7 @@ namespace DocuSign.BraroRia.Common
             {
                 t.FormFieldProperties = FormFieldProperties.Clone(t);
             }
-            t.SuppressDurtyEvents = false;
+            t.SuppressDirtyEvents = false;
             return t;
         }
 
@@ -1713,7 +1713,7 @@ namespace DocuSign.BraroRia.Common
                     startCount = PlaceAnchoredTabs(t);
                     if (startCount == 0)
                     {
-                        t.AnchoredToNonExstingString = true;
+                        t.AnchoredToNonExistingString = true;
                         if (docuSignFile is Envelope)
                             t.ParentTabCollection.Remove(t);
                     }
@@ -1839,8 +1839,8 @@ namespace DocuSign.BraroRia.Common
                             t.AnchorPoint = new PointF((float)(wp.Position.X + wp.Position.Width + 10), (float)(wp.Position.Y + (wp.Position.Height / 2.0)));
                             t.X = (int)(t.AnchorPoint.X - t.AnchorXOffset);
                             t.Y = (int)(t.AnchorPoint.Y - t.AnchorYOffset);
-                            t.AnchoredToNonExstingString = false;
-                            AdjustAnchoredTabPostionInRotatedPDF(t);
+                            t.AnchoredToNonExistingString = false;
+                            AdjustAnchoredTabPositionInRotatedPDF(t);
                             count++;
                         }
                     }
@@ -1866,7 +1866,7 @@ namespace DocuSign.BraroRia.Common
         /// The tab is placed using the page's rotation. This requires loaded PDF bytes and a
         /// 1-based PageNumber that is valid for the document.
         /// </summary>
-        private static void AdjustAnchoredTabPostionInRotatedPDF(Tab t)
+        private static void AdjustAnchoredTabPositionInRotatedPDF(Tab t)
         {
             if (t.Document == null)
                 return;
@@ -1893,7 +1893,7 @@ namespace DocuSign.BraroRia.Common
         {
             if (!tab.Anchored)
                 return;
-            if (tab.AnchoredToNonExstingString)
+            if (tab.AnchoredToNonExistingString)
                 return;
             // adjust tab's coords if they are going outside page boundaries; since all tabs of a group move together, adjust them too.
             Point offsetCorrection = new Point(0, 0);
@@ -2535,7 +2535,7 @@ namespace DocuSign.BraroRia.Common
             /// </summary>
             public Tab.FormField Clone(Tab parent)
             {
-                parent.SuppressDurtyEvents = true;
+                parent.SuppressDirtyEvents = true;
                 Tab.FormField formField = new Tab.FormField(parent);
                 formField.GroupId = GroupId;
                 formField.Length = Length;
@@ -2548,7 +2548,7 @@ namespace DocuSign.BraroRia.Common
                 formField.ValidationMessage = ValidationMessage;
                 formField.ListItems = ListItems;
                 formField.ListValues = ListValues;
-                parent.SuppressDurtyEvents = false;
+                parent.SuppressDirtyEvents = false;
                 return formField;
             }
 

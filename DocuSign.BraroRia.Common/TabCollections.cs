@@ -83,7 +83,7 @@ namespace DocuSign.BraroRia.Common
 			TabCollection result = new TabCollection(this.Parent);
 			// Dirty events are suppressed while the copy is filled, so building a selection never
 			// marks the owning file as changed.
-			result.SuppressDurtyEvents = true;
+			result.SuppressDirtyEvents = true;
 			foreach (Tab tab in m_items)
 			{
 				if (tab.RecipientId == recipientId)
@@ -91,7 +91,7 @@ namespace DocuSign.BraroRia.Common
 					result.Add(tab);
 				}
 			}
-			result.SuppressDurtyEvents = false;
+			result.SuppressDirtyEvents = false;
 			return result;
 		}
 
@@ -103,7 +103,7 @@ namespace DocuSign.BraroRia.Common
 		public TabCollection SelectTabsForDocument(Guid documentId)
 		{
 			TabCollection result = new TabCollection(this.Parent);
-            result.SuppressDurtyEvents = true;
+            result.SuppressDirtyEvents = true;
             foreach (Tab tab in m_items)
             {
                 if (tab.Document != null)
@@ -114,7 +114,7 @@ namespace DocuSign.BraroRia.Common
                     }
                 }
             }
-            result.SuppressDurtyEvents = false;
+            result.SuppressDirtyEvents = false;
             return result;
         }
 
@@ -146,7 +146,7 @@ namespace DocuSign.BraroRia.Common
 		{
 			// The tab takes the collection's suppression flag only while its recipient fields are
 			// set, and then always generates dirty events again.
-			item.SuppressDurtyEvents = this.SuppressDurtyEvents;
+			item.SuppressDirtyEvents = this.SuppressDirtyEvents;
 			//If the parent is a recipient, assign the recipientId for each item
 			if (this.Parent != null && this.Parent is Recipient)
 			{
@@ -154,7 +154,7 @@ namespace DocuSign.BraroRia.Common
 				item.RecipientId = r.Id;
                 item.Parent = r;
 			}
-			item.SuppressDurtyEvents = false;
+			item.SuppressDirtyEvents = false;
 			m_items.Add(item);
 			SetDirty();
 		}
@@ -239,7 +239,7 @@ namespace DocuSign.BraroRia.Common
         /// Unlike the group methods above, this count ignores the recipient and includes the root
         /// tab itself.
         /// </summary>
-        public int CountGrouppedTabs(Guid anchoredGroupId)
+        public int CountGroupedTabs(Guid anchoredGroupId)
         {
             int count = 0;
             foreach (Tab tab in m_items)
@@ -429,7 +429,7 @@ namespace DocuSign.BraroRia.Common
 		/// <summary>
 		/// For CC Attachments in Send Form only.
 		/// </summary>
-		public bool SuppressDurtyEvents
+		public bool SuppressDirtyEvents
 		{
 			get
 			{

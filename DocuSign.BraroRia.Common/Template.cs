@@ -1083,7 +1083,7 @@ namespace DocuSign.BraroRia.Common
                     child.InnerText = tab.SequentialDocId == -1 ? string.Empty : tab.SequentialDocId.ToString();
                     node.AppendChild(child);
 
-                    if (!tab.Anchored || tab.AnchoredToNonExstingString)
+                    if (!tab.Anchored || tab.AnchoredToNonExistingString)
                     {
                         child = doc.CreateElement("PageNumber", XmlNameSpace);
                         child.InnerText = tab.PageNumber.ToString();
@@ -1764,20 +1764,20 @@ namespace DocuSign.BraroRia.Common
         }
 
         //Look for tabType until found
-        public bool ContainsCustomTab(string customTabLabel, bool dataFieldsOnly, bool tabsOfBulkRecpientsOnly)
+        public bool ContainsCustomTab(string customTabLabel, bool dataFieldsOnly, bool tabsOfBulkRecipientsOnly)
         {
-            return (GetCustomTabsWithLabel(customTabLabel, dataFieldsOnly, tabsOfBulkRecpientsOnly).Count > 0);
+            return (GetCustomTabsWithLabel(customTabLabel, dataFieldsOnly, tabsOfBulkRecipientsOnly).Count > 0);
         }
 
 
         //Look at all tabs probably for disk to detect bulk send tabs
-        public List<Tab> GetCustomTabsWithLabel(string customTabLabel, bool dataFieldsOnly, bool tabsOfBulkRecpientsOnly)
+        public List<Tab> GetCustomTabsWithLabel(string customTabLabel, bool dataFieldsOnly, bool tabsOfBulkRecipientsOnly)
         {
             List<Tab> tabs = new List<Tab>();
 
             foreach (Recipient r in Recipients)
             {
-                if (!tabsOfBulkRecpientsOnly || r.BulkRecipient)
+                if (!tabsOfBulkRecipientsOnly || r.BulkRecipient)
                 {
                     foreach (Tab t in r.Tabs)
                     {
@@ -2073,9 +2073,9 @@ namespace DocuSign.BraroRia.Common
             seq = 1;
             foreach (Recipient recipient in Recipients)
             {
-                recipient.SuppressDurtyEvents = true;
+                recipient.SuppressDirtyEvents = true;
                 recipient.SequentialId = seq;
-                recipient.SuppressDurtyEvents = false;
+                recipient.SuppressDirtyEvents = false;
                 seq++;
             }
 

@@ -528,7 +528,7 @@ namespace DocuSign.BraroRia.Common
                 bool shouldRebuildIndex = false;
 
                 // With no identifying words, identifyingWordsMatch always fails, so every template
-                // is scored by CalcualteMatch.
+                // is scored by CalculateMatch.
                 if (identifyingWords == null)
                 {
                     identifyingWords = new List<string>();
@@ -691,7 +691,7 @@ namespace DocuSign.BraroRia.Common
                 }
                 else
                 {
-                    currentRating = CalcualteMatch(pdfInfoAugmented, pdfPageIndex, templatePDFInfo, 0);
+                    currentRating = CalculateMatch(pdfInfoAugmented, pdfPageIndex, templatePDFInfo, 0);
                 }
 
                 if (currentRating >= minimumRating)
@@ -728,7 +728,7 @@ namespace DocuSign.BraroRia.Common
                             {
                                 break;
                             }
-                            uint rating = CalcualteMatch(pdfInfoAugmented, actualPageIndex, templatePDFInfo, templatePageIndex);
+                            uint rating = CalculateMatch(pdfInfoAugmented, actualPageIndex, templatePDFInfo, templatePageIndex);
 
                             if (rating < currentRating / 1.5)
                             {
@@ -772,7 +772,7 @@ namespace DocuSign.BraroRia.Common
         }
 
 
-        public static uint CalcualteMatch(TemplatePDFInfo pdfInfo, uint pdfPageIndex,
+        public static uint CalculateMatch(TemplatePDFInfo pdfInfo, uint pdfPageIndex,
             TemplatePDFInfo templateInfo, uint templatePageIndex)
         {
             if (pdfInfo == null || templateInfo == null)
@@ -839,7 +839,7 @@ namespace DocuSign.BraroRia.Common
             // The blocks below do the same for a page with no images or no shapes.
             if (pdfPageInfo.TopWords.Length > 0)
             {
-                topWordsRating = CalcualteWordsMatch(pdfPageInfo.TopWords, templatePageInfo.TopWords);
+                topWordsRating = CalculateWordsMatch(pdfPageInfo.TopWords, templatePageInfo.TopWords);
             }
             else
             {
@@ -957,7 +957,7 @@ namespace DocuSign.BraroRia.Common
         /// closest to the search word's index is taken. The same page word can serve several search
         /// words.
         /// </summary>
-        public static uint CalcualteWordsMatch(PDFSearch.WordPosition[] searchList, PDFSearch.WordPosition[] pageList)
+        public static uint CalculateWordsMatch(PDFSearch.WordPosition[] searchList, PDFSearch.WordPosition[] pageList)
         {
             if (searchList.Length == 0)
             {

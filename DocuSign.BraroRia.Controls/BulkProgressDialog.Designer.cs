@@ -65,7 +65,7 @@ namespace DocuSign.BraroRia.Controls
             this.bulkSend.WorkerReportsProgress = true;
             this.bulkSend.WorkerSupportsCancellation = true;
             this.bulkSend.DoWork += new System.ComponentModel.DoWorkEventHandler(this.bulkSend_DoWork);
-            this.bulkSend.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bulkSend__RunWorkerCompleted);
+            this.bulkSend.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bulkSend_RunWorkerCompleted);
             this.bulkSend.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.bulkSend_ProgressChanged);
             // 
             // BulkProgressDialog

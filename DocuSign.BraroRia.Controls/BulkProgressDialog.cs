@@ -148,7 +148,7 @@ namespace DocuSign.BraroRia.Controls
             bulkProgress.Value = (int)numberSent;
         }
 
-        private void bulkSend__RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void bulkSend_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Cancelling after the last envelope went out, e.g. during the final pause, still
             // gives OK because all were sent.

@@ -34,7 +34,7 @@ namespace DocuSign.BraroRia.Controls
     public class CommandLineBroadcast
     {
         /// <summary>Extension of a hand-off file holding a PDF that did not fit the command line.</summary>
-        public const string PdfTidyUpName = ".tmp";
+        public const string PdfHandOffExtension = ".tmp";
 
         private static readonly CommandLineBroadcast s_instance = new CommandLineBroadcast();
         // One running instance per user and display (DISPLAY is unset on Windows).

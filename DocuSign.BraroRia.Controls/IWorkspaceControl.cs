@@ -360,13 +360,13 @@ namespace DocuSign.BraroRia.Controls
       {
         foreach (ClipboardFileData.FileItem filedata in data.Files)
         {
-          FileInfo info = new FileInfo(filedata.ScrFilePath);
+          FileInfo info = new FileInfo(filedata.SrcFilePath);
 
           // check extension - data may be from different location with different file type
           if (fileExtensions.Contains(info.Extension.ToLower()))
           {
             // The file is pasted under DestFileName, which defaults to the source file name.
-            string destFile = CopyFileToFolder(filedata.ScrFilePath, itemCollection.Directory, data.Move, allowOverwrite, filedata.DestFileName);
+            string destFile = CopyFileToFolder(filedata.SrcFilePath, itemCollection.Directory, data.Move, allowOverwrite, filedata.DestFileName);
             if (destFile != null)
               newFiles.Add(new FileInfo(destFile));
           }
@@ -464,7 +464,7 @@ namespace DocuSign.BraroRia.Controls
       {
         foreach (ClipboardFileData.FileItem file in data.Files)
         {
-          FileInfo info = new FileInfo(file.ScrFilePath);
+          FileInfo info = new FileInfo(file.SrcFilePath);
           if (fileExtensions.Contains(info.Extension.ToLower()))
           {
             // only need one good file
@@ -515,7 +515,7 @@ namespace DocuSign.BraroRia.Controls
             {
               // Rows are matched by full path, so this grid's directory has to be the one that was
               // current when the cut was made. A null cell value here throws.
-              if (file.ScrFilePath.Equals(Path.Combine(directory, row.Cells[fileNameColumnIndex].Value.ToString())))
+              if (file.SrcFilePath.Equals(Path.Combine(directory, row.Cells[fileNameColumnIndex].Value.ToString())))
               {
                 RowSetCutStyle(row);
               }
@@ -587,7 +587,7 @@ namespace DocuSign.BraroRia.Controls
           m_destFileName = Path.GetFileName(m_scrFilePath);
         }
 
-        public string ScrFilePath
+        public string SrcFilePath
         {
           get { return m_scrFilePath; }
         }
@@ -642,7 +642,7 @@ namespace DocuSign.BraroRia.Controls
         return false;
       foreach (ClipboardFileData.FileItem file in files)
       {
-        if (File.Exists(file.ScrFilePath))
+        if (File.Exists(file.SrcFilePath))
           return true;
       }
       return false;

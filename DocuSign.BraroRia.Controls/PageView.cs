@@ -149,7 +149,7 @@ namespace DocuSign.BraroRia.Controls
             this.Tagger.SelectTab(hit, (Control.ModifierKeys & Keys.Control) == Keys.Control && e.Button == MouseButtons.Left);
             if (hit != null && e.Button == MouseButtons.Left && !this.Tagger.ReadOnly)
             {
-                m_owner.MovingTabAnchor = hit.AnchoredToNonExstingString && hit.HitTestAnchor(p.X, p.Y);
+                m_owner.MovingTabAnchor = hit.AnchoredToNonExistingString && hit.HitTestAnchor(p.X, p.Y);
                 m_owner.MovingTab = !m_owner.MovingTabAnchor;
                 foreach (Tab tab in this.Tagger.SelectedTabs)
                 {

@@ -290,8 +290,8 @@ namespace DocuSign.BraroRia.Controls
 			{
 				using (LinearGradientBrush backBrush = new LinearGradientBrush(
 					   ClientRectangle,
-					   GraphicsUtil.BlueGradientStartColor,
-					   GraphicsUtil.BlueGradientEndColor,
+					   GraphicsUtil.GrayGradientStartColor,
+					   GraphicsUtil.GrayGradientEndColor,
 					   m_gradientMode))
 				{
 					g.FillPath(backBrush, rrPath);

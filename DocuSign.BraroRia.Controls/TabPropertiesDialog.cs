@@ -533,7 +533,7 @@ namespace DocuSign.BraroRia.Controls
                     {
                         // The minus 1 excludes this tab, so only the other tabs in the same anchor
                         // group are counted. Cancel keeps the dialog open with nothing written.
-                        int otherAnchoredTabs = m_tab.ParentTabCollection.CountGrouppedTabs(m_tab.AnchorTabGroupId) - 1;
+                        int otherAnchoredTabs = m_tab.ParentTabCollection.CountGroupedTabs(m_tab.AnchorTabGroupId) - 1;
                         if (otherAnchoredTabs > 0 && MessageBox.Show(string.Format(Resources.Tagger_TabsWillBeDeleted, otherAnchoredTabs), Application.ProductName, MessageBoxButtons.OKCancel) == DialogResult.Cancel)
                         {
                             return;
@@ -842,7 +842,7 @@ namespace DocuSign.BraroRia.Controls
             {
                 // The flag is set before any prompt, whatever the user answers. For an envelope a
                 // missing word is refused; for a template the user may accept it.
-                tab.AnchoredToNonExstingString = true;
+                tab.AnchoredToNonExistingString = true;
                 if (parentIsEnvelope)
                 {
                     MessageBox.Show(Resources.TabPropertiesDialog_CannotFindAnchorWordEnvelope, Application.ProductName);

@@ -123,7 +123,7 @@ namespace DocuSign.BraroRia.Controls
       string uploadedName = string.Empty;
       foreach (ClipboardFileData.FileItem file in data.Files)
       {
-        FileInfo fi = new FileInfo(file.ScrFilePath);
+        FileInfo fi = new FileInfo(file.SrcFilePath);
         if (!fi.Exists || !string.Equals(fi.Extension, DocuSignFile.TemplateDpdExtension, StringComparison.OrdinalIgnoreCase))
           continue;
         string name = new Template(fi).Name;

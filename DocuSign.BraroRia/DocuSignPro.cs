@@ -1884,7 +1884,7 @@ namespace DocuSign.BraroRia
                         // argument unchanged when it is rooted.
                         string fullName = Path.Combine(Preferences.OutboxFolder, filename);
 
-                        DocuSignFile.WaitForFileToBecomeAvaialable(fullName, 3.0f, 6.0f);
+                        DocuSignFile.WaitForFileToBecomeAvailable(fullName, 3.0f, 6.0f);
 
                         FileInfo fi = new FileInfo(fullName);
 
@@ -2077,7 +2077,7 @@ namespace DocuSign.BraroRia
                            ProcessPdf(fi, false);
                         }
                         break;
-                     case CommandLineBroadcast.PdfTidyUpName:
+                     case CommandLineBroadcast.PdfHandOffExtension:
                         //Msg from a previous instance that could not fit all the pdfs in the cmd line
                         //add it and remove the file , if not take the higher priority and return;
                         if (!CommandLineBroadcast.Instance.PriorityTaken)
@@ -2489,13 +2489,13 @@ namespace DocuSign.BraroRia
          MessageBox.Show(this, sendingStatusLabel.Text, Application.ProductName, MessageBoxButtons.OK);
       }
 
-      private void linkLabel1_MouseEnter(object sender, EventArgs e)
+      private void linkLabelSignUpNow_MouseEnter(object sender, EventArgs e)
       {
          linkLabelSignUpNow.Image = Resources.IMG_SignUpNowHover;
          this.Cursor = Cursors.Hand;
       }
 
-      private void linkLabel1_MouseLeave(object sender, EventArgs e)
+      private void linkLabelSignUpNow_MouseLeave(object sender, EventArgs e)
       {
          linkLabelSignUpNow.Image = Resources.IMG_SignUpNow;
          this.Cursor = Cursors.Default;
@@ -3656,9 +3656,9 @@ namespace DocuSign.BraroRia
          resources.ApplyResources(this.linkLabelSignUpNow, "linkLabelSignUpNow");
          this.linkLabelSignUpNow.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
          this.linkLabelSignUpNow.Name = "linkLabelSignUpNow";
-         this.linkLabelSignUpNow.MouseLeave += new System.EventHandler(this.linkLabel1_MouseLeave);
+         this.linkLabelSignUpNow.MouseLeave += new System.EventHandler(this.linkLabelSignUpNow_MouseLeave);
          this.linkLabelSignUpNow.MouseClick += new System.Windows.Forms.MouseEventHandler(this.linkLabelSignUpNow_MouseClick);
-         this.linkLabelSignUpNow.MouseEnter += new System.EventHandler(this.linkLabel1_MouseEnter);
+         this.linkLabelSignUpNow.MouseEnter += new System.EventHandler(this.linkLabelSignUpNow_MouseEnter);
          // 
          // toolStrip1
          // 

@@ -73,7 +73,7 @@ namespace BraroRia.Tests
             StringCollection problems;
             Preferences.VerifyEverythingCreated(out problems);
             Dictionary<string, ServerLocationsSet> sets = Preferences.ServerLocationSets;
-            sets["Stand-in"] = new ServerLocationsSet { DocuSignApiUrl = "http://localhost:" + port + "/api/3.0/api.asmx", DocuSignApiUrlVerfied = true, SalesforceApiUrl = "http://localhost:" + port + "/services/Soap/u/10.0" };
+            sets["Stand-in"] = new ServerLocationsSet { DocuSignApiUrl = "http://localhost:" + port + "/api/3.0/api.asmx", DocuSignApiUrlVerified = true, SalesforceApiUrl = "http://localhost:" + port + "/services/Soap/u/10.0" };
             Preferences.ServerLocationSets = sets;
             Preferences.DefaultServerLocationsSetName = "Stand-in";
             Preferences.ApiHost = sets["Stand-in"].DocuSignApiUrl;

@@ -6,7 +6,7 @@ namespace DocuSign.BraroRia.Common
     /// <summary>
     /// Sorts recognised words in reading order: top to bottom, then left to right.
     /// </summary>
-    public class WordPostionOnPageComparer : IComparer<WordPosition>
+    public class WordPositionOnPageComparer : IComparer<WordPosition>
     {
         public int Compare(WordPosition x, WordPosition y)
         {
