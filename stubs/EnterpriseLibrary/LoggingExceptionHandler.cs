@@ -1,11 +1,12 @@
-// Stand-in for Microsoft.Practices.EnterpriseLibrary.Logging.ExceptionHandling.LoggingExceptionHandler: the handler
+// Stand-in for Microsoft.Practices.EnterpriseLibrary.ExceptionHandling.Logging.LoggingExceptionHandler: the handler
 // of a policy that logs the exception (attributes logCategory, priority, eventId) through Logger.Write.
 using System;
 using System.Collections.Specialized;
 using System.IO;
 using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
+using Microsoft.Practices.EnterpriseLibrary.Logging;
 
-namespace Microsoft.Practices.EnterpriseLibrary.Logging.ExceptionHandling
+namespace Microsoft.Practices.EnterpriseLibrary.ExceptionHandling.Logging
 {
     public class LoggingExceptionHandler : IExceptionHandler
     {

@@ -16,7 +16,7 @@ namespace BraroRia.Tests
   <section name='loggingConfiguration' type='Microsoft.Practices.EnterpriseLibrary.Common.Configuration.XmlSectionHandler, Microsoft.Practices.EnterpriseLibrary' />
 </configSections><loggingConfiguration fileName='start-test.log' /><exceptionHandling><exceptionPolicies><add name='Global Policy'><exceptionTypes>
   <add type='System.Exception, mscorlib' postHandlingAction='None'><exceptionHandlers>
-    <add name='Log' type='Microsoft.Practices.EnterpriseLibrary.Logging.ExceptionHandling.LoggingExceptionHandler, Microsoft.Practices.EnterpriseLibrary' logCategory='Exception' />
+    <add name='Log' type='Microsoft.Practices.EnterpriseLibrary.ExceptionHandling.Logging.LoggingExceptionHandler, Microsoft.Practices.EnterpriseLibrary' logCategory='Exception' />
   </exceptionHandlers></add></exceptionTypes></add></exceptionPolicies></exceptionHandling></configuration>";
 
         private static void RaiseUnhandledUiException()
