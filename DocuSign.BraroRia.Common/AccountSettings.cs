@@ -71,10 +71,9 @@ namespace DocuSign.BraroRia.Common
             }
             using (APIServiceWse apiProxy = ApiProxy.CreateApiProxy(userId, password, accountId))
             {
-                AccountMembershipFeaturesList featureSet = apiProxy.GetAccountMembershipFeaturesList(accountId);
                 // This returns EnabledFeaturesSet exactly as the service sends it, which may be
                 // null; the feature checks below treat null as "no features".
-                return featureSet.EnabledFeaturesSet;
+                return apiProxy.GetAccountMembershipFeaturesList(accountId).EnabledFeaturesSet;
             }
         }
 
@@ -256,18 +255,18 @@ namespace DocuSign.BraroRia.Common
             // The settings are fetched before the Preferences are reset, so a network or SOAP
             // failure here leaves the earlier values untouched.
             AccountSetting[] accountSettingsList = GetAccountSettingsList(userId, password, accountId);
-            Notification notifcationDefaults = Preferences.NotificationDefaults;	    
+            Notification notificationDefaults = Preferences.NotificationDefaults;	    
             // clear Preferences:	    
             Preferences.NotificationDefaultsOverrideEnabled = false;	    
             // Every field is reset before the settings are applied, so a setting that the account
             // no longer returns cannot keep its old local value.
-            notifcationDefaults.UseAccountDefaults = true;	    
-            notifcationDefaults.Expirations.ExpireEnabled = false;	    
-            notifcationDefaults.Expirations.ExpireAfter = "";	    
-            notifcationDefaults.Expirations.ExpireWarn = "";	    
-            notifcationDefaults.Reminders.ReminderEnabled = false;	    
-            notifcationDefaults.Reminders.ReminderDelay = "";	    
-            notifcationDefaults.Reminders.ReminderFrequency = "";            	    
+            notificationDefaults.UseAccountDefaults = true;	    
+            notificationDefaults.Expirations.ExpireEnabled = false;	    
+            notificationDefaults.Expirations.ExpireAfter = "";	    
+            notificationDefaults.Expirations.ExpireWarn = "";	    
+            notificationDefaults.Reminders.ReminderEnabled = false;	    
+            notificationDefaults.Reminders.ReminderDelay = "";	    
+            notificationDefaults.Reminders.ReminderFrequency = "";            	    
             // Wet signing is switched off here; CheckAccountAndUpdateLocalSettings sets it again
             // from the feature list after this method returns.
             Preferences.EnableWetSign = false;	    
@@ -282,24 +281,24 @@ namespace DocuSign.BraroRia.Common
                         Preferences.NotificationDefaultsOverrideEnabled = (bool.Parse(setting.Value));
                         break;
                     case "ExpireEnabled":
-                        notifcationDefaults.Expirations.ExpireEnabled = (bool.Parse(setting.Value));
+                        notificationDefaults.Expirations.ExpireEnabled = (bool.Parse(setting.Value));
                         break;
                     case "ExpireAfter":
                         // Expiration and reminder values are stored as the raw strings the service
                         // sends, with no parsing or range checks.
-                        notifcationDefaults.Expirations.ExpireAfter = (setting.Value);
+                        notificationDefaults.Expirations.ExpireAfter = (setting.Value);
                         break;
                     case "ExpireWarnBuffer":
-                        notifcationDefaults.Expirations.ExpireWarn = (setting.Value);
+                        notificationDefaults.Expirations.ExpireWarn = (setting.Value);
                         break;
                     case "ReminderEnabled":
-                        notifcationDefaults.Reminders.ReminderEnabled = (bool.Parse(setting.Value));
+                        notificationDefaults.Reminders.ReminderEnabled = (bool.Parse(setting.Value));
                         break;
                     case "ReminderDelay":
-                        notifcationDefaults.Reminders.ReminderDelay = (setting.Value);
+                        notificationDefaults.Reminders.ReminderDelay = (setting.Value);
                         break;
                     case "ReminderFrequency":
-                        notifcationDefaults.Reminders.ReminderFrequency = (setting.Value);
+                        notificationDefaults.Reminders.ReminderFrequency = (setting.Value);
                         break;
                     default:
                         break;
@@ -307,7 +306,7 @@ namespace DocuSign.BraroRia.Common
             }
             // The defaults object is assigned back explicitly, so the change is stored even if the
             // Preferences getter returned a copy.
-            Preferences.NotificationDefaults=(notifcationDefaults);
+            Preferences.NotificationDefaults=(notificationDefaults);
         }
 
         /// <summary>
@@ -415,8 +414,7 @@ namespace DocuSign.BraroRia.Common
             }
             catch (SoapException exception)
             {
-                Envelope.WebCallStatus wcs = Envelope.WebCallStatus.CreateFromSoapException(exception);
-                message = wcs.Message;
+                message = Envelope.WebCallStatus.CreateFromSoapException(exception).Message;
                 // When the server text contains the permissions phrase, the message is cut down to
                 // that phrase alone, dropping the rest of the server's text.
                 if (message.Contains("This User lacks sufficient permissions."))

@@ -362,7 +362,7 @@ namespace DocuSign.BraroRia.Common
             string note = "";
             string message = "";
             string subject = "";
-            ushort recipientId = 0;
+            ushort routingOrder = 0;
             // Sized by the largest envelope field number in the headers; "envelope field3" alone
             // gives three slots.
             string[] envelopeFieldData = new string[GetBulkEnvelopeFieldsCount()];
@@ -399,7 +399,7 @@ namespace DocuSign.BraroRia.Common
                     else if (columnName.Equals(ColumnNames[(int)ColumnTypes.AccessCode]))
                         accessCode = lineColumnValue;
                     else if (columnName.Equals(ColumnNames[(int)ColumnTypes.RoutingOrder]))
-                        recipientId = ushort.Parse(lineColumnValue);
+                        routingOrder = ushort.Parse(lineColumnValue);
                     else if (columnName.Equals(ColumnNames[(int)ColumnTypes.Message]))
                     {
                         // Lone line feeds become CRLF; the second replace restores cells that
@@ -449,7 +449,7 @@ namespace DocuSign.BraroRia.Common
                     return null;
                 }
 
-                return new Recipient.OneNameEmailBulk(name, email, "", recipientId, accessCode, requiresIdCheck, note, subject, message, envelopeFieldData, customTabsData);
+                return new Recipient.OneNameEmailBulk(name, email, "", routingOrder, accessCode, requiresIdCheck, note, subject, message, envelopeFieldData, customTabsData);
 
             }
             catch (IndexOutOfRangeException)
@@ -729,22 +729,21 @@ namespace DocuSign.BraroRia.Common
         private string readCSVLine(StreamReader streamReader)
         {
             StringBuilder sb = new StringBuilder();
-            int numQuoutes = 0;
+            int numQuotes = 0;
             while (true)
             {
                 // Reads one character at a time so quote state is tracked across line breaks; a
                 // new line inside quotes stays in the cell.
                 char[] readCharBuffer = new char[1];
-                int c = streamReader.Read(readCharBuffer, 0, 1);
-                if (c <= 0)
+                if (streamReader.Read(readCharBuffer, 0, 1) <= 0)
                     break;
                 char charRead = readCharBuffer[0];
                 if (charRead == '"')
-                    numQuoutes++;
+                    numQuotes++;
                 if (charRead == '\r')       // Always ignore carriage returns
                     continue;
                 // An odd quote count means the line feed lies inside a quoted cell.
-                if ((charRead == '\n') && ((numQuoutes % 2) != 1))     // ignore <return>s inside quotes
+                if ((charRead == '\n') && ((numQuotes % 2) != 1))     // ignore <return>s inside quotes
                     return sb.ToString();
                 sb.Append(charRead);
             }

@@ -29,21 +29,21 @@ namespace DocuSign.BraroRia.Common
             // DS Express Sender
             Directory = Preferences.ContactsFolder;
             m_contact.AddressBookID = string.Empty;
-            m_contact.Owner = true; // to address CORE-16210
-            m_contact.OwnerSpecified = true; // to address CORE-16210
+            m_contact.Owner = true;
+            m_contact.OwnerSpecified = true;
         }
 
         /// <summary>
         /// This dictionary holds the contact entries present in DS.
-        /// DS RC8: Never save contacts in GCL - just served as a cache
+        /// Never saved to disk; it only serves as a cache.
         /// </summary>
         private static ItemCollection<Contact> m_globalContactList = new ItemCollection<Contact>();
 
         public Contact(FileInfo fi)
         {
             m_contact.AddressBookID = string.Empty;
-            m_contact.Owner = true; // to address CORE-16210
-            m_contact.OwnerSpecified = true; // to address CORE-16210
+            m_contact.Owner = true;
+            m_contact.OwnerSpecified = true;
             LoadSummaryInfoFromDisk(fi);
         }
 
@@ -51,7 +51,7 @@ namespace DocuSign.BraroRia.Common
         public Contact(AddressBookItem webContact)
         {
             m_contact = webContact;
-            m_contact.OwnerSpecified = true; // to address CORE-16210
+            m_contact.OwnerSpecified = true;
             m_verified = true;
 
             // UserName: [NameFirst] [NameMiddle] [NameLast]
@@ -369,14 +369,14 @@ namespace DocuSign.BraroRia.Common
             finally
             {
                 if (sr != null)
-                    ((IDisposable)sr).Dispose();
+                    sr.Dispose();
             }
         }
 
         public bool FileExists()
         {
-            string filter = FileHandlers.GetSuggestedFileNameNoExtension(GenerateUserName()) + ".vcf";
-            return File.Exists(Path.Combine(Directory, filter));
+            string fileName = FileHandlers.GetSuggestedFileNameNoExtension(GenerateUserName()) + ".vcf";
+            return File.Exists(Path.Combine(Directory, fileName));
         }
 
         public bool FileExistsAlt()
@@ -429,14 +429,13 @@ namespace DocuSign.BraroRia.Common
                     // Title
                     tw.WriteLine("TITLE:" + Title);
 
-                    // 8 Aug 2006: VerifiedAtDocuSign flag
+                    // VerifiedAtDocuSign flag
                     tw.WriteLine("VERIFIEDATDOCUSIGN:" + Verified.ToString());
 
                     // Notes
                     tw.WriteLine("NOTE;ENCODING=QUOTED-PRINTABLE:" + note);
 
                     // Email
-                    // SNAGS: DSX-1714 & DSX-1715
                     tw.WriteLine("EMAIL;PREF;INTERNET:" + Email);
 
                     // Add additional lines for revision data to denote vers. 2.1
@@ -455,7 +454,7 @@ namespace DocuSign.BraroRia.Common
                 finally
                 {
                     if (tw != null)
-                        ((IDisposable)tw).Dispose();
+                        tw.Dispose();
                 }
             }
             else
@@ -479,10 +478,9 @@ namespace DocuSign.BraroRia.Common
                 UpdateVcfLine(ref lines, "NOTE", note);
 
                 // Email
-                // SNAGS: DSX-1714 & DSX-1715
                 UpdateVcfLine(ref lines, "EMAIL", Email);
 
-                // 8 Aug 2006: VerifiedAtDocuSign flag
+                // VerifiedAtDocuSign flag
                 UpdateVcfLine(ref lines, "VERIFIEDATDOCUSIGN", Verified.ToString());
 
                 // Web info
@@ -593,12 +591,12 @@ namespace DocuSign.BraroRia.Common
             {
                 if (part != null)
                 {
-                    string test = part.Trim();
-                    if (test.Length > 0)
+                    string trimmedPart = part.Trim();
+                    if (trimmedPart.Length > 0)
                     {
                         if (result.Length > 0)
                             result += " ";
-                        result += test;
+                        result += trimmedPart;
                     }
                 }
             }
@@ -685,8 +683,7 @@ namespace DocuSign.BraroRia.Common
             {
                 foreach (AddressBookItem item in items)
                 {
-                    Contact newContact = new Contact(item);
-                    contacts.Add(newContact);
+                    contacts.Add(new Contact(item));
                 }
             }
 
@@ -706,10 +703,7 @@ namespace DocuSign.BraroRia.Common
                     removeItems.Add(removeItem);
                 }
 
-                UpdateAddressBookResult result =
-                    api.RemoveAddressBookItems(removeItems.ToArray(), false);
-
-                deleteSuccess = result.Success;
+                deleteSuccess = api.RemoveAddressBookItems(removeItems.ToArray(), false).Success;
             }
             return deleteSuccess;
         }

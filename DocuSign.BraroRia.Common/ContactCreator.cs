@@ -126,7 +126,7 @@ namespace DocuSign.BraroRia.Common
                 {
                     try
                     {
-                        // Handles BraroRia 5 RC3 Bug #2
+                        // Files with equal write times are shifted by 1 ms so each gets its own key in the sorted list.
                         while (m_envelopeFiles.ContainsKey(fi.LastWriteTimeUtc))
                         {
                             fi.LastWriteTimeUtc = fi.LastWriteTimeUtc.AddMilliseconds(1);

@@ -260,7 +260,7 @@ namespace DocuSign.BraroRia.Common
                 (parentNode as XmlElement).SetAttribute("Anchored", true.ToString().ToLower());
             }
 
-            Template.SaveTabPropertiesToXML(Tab, document, parentNode as XmlNode);
+            Template.SaveTabPropertiesToXML(Tab, document, parentNode);
 
             document.Save(fullFilePath);
         }

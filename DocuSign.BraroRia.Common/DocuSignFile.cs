@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Threading;
-using tw = DocuSign.BraroRia.Common.Properties.Resources;
+using DocuSign.BraroRia.Common.Properties;
 
 namespace DocuSign.BraroRia.Common
 {
@@ -34,7 +34,7 @@ namespace DocuSign.BraroRia.Common
         public string Directory { get { return m_directory; } set { m_directory = value; } }
 		public string FileName { get { return m_fileName; } set { m_fileName = value; } }
         public virtual string Name { get { return m_fileName; } set {} }
-        public virtual string ReadableType { get { return tw.UnknownFileType; } }
+        public virtual string ReadableType { get { return Resources.UnknownFileType; } }
         public ItemCollectionBase Parent { get { return m_parent; } set { m_parent = value; } }
         #endregion
 
@@ -95,15 +95,15 @@ namespace DocuSign.BraroRia.Common
         {
             FileInfo fi = new FileInfo(filename);
             int count = 1;
-            string destFolderName = System.IO.Path.Combine(destFolder, fi.Name);
+            string destPath = System.IO.Path.Combine(destFolder, fi.Name);
             string fileName = fi.Name;
             // Appends _1, _2 and so on to the base name until a free name exists in destFolder;
             // only the name is returned.
-            while (System.IO.File.Exists(destFolderName))
+            while (System.IO.File.Exists(destPath))
             {
                 fileName = fi.Name.Substring(0, fi.Name.Length - fi.Extension.Length) + "_" + count.ToString() + fi.Extension;
 
-                destFolderName = Path.Combine(destFolder, fileName);
+                destPath = Path.Combine(destFolder, fileName);
                 count++;
             }
             return fileName;
@@ -132,8 +132,7 @@ namespace DocuSign.BraroRia.Common
         {
             get
             {
-                string path = Path.Combine(Directory, FileName);
-                return DocuSignFile.CheckFileLocked(path);
+                return DocuSignFile.CheckFileLocked(Path.Combine(Directory, FileName));
             }
         }
 

@@ -53,8 +53,7 @@ namespace DocuSign.BraroRia.Common
             {
                 using (System.IO.MemoryStream stream = new System.IO.MemoryStream(m_document.PDFBytes))
                 {
-                    TallComponents.PDF.Rasterizer.Document doc = new TallComponents.PDF.Rasterizer.Document(stream);
-                    m_pages = doc.Pages.Count;
+                    m_pages = new TallComponents.PDF.Rasterizer.Document(stream).Pages.Count;
                 }
             }
 
@@ -349,7 +348,7 @@ namespace DocuSign.BraroRia.Common
             if (m_megaTemplateRatings.Count == 0)
                 return false;
 
-            bool returnBool = false;
+            bool overlaps = false;
             foreach (TemplateRating rating in m_megaTemplateRatings)
             {
                 int ratingStartPage = (int)rating.MatchingPdfPageIndex + 1;
@@ -363,13 +362,13 @@ namespace DocuSign.BraroRia.Common
                     {
                         if (i == j)
                         {
-                            returnBool = true;
+                            overlaps = true;
                             break;
                         }
                     }
                 }
             }
-            return returnBool;
+            return overlaps;
         }
 
         /// <summary>
@@ -620,8 +619,7 @@ namespace DocuSign.BraroRia.Common
             /// </summary>
             public MatchBox Copy()
             {
-                MatchBox copiedBox = new Document.MatchBox(m_parent, m_pageNumber, new System.Drawing.Rectangle(m_rectangle.X, m_rectangle.Y, m_rectangle.Width, m_rectangle.Height));
-                return copiedBox;
+                return new Document.MatchBox(m_parent, m_pageNumber, new System.Drawing.Rectangle(m_rectangle.X, m_rectangle.Y, m_rectangle.Width, m_rectangle.Height));
             }
         }
 

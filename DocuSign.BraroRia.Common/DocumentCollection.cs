@@ -42,8 +42,7 @@ namespace DocuSign.BraroRia.Common
                     {
                         foreach (Document item in m_items.Values)
                         {
-                            Document doc = item;
-                            yield return doc;
+                            yield return item;
                         }
                     }
                 }

@@ -46,8 +46,7 @@ namespace DocuSign.BraroRia.Common
             // defaults fill the missing places.
             while (m_envelopeFields.Count < 2)
             {
-                EnvelopeField field = EnvelopeField.EnvelopeFieldWithDefaults(m_envelopeFields);
-               m_envelopeFields.AddOrMerge(field);
+               m_envelopeFields.AddOrMerge(EnvelopeField.EnvelopeFieldWithDefaults(m_envelopeFields));
             }
 
             m_bulkRecipientEnvelopesList = new BulkEnvelopesDataCollection();//docusign v3.5 feature
@@ -83,8 +82,7 @@ namespace DocuSign.BraroRia.Common
             // Files with fewer than two envelope fields are padded with defaults after loading.
             while (m_envelopeFields.Count < 2)
             {
-                EnvelopeField field = EnvelopeField.EnvelopeFieldWithDefaults(m_envelopeFields);
-                m_envelopeFields.AddOrMerge(field);
+                m_envelopeFields.AddOrMerge(EnvelopeField.EnvelopeFieldWithDefaults(m_envelopeFields));
             }
         }
 
@@ -426,9 +424,7 @@ namespace DocuSign.BraroRia.Common
         {
             SortedList<Recipient.OneNameEmailSignerNameRoutingOrder, List<Recipient>> ret = new SortedList<Recipient.OneNameEmailSignerNameRoutingOrder, List<Recipient>>();
 
-            List<Recipient> recipients = GetAllEnvelopeAndTemplateRecipients();
-
-            foreach (Recipient r in recipients)
+            foreach (Recipient r in GetAllEnvelopeAndTemplateRecipients())
             {
                 // Leaving out unassigned bulk recipients here lets one envelope template serve CSV
                 // rows that fill fewer bulk slots than are defined.
@@ -613,9 +609,7 @@ namespace DocuSign.BraroRia.Common
                 Directory = fi.DirectoryName;
                 FileName = fi.Name;
 
-                EnvelopeXmlReader reader = new EnvelopeXmlReader();
-
-                reader.ReadEnvelopeFromFile(this, fi);
+                new EnvelopeXmlReader().ReadEnvelopeFromFile(this, fi);
 
             }
             finally
@@ -1221,18 +1215,18 @@ namespace DocuSign.BraroRia.Common
             }
 
             // step #2, give the recipients new ids in the order they appear on the recipient window list:
-            int nextReceiptId = 1;
+            int nextRecipientId = 1;
 
-            List<Recipient> recipient = GetAllEnvelopeAndTemplateRecipients();
+            List<Recipient> recipients = GetAllEnvelopeAndTemplateRecipients();
 
-            foreach (Recipient r in recipient)
+            foreach (Recipient r in recipients)
             {
                 // The renumbering is internal bookkeeping, so dirty events are suppressed around
                 // the assignment.
                 r.SuppressDirtyEvents = true;
-                r.SequentialId = nextReceiptId;
+                r.SequentialId = nextRecipientId;
                 r.SuppressDirtyEvents = false;
-                ++nextReceiptId;
+                ++nextRecipientId;
             }
 
             // step #3, give the tabs new ids based on the new ids that they have of their recipient and their doc (before including templates)
@@ -1247,7 +1241,7 @@ namespace DocuSign.BraroRia.Common
 
                 // Linear search by Guid. If no recipient matches, the tab keeps its old
                 // SequentialRecipientId.
-                foreach (Recipient r in recipient)
+                foreach (Recipient r in recipients)
                 {
                     if (r.Id == tab.RecipientId)
                     {
@@ -1275,7 +1269,7 @@ namespace DocuSign.BraroRia.Common
             }
 
             // step #2, give the recipients new ids in the order they appear on the recipient window list:
-            int nextReceiptId = 1;
+            int nextRecipientId = 1;
 
             IDictionary<Recipient.OneNameEmailSignerNameRoutingOrder, List<Recipient>> recipGroups = this.RecipientNameEmailRoutingOrderGroups(bulkIndex);
 
@@ -1283,9 +1277,9 @@ namespace DocuSign.BraroRia.Common
             foreach (List<Recipient> list in recipGroups.Values)
             {
                 foreach (Recipient r in list)
-                    r.SequentialId = nextReceiptId;
+                    r.SequentialId = nextRecipientId;
 
-                ++nextReceiptId;
+                ++nextRecipientId;
             }
 
             // step #3, give the tabs new ids based on the new ids that they have of their recipient and their doc (before including templates)
@@ -1299,9 +1293,8 @@ namespace DocuSign.BraroRia.Common
                 tab.SequentialDocId = tab.Document.SequentialId;
 
                 // GetAllEnvelopeAndTemplateTabsToSend only returns tabs whose recipient was found
-                // by id. That lookup is what keeps r from being null here.
-                Recipient r = this.GetRecipientById(tab.RecipientId);
-                tab.SequentialRecipientId = r.SequentialId;
+                // by id. That lookup is what keeps the recipient from being null here.
+                tab.SequentialRecipientId = this.GetRecipientById(tab.RecipientId).SequentialId;
             }
         }
 
@@ -1587,7 +1580,7 @@ namespace DocuSign.BraroRia.Common
             if (recipientCount == 0)
                 return; // no recipients at all, nothing to verify
 
-            uint maxAllowedSigner = 65535;
+            uint maxAllowedSigner = ushort.MaxValue;
 
             uint biggestSigner;
 
@@ -1763,8 +1756,7 @@ namespace DocuSign.BraroRia.Common
                 }
             }
 
-            RecipientComparer comparer = new RecipientComparer();
-            recipients.Sort(comparer);
+            recipients.Sort(new RecipientComparer());
 
             return recipients;
         }
@@ -1862,9 +1854,7 @@ namespace DocuSign.BraroRia.Common
         {
             Recipient recipient = null;
 
-            List<Recipient> recipients = GetAllEnvelopeAndTemplateRecipients();
-
-            foreach (Recipient r in recipients)
+            foreach (Recipient r in GetAllEnvelopeAndTemplateRecipients())
             {
                 if (r.Id == id)
                 {
@@ -1911,9 +1901,7 @@ namespace DocuSign.BraroRia.Common
         /// </summary>
         public void RemoveExtraTabs()
         {
-            ICollection<Recipient> recipients = GetAllEnvelopeAndTemplateRecipients();
-
-            foreach (Recipient recipient in recipients)
+            foreach (Recipient recipient in GetAllEnvelopeAndTemplateRecipients())
             {
                 if (recipient.RecipientType == RecipientTypeCode.CarbonCopy ||
                     recipient.RecipientType == RecipientTypeCode.CertifiedDelivery)
@@ -2158,7 +2146,7 @@ namespace DocuSign.BraroRia.Common
             // DocuSign 3.8 feature: Ensure that if enforceSignerVisibility is true that for every signer there is at least one signable tab.
             if (EnforceSignerVisibility)
             {
-                bool atleastOneSignableTabPerSender = true;
+                bool atLeastOneSignableTabPerSigner = true;
 
                 // Each group must have at least one signing tab on one of its members. Groups
                 // whose first member is not a signer are skipped.
@@ -2183,12 +2171,12 @@ namespace DocuSign.BraroRia.Common
 
                     if (!recipientHasSignerTab)
                     {
-                        atleastOneSignableTabPerSender = false;
+                        atLeastOneSignableTabPerSigner = false;
                         break;
                     }
                 }
 
-                if (!atleastOneSignableTabPerSender)
+                if (!atLeastOneSignableTabPerSigner)
                 {
                     // if user can set signer visibility, 
                     // appropriate message for initial verbose message
@@ -2213,8 +2201,8 @@ namespace DocuSign.BraroRia.Common
             }
 
             // Check for any recipients with matching names and email addresses but with different access codes
-            const int KEEP_TRACK_OF_THIS_UI_BUG__ENVELOPE_EDITOR_ONLY_WORKS_FOR_ENV_AND_TEMP = 0;
-            IDictionary<Recipient.OneNameEmail, List<Recipient>> groupsNameEmail = RecipientNameEmailGroups(KEEP_TRACK_OF_THIS_UI_BUG__ENVELOPE_EDITOR_ONLY_WORKS_FOR_ENV_AND_TEMP);
+            const int firstBulkEnvelopeIndex = 0;
+            IDictionary<Recipient.OneNameEmail, List<Recipient>> groupsNameEmail = RecipientNameEmailGroups(firstBulkEnvelopeIndex);
 
             foreach (List<Recipient> list in groupsNameEmail.Values)
             {
@@ -2237,8 +2225,7 @@ namespace DocuSign.BraroRia.Common
             // else signer's won't know where to attach the proper materials.
             bool foundUntaggedDocumentSuppliedBySigner = false;
             string untaggedDocumentName = null;
-            List<Document> envelopeTemplDocuments = GetAllEnvelopeAndTemplateDocuments();
-            foreach (Document doc in envelopeTemplDocuments)
+            foreach (Document doc in GetAllEnvelopeAndTemplateDocuments())
             {
                 if (doc.SuppliedBySigner)
                 {
@@ -2374,7 +2361,7 @@ namespace DocuSign.BraroRia.Common
                 if (recip.BulkRecipient && recip.BulkRecipientNumber == bulkRecipientNumber)
                 {
                     // A routing order of 0 matches any routing order.
-                    if (routingOrder == 0 || routingOrder == recip.RoutingOrder)
+                    if (routingOrder == Recipient.OneNameEmailSignerNameRoutingOrder.ANY_ROUTING_ORDER || routingOrder == recip.RoutingOrder)
                         return true;
                 }
             }
@@ -2396,9 +2383,7 @@ namespace DocuSign.BraroRia.Common
 
         public bool ContainsCustomTab(string customTabLabel, bool dataFieldsOnly, bool tabsOfBulkRecipientsOnly)
         {
-            List<Tab> customTabs = GetCustomTabsWithLabel(customTabLabel, dataFieldsOnly, tabsOfBulkRecipientsOnly);
-
-            return customTabs.Count > 0;
+            return GetCustomTabsWithLabel(customTabLabel, dataFieldsOnly, tabsOfBulkRecipientsOnly).Count > 0;
         }
 
         public List<Tab> GetCustomTabsWithLabel(string customTabLabel, bool dataFieldsOnly, bool tabsOfBulkRecipientsOnly)
@@ -2569,9 +2554,7 @@ namespace DocuSign.BraroRia.Common
             errorMessage = string.Empty;
 
             uint bulkRecipCount = 0;
-            List<Recipient> allRecipients = GetAllEnvelopeAndTemplateRecipients();
-
-            foreach (Recipient recip in allRecipients)
+            foreach (Recipient recip in GetAllEnvelopeAndTemplateRecipients())
             {
                 if (recip.BulkRecipient)
                     ++bulkRecipCount;
@@ -2774,7 +2757,7 @@ namespace DocuSign.BraroRia.Common
                 // GetEmailNames does.
                 if (retList != null && retList.Count > 0 && retList.BinarySearch(r.Name, comparer) < 0)
                 {
-                    // workarond for a api server bug where it allows any email when fooanysigner is true
+                    // workarond for a api server bug where it allows any email when anySigner (the service's MultipleUsers flag) is true
                     if (r.Name.Equals(DocuSign.BraroRia.Common.Properties.Resources.Recipient_AnySigner) && anySigner)
                     {
                         // the name AnySigner with anySigner = true is OK.
@@ -2787,11 +2770,10 @@ namespace DocuSign.BraroRia.Common
                 previous = retList;
 
                 ++endIndex;
-                TimeSpan duration = DateTime.Now.Subtract(start);
 
                 // The time is checked after each entry, so one slow service call can overrun the
                 // budget.
-                if (duration > timeSpan)
+                if (DateTime.Now.Subtract(start) > timeSpan)
                     return status;
 
                 if (progressCallBack != null)
@@ -2842,9 +2824,7 @@ namespace DocuSign.BraroRia.Common
 
             // Entry 0 is used only to get the non-bulk recipients. Bulk people are added from
             // every CSV entry below.
-            List<Recipient> recipientsToSend = this.GetRecipientsToSend(0);
-
-            foreach (Recipient r in recipientsToSend)
+            foreach (Recipient r in this.GetRecipientsToSend(0))
             {
                 if (!r.BulkRecipient)
                 {
@@ -2859,8 +2839,7 @@ namespace DocuSign.BraroRia.Common
             {
                 foreach (Recipient.OneNameEmail r in this.BulkRecipientEnvelopesList.AllBulkRecipients)
                 {
-                    // bug #9162 - found the problem, we were sending lots of duplicate entries for multiple xml
-                    // lines
+                    // Skip people already in the list; the CSV can list the same person on several lines.
                     if (!ListContains(resolveList, r))
                         resolveList.Add(r);
                 }
@@ -2970,18 +2949,14 @@ namespace DocuSign.BraroRia.Common
             }
 
 
-            Recipient.NameComparer comparer = new Recipient.NameComparer();
-
-            nameList.Sort(comparer);
+            nameList.Sort(new Recipient.NameComparer());
 
             return new WebCallStatus();
         }
 
         public void CorrectRecipientNames(IDictionary<Recipient.OneNameEmail, string> corrections)
         {
-            List<Recipient> recipients = GetAllEnvelopeAndTemplateRecipients();
-
-            foreach (Recipient r in recipients)
+            foreach (Recipient r in GetAllEnvelopeAndTemplateRecipients())
             {
                 // Bulk corrections apply to the whole CSV data and are repeated once for each bulk
                 // recipient.
@@ -3252,8 +3227,7 @@ namespace DocuSign.BraroRia.Common
                     // tab label. An empty cell keeps the value stored on the tab.
                     if (recip.BulkRecipient)
                     {
-                        Recipient.OneNameEmailBulk oneNameEmailBulk = GetRecipientNameEmailAndRoutingOrder(recip, bulkIndex);
-                        string bulkRcpRefValue = oneNameEmailBulk.GetCustomTabDataValue(tab.Label);
+                        string bulkRcpRefValue = GetRecipientNameEmailAndRoutingOrder(recip, bulkIndex).GetCustomTabDataValue(tab.Label);
 
                         if (!string.IsNullOrEmpty(bulkRcpRefValue))
                         {
@@ -3746,13 +3720,11 @@ namespace DocuSign.BraroRia.Common
                     }
                     catch (SoapException soapEx)
                     {
-                        WebCallStatus status = WebCallStatus.CreateFromSoapException(soapEx);
-                        return status;
+                        return WebCallStatus.CreateFromSoapException(soapEx);
                     }
                     catch (Exception) // any other exceptions are treated as offline
                     {
-                        WebCallStatus status = new WebCallStatus("Offline", WebCallStatusEnum.Offline, false);
-                        return status;
+                        return new WebCallStatus("Offline", WebCallStatusEnum.Offline, false);
                     }
                 }
             }

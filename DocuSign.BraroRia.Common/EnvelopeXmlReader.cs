@@ -373,8 +373,7 @@ namespace DocuSign.BraroRia.Common
             template.Documents.Clear();
             template.Recipients.Clear();
 
-            TextReader textReader = new StringReader( templateXml );
-            using (XmlTextReader xmlTextReader = new XmlTextReader( textReader ))
+            using (XmlTextReader xmlTextReader = new XmlTextReader( new StringReader( templateXml ) ))
             {
                 xmlTextReader.XmlResolver = null;
                 ReadTemplate(xmlTextReader, template);
@@ -496,16 +495,14 @@ namespace DocuSign.BraroRia.Common
                             break;
                         case "Description":
                         {
-                            string description = reader.ReadString();
-                            template.Description = description.TrimEnd(m_trimChars);
+                            template.Description = reader.ReadString().TrimEnd(m_trimChars);
                             break;
                         }
                         case "ID":
                         {
-                            string str = reader.ReadString().TrimEnd(m_trimChars);
                             // The Guid constructor throws FormatException on a malformed ID, which
                             // aborts the template load.
-                            template.Id = new Guid(str);
+                            template.Id = new Guid(reader.ReadString().TrimEnd(m_trimChars));
                             break;
                         }
                         case "Password":
@@ -789,10 +786,9 @@ namespace DocuSign.BraroRia.Common
                         }
                         case "Type":
                         {
-                            string recipientType = reader.ReadString();
                             r.RecipientType =
                                 (DocuSignApi.RecipientTypeCode)
-                                Enum.Parse(typeof (DocuSignApi.RecipientTypeCode), recipientType);                            
+                                Enum.Parse(typeof (DocuSignApi.RecipientTypeCode), reader.ReadString());                            
                             break;
                         }
                         case "AccessCode":
@@ -914,9 +910,8 @@ namespace DocuSign.BraroRia.Common
                             break;
                         case "Type":
                         {
-                            string tabType = reader.ReadString();
                             // An unknown tab type name throws and aborts the load.
-                            t.TabType = (TabTypeCode) Enum.Parse(typeof (TabTypeCode), tabType);
+                            t.TabType = (TabTypeCode) Enum.Parse(typeof (TabTypeCode), reader.ReadString());
                             break;
                         }
                         case "Value":
@@ -948,8 +943,7 @@ namespace DocuSign.BraroRia.Common
                             break;
                         case "CustomTabType":
                         {
-                            string customTabType = reader.ReadString();
-                            t.CustomTabType = (CustomTabType) Enum.Parse(typeof (CustomTabType), customTabType);                            
+                            t.CustomTabType = (CustomTabType) Enum.Parse(typeof (CustomTabType), reader.ReadString());                            
                             break;
                         }
                         case "CustomTabWidth":

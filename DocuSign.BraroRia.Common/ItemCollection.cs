@@ -75,7 +75,7 @@ namespace DocuSign.BraroRia.Common
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return (System.Collections.IEnumerator)GetEnumerator();
+            return GetEnumerator();
         }
 
         public void Add(T item)
@@ -213,9 +213,9 @@ namespace DocuSign.BraroRia.Common
             SortedList<string, DocuSignFile> items = new SortedList<string, DocuSignFile>();
             if (m_items != null)
             {
-                foreach (T fName in m_items.Values)
+                foreach (T item in m_items.Values)
                 {
-                    items.Add(fName.FileName, fName);
+                    items.Add(item.FileName, item);
                 }
             }
             return items;
@@ -260,7 +260,7 @@ namespace DocuSign.BraroRia.Common
                 {
                     if (ContainsKey(e.OldName))
                     {
-                        DocuSignFile item = (DocuSignFile)this[e.OldName];
+                        DocuSignFile item = this[e.OldName];
                         item.FileName = e.Name;
                         item.LastModified = fi.LastWriteTime;
                         // The sorted list is keyed by file name, so the key is moved after
@@ -293,7 +293,7 @@ namespace DocuSign.BraroRia.Common
             {
                 if (ContainsKey(e.Name))
                 {
-                    DocuSignFile item = (DocuSignFile)this[e.Name];
+                    DocuSignFile item = this[e.Name];
                     this.Remove(e.Name);
 
                     if (OnItemChangedEventHandler != null)
@@ -374,7 +374,7 @@ namespace DocuSign.BraroRia.Common
                     if (ContainsKey(e.Name))
                     {
                         Logger.Write("Changed " + fi.FullName, LogCategories.Common.ToString(), 2);
-                        DocuSignFile item = (DocuSignFile)this[e.Name];
+                        DocuSignFile item = this[e.Name];
 
                         // Wait until the file is available
                         DocuSignFile.WaitForFileToBecomeAvailable(fi.FullName, 0.2f, 3f);

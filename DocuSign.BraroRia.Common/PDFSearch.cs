@@ -113,7 +113,7 @@ namespace DocuSign.BraroRia.Common
                 return 2;
             }
 
-            if (OpenMe(fileBytes) != 0)
+            if (OpenDocument(fileBytes) != 0)
             {
                 return 3;
             }
@@ -142,7 +142,7 @@ namespace DocuSign.BraroRia.Common
                 return 2;
             }
 
-            if (OpenMe(filename) != 0)
+            if (OpenDocument(filename) != 0)
             {
                 return 3;
             }
@@ -151,7 +151,7 @@ namespace DocuSign.BraroRia.Common
             return 0;
         }
 
-        private Int32 OpenMe(byte[] fileBytes)
+        private Int32 OpenDocument(byte[] fileBytes)
         {
             try
             {
@@ -168,7 +168,7 @@ namespace DocuSign.BraroRia.Common
             return 0;
         }
 
-        private Int32 OpenMe(String filename)
+        private Int32 OpenDocument(String filename)
         {
             try
             {
@@ -302,8 +302,7 @@ namespace DocuSign.BraroRia.Common
                     width = wordToFind.Length * unitWidth;
                 }
 
-                Rectangle rectBBox = GetRectangle(pageHeight, xPos, wordBBox.y1, width, wordBBox.Height());
-                boundingRects.Add(rectBBox);
+                boundingRects.Add(GetRectangle(pageHeight, xPos, wordBBox.y1, width, wordBBox.Height()));
             }
         }
 
@@ -364,8 +363,7 @@ namespace DocuSign.BraroRia.Common
 
                                 Rectangle rectBBox = GetRectangle(pageHeight, wordBBox.x1, wordBBox.y1, wordBBox.Width(), wordBBox.Height());
 
-                                PDFSearch.WordPosition theWord = new PDFSearch.WordPosition(strWord, rectBBox);
-                                theWords.Add(theWord);
+                                theWords.Add(new PDFSearch.WordPosition(strWord, rectBBox));
                             }
                         }
                     }
@@ -587,14 +585,14 @@ namespace DocuSign.BraroRia.Common
                     if (pgitr.HasNext())
                     {
                         elementReader.Begin(pgitr.Current());
-                        for (Element element2 = elementReader.Next(); element2 != null; element2 = elementReader.Next())
+                        for (Element pageElement = elementReader.Next(); pageElement != null; pageElement = elementReader.Next())
                         {
-                            if (element2.GetType() == Element.Type.e_form)
+                            if (pageElement.GetType() == Element.Type.e_form)
                             {
                                 elementReader.FormBegin();
-                                for (Element element3 = elementReader.Next(); element3 != null; element3 = elementReader.Next())
+                                for (Element formElement = elementReader.Next(); formElement != null; formElement = elementReader.Next())
                                 {
-                                    if (element3.GetType() == Element.Type.e_form)
+                                    if (formElement.GetType() == Element.Type.e_form)
                                     {
                                         // The first nested form found is skipped. Text is read
                                         // only from later nested forms.
@@ -605,22 +603,21 @@ namespace DocuSign.BraroRia.Common
                                         else
                                         {
                                             elementReader.FormBegin();
-                                            for (Element element4 = elementReader.Next(); element4 != null; element4 = elementReader.Next())
+                                            for (Element nestedFormElement = elementReader.Next(); nestedFormElement != null; nestedFormElement = elementReader.Next())
                                             {
-                                                if (element4.GetType() == Element.Type.e_text_begin)
+                                                if (nestedFormElement.GetType() == Element.Type.e_text_begin)
                                                 {
-                                                    for (Element element5 = elementReader.Next(); element5 != null; element5 = elementReader.Next())
+                                                    for (Element textElement = elementReader.Next(); textElement != null; textElement = elementReader.Next())
                                                     {
                                                         try
                                                         {
                                                             List<byte> buffer = new List<byte>();
-                                                            for (CharIterator charItr = element5.GetCharIterator(); charItr.HasNext(); charItr.Next())
+                                                            for (CharIterator charItr = textElement.GetCharIterator(); charItr.HasNext(); charItr.Next())
                                                             {
                                                                 // Each character code is truncated to a byte and
                                                                 // then decoded as UTF-8, so only single-byte codes
                                                                 // come through intact.
-                                                                int intChar = charItr.Current().char_code;
-                                                                buffer.Add((byte)intChar);
+                                                                buffer.Add((byte)charItr.Current().char_code);
                                                             }
 
                                                             string curTxt = System.Text.Encoding.UTF8.GetString(buffer.ToArray());

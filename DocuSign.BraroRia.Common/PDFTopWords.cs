@@ -71,8 +71,7 @@ namespace DocuSign.BraroRia.Common
                 template.LoadPdfBytes();
                 if (template.Document.PdfBytesWereStoredWithDocument)
                 {
-                    Byte[] bytes = template.Document.PdfBytes;
-                    this.processPDF(bytes, template.Document.MatchBoxes);
+                    this.processPDF(template.Document.PdfBytes, template.Document.MatchBoxes);
                 }
             }
         }
@@ -228,11 +227,10 @@ namespace DocuSign.BraroRia.Common
                         //This logic only runs for pages without match boxes.
                         //In this logic we sort the words on their location on the page and then remove any words
                         //that follow a word ending with a colon.  
-                        WordPositionOnPageComparer comp = new WordPositionOnPageComparer();
                         // The comparer puts the words in reading position before adjacency is
                         // judged, so "previous word" means the word just before this one on the
                         // page.
-                        textsBoundingRectInfo.Sort(comp);
+                        textsBoundingRectInfo.Sort(new WordPositionOnPageComparer());
                         List<PDFSearch.WordPosition> itemsToRemove = new List<PDFSearch.WordPosition>();
                         bool previousItemEndsWithColon = false;
                         foreach (PDFSearch.WordPosition wordPosition in textsBoundingRectInfo)
@@ -268,12 +266,11 @@ namespace DocuSign.BraroRia.Common
                     elementReader.Begin(pageIter.Current());
                     // Runs after the text pass on the same page. Images and paths are capped
                     // inside processElements, not trimmed afterwards.
-                    processElements(elementReader, Convert.ToUInt32(pageNumber), pageHeight, imagesBoundingRectInfo, pathsBoundingRectInfo, matchBoxesCollection);
+                    processElements(elementReader, pageNumber, pageHeight, imagesBoundingRectInfo, pathsBoundingRectInfo, matchBoxesCollection);
                     elementReader.End(); // onto the next page
 
                     // fill the updated page info
-                    TemplatePDFPageInfo pageInfo = new TemplatePDFPageInfo(pageNumber - 1, textsBoundingRectInfo.ToArray(), imagesBoundingRectInfo.ToArray(), pathsBoundingRectInfo.ToArray(), matchBoxesCollection.GetMatchBoxesForPage((int)pageNumber));
-                    PagesInfo[pageNumber - 1] = pageInfo;
+                    PagesInfo[pageNumber - 1] = new TemplatePDFPageInfo(pageNumber - 1, textsBoundingRectInfo.ToArray(), imagesBoundingRectInfo.ToArray(), pathsBoundingRectInfo.ToArray(), matchBoxesCollection.GetMatchBoxesForPage((int)pageNumber));
 
                     // With first-page-only set, PagesInfo still has one slot per page, but only
                     // index 0 is filled. Every other slot stays null.
@@ -703,7 +700,7 @@ namespace DocuSign.BraroRia.Common
                 PDFSearch pdf = new PDFSearch();
                 try
                 {
-                    uint totalWords = 0; // page count of the document
+                    uint pageCount = 0; // page count of the document
 
                     Byte[] bytes = new Byte[stream.Length];
                     stream.Read(bytes, 0, (int)stream.Length);
@@ -712,17 +709,17 @@ namespace DocuSign.BraroRia.Common
 
                     uint totalSearched;
 
-                    List<PDFSearch.WordPosition> firstTwentyResults = new List<PDFSearch.WordPosition>();
+                    List<PDFSearch.WordPosition> topWordPositions = new List<PDFSearch.WordPosition>();
                     // Asks for up to 25 words starting at page index 0. The list is appended to
                     // and never cleared.
-                    pdf.GetAllWords(0, 25, firstTwentyResults, out totalSearched);
-                    foreach (PDFSearch.WordPosition wp in firstTwentyResults)
+                    pdf.GetAllWords(0, TemplatePDFInfo.MAX_TOP_WORDS_PER_PAGE, topWordPositions, out totalSearched);
+                    foreach (PDFSearch.WordPosition wp in topWordPositions)
                         topWords.Add(wp.Word);
 
-                    totalWords = pdf.GetPageCount();
+                    pageCount = pdf.GetPageCount();
                     // An identification page index beyond the document's page count leaves the
                     // result false.
-                    if (pageIndex < totalWords)
+                    if (pageIndex < pageCount)
                     {
                         // if condition to handle "bad" templates (more words on indentification page than actual PDF)
                         if (identifyingWords != null)
@@ -759,7 +756,7 @@ namespace DocuSign.BraroRia.Common
                             }
 
                         } // if (identifyingWords != null)
-                    } // if (pageIndex < totalWords)
+                    } // if (pageIndex < pageCount)
 
                 }
                 finally

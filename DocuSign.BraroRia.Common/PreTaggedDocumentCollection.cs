@@ -80,7 +80,7 @@ namespace DocuSign.BraroRia.Common
             get
             {
                 // Throws KeyNotFoundException for an unknown key; use ContainsKey first.
-                return (Template)m_items[key];
+                return m_items[key];
             }
         }
 

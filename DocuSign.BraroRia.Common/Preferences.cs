@@ -132,7 +132,7 @@ namespace DocuSign.BraroRia.Common
         private const string DEFAULT_MESSAGE = "Default Message";
 
         private const string NOTIFICATIONS_KEY = "Notification";
-        private const string NOTIFICATIONS_USE_ACCOUNT_DEAULTS_KEY = "UseAccountDefaults";
+        private const string NOTIFICATIONS_USE_ACCOUNT_DEFAULTS_KEY = "UseAccountDefaults";
 
         private const string REMINDERS_KEY = "Reminders";
         private const string EXPIRATIONS_KEY = "Expirations";
@@ -259,86 +259,86 @@ namespace DocuSign.BraroRia.Common
             // Check the folders under My Documents
 
             // envelopes
-            bool problematicFolderEnvelopes = VerifyDocumentFolder(subfolderKeys, Preferences.FOLDER_ENVELOPES_KEY, DocuSign.BraroRia.Common.Properties.Resources.Folder_Envelopes, ref problematicFolders);
+            bool envelopesFolderReady = VerifyDocumentFolder(subfolderKeys, Preferences.FOLDER_ENVELOPES_KEY, DocuSign.BraroRia.Common.Properties.Resources.Folder_Envelopes, ref problematicFolders);
 
             // The Verify helpers return true when the folder already exists or was created. A
             // display name is therefore added only when creation failed.
-            if (!problematicFolderEnvelopes)
+            if (!envelopesFolderReady)
             {
                 problematicFolderNames.Add(DocuSign.BraroRia.Common.Properties.Resources.Folder_Envelopes);
             }
 
             // outbox
-            bool problematicFolderOutbox = VerifyDocumentChildFolder(EnvelopesFolder, DocuSign.BraroRia.Common.Properties.Resources.Folder_Outbox, ref problematicFolders);
+            bool outboxFolderReady = VerifyDocumentChildFolder(EnvelopesFolder, DocuSign.BraroRia.Common.Properties.Resources.Folder_Outbox, ref problematicFolders);
 
-            if (!problematicFolderOutbox)
+            if (!outboxFolderReady)
             {
                 problematicFolderNames.Add(DocuSign.BraroRia.Common.Properties.Resources.Folder_Outbox);
             }
 
             // invalid items
-            bool problematicFolderInvalidItems = VerifyDocumentChildFolder(EnvelopesFolder, DocuSign.BraroRia.Common.Properties.Resources.Folder_InvalidItems, ref problematicFolders);
+            bool invalidItemsFolderReady = VerifyDocumentChildFolder(EnvelopesFolder, DocuSign.BraroRia.Common.Properties.Resources.Folder_InvalidItems, ref problematicFolders);
 
-            if (!problematicFolderInvalidItems)
+            if (!invalidItemsFolderReady)
             {
                 problematicFolderNames.Add(DocuSign.BraroRia.Common.Properties.Resources.Folder_InvalidItems);
             }
 
             // sent items
-            bool problematicFolderSentItems = VerifyDocumentChildFolder(EnvelopesFolder, DocuSign.BraroRia.Common.Properties.Resources.Folder_SentItems, ref problematicFolders);
+            bool sentItemsFolderReady = VerifyDocumentChildFolder(EnvelopesFolder, DocuSign.BraroRia.Common.Properties.Resources.Folder_SentItems, ref problematicFolders);
 
-            if (!problematicFolderSentItems)
+            if (!sentItemsFolderReady)
             {
                 problematicFolderNames.Add(DocuSign.BraroRia.Common.Properties.Resources.Folder_SentItems);
             }
 
 
             // drafts
-            bool problematicFolderDrafts = VerifyDocumentChildFolder(EnvelopesFolder, DocuSign.BraroRia.Common.Properties.Resources.Folder_Drafts, ref problematicFolders);
+            bool draftsFolderReady = VerifyDocumentChildFolder(EnvelopesFolder, DocuSign.BraroRia.Common.Properties.Resources.Folder_Drafts, ref problematicFolders);
 
-            if (!problematicFolderDrafts)
+            if (!draftsFolderReady)
             {
                 problematicFolderNames.Add(DocuSign.BraroRia.Common.Properties.Resources.Folder_Drafts);
             }
 
             // deleted items
-            bool problematicFolderDeletedItems = VerifyDocumentFolder(subfolderKeys, Preferences.FOLDER_DELETED_ITEMS_KEY, DocuSign.BraroRia.Common.Properties.Resources.Folder_DeletedItems, ref problematicFolders);
+            bool deletedItemsFolderReady = VerifyDocumentFolder(subfolderKeys, Preferences.FOLDER_DELETED_ITEMS_KEY, DocuSign.BraroRia.Common.Properties.Resources.Folder_DeletedItems, ref problematicFolders);
 
-            if (!problematicFolderDeletedItems)
+            if (!deletedItemsFolderReady)
             {
                 problematicFolderNames.Add(DocuSign.BraroRia.Common.Properties.Resources.Folder_DeletedItems);
             }
 
             // templates
-            bool problematicFolderTemplates = VerifyDocumentFolder(subfolderKeys, Preferences.FOLDER_TEMPLATES_KEY, DocuSign.BraroRia.Common.Properties.Resources.Folder_Templates, ref problematicFolders);
+            bool templatesFolderReady = VerifyDocumentFolder(subfolderKeys, Preferences.FOLDER_TEMPLATES_KEY, DocuSign.BraroRia.Common.Properties.Resources.Folder_Templates, ref problematicFolders);
 
-            if (!problematicFolderTemplates)
+            if (!templatesFolderReady)
             {
                 problematicFolderNames.Add(DocuSign.BraroRia.Common.Properties.Resources.Folder_Templates);
             }
 
 
             // contacts
-            bool problematicFolderContacts = VerifyDocumentFolder(subfolderKeys, Preferences.FOLDER_CONTACTS_KEY, DocuSign.BraroRia.Common.Properties.Resources.Folder_Contacts, ref problematicFolders);
+            bool contactsFolderReady = VerifyDocumentFolder(subfolderKeys, Preferences.FOLDER_CONTACTS_KEY, DocuSign.BraroRia.Common.Properties.Resources.Folder_Contacts, ref problematicFolders);
 
-            if (!problematicFolderContacts)
+            if (!contactsFolderReady)
             {
                 problematicFolderNames.Add(DocuSign.BraroRia.Common.Properties.Resources.Folder_Contacts);
             }
 
 
             // form fields
-            bool problematicFolderFormFields = VerifyDocumentFolder(subfolderKeys, Preferences.FOLDER_CUSTOMTABS_KEY, DocuSign.BraroRia.Common.Properties.Resources.Folder_CustomTabs, ref problematicFolders);
+            bool formFieldsFolderReady = VerifyDocumentFolder(subfolderKeys, Preferences.FOLDER_CUSTOMTABS_KEY, DocuSign.BraroRia.Common.Properties.Resources.Folder_CustomTabs, ref problematicFolders);
 
-            if (!problematicFolderFormFields)
+            if (!formFieldsFolderReady)
             {
                 problematicFolderNames.Add(DocuSign.BraroRia.Common.Properties.Resources.Folder_CustomTabs);
             }
 
             // Check the local settings folder
-            bool problematicFolderLocalSettings = VerifyDocumentChildFolder(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), LOCAL_SETTINGS_FOLDER, ref problematicFolders);
+            bool localSettingsFolderReady = VerifyDocumentChildFolder(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), LOCAL_SETTINGS_FOLDER, ref problematicFolders);
 
-            if (!problematicFolderLocalSettings)
+            if (!localSettingsFolderReady)
             {
                 problematicFolderNames.Add(LOCAL_SETTINGS_FOLDER);
             }
@@ -1696,7 +1696,7 @@ namespace DocuSign.BraroRia.Common
                 // Using account defaults is the only notification setting that defaults to true.
                 // The enable flags default to false and the numbers default to 0.
                 bool useAccountDefaults;
-                if (!Boolean.TryParse((string)NotificationKey.GetValue(NOTIFICATIONS_USE_ACCOUNT_DEAULTS_KEY), out useAccountDefaults))
+                if (!Boolean.TryParse((string)NotificationKey.GetValue(NOTIFICATIONS_USE_ACCOUNT_DEFAULTS_KEY), out useAccountDefaults))
                 {
                     useAccountDefaults = true;
                 }
@@ -1742,7 +1742,7 @@ namespace DocuSign.BraroRia.Common
 
             set
             {
-                NotificationKey.SetValue(NOTIFICATIONS_USE_ACCOUNT_DEAULTS_KEY, value.UseAccountDefaults.ToString());
+                NotificationKey.SetValue(NOTIFICATIONS_USE_ACCOUNT_DEFAULTS_KEY, value.UseAccountDefaults.ToString());
                 // The bool is stored through its ToString text "True" or "False", which the getter
                 // parses back.
                 ExpirationsKey.SetValue(EXPIRE_ENABLED_KEY, value.Expirations.ExpireEnabled);

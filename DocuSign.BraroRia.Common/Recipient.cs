@@ -1143,8 +1143,7 @@ namespace DocuSign.BraroRia.Common
 			IDictionary<string, List<Recipient>> merged = GetGroupedandSortedRecipients(envelope, null);
 			foreach (List<Recipient> group in merged.Values)
 			{
-				Recipient r = CombineRecipients(group);
-				list.Add(r);
+				list.Add(CombineRecipients(group));
 			}
 			return list;
 		}
@@ -1180,7 +1179,7 @@ namespace DocuSign.BraroRia.Common
 		/// <returns></returns>
 		public static Recipient GetTempMergedRecipient(Envelope envelope, Template template, Guid id)
 		{
-			Recipient rcipient = null;
+			Recipient mergedRecipient = null;
 			IDictionary<string, List<Recipient>> merged = GetGroupedandSortedRecipients(envelope, template);
 			foreach (List<Recipient> group in merged.Values)
 			{
@@ -1188,16 +1187,16 @@ namespace DocuSign.BraroRia.Common
 				{
 					if (r.Id == id)
 					{
-						rcipient = CombineRecipients(group);
+						mergedRecipient = CombineRecipients(group);
 						break;
 					}
 				}
-                if (rcipient != null)
+                if (mergedRecipient != null)
                 {
                     break;
                 }
 			}
-			return rcipient;
+			return mergedRecipient;
 		}
 
 		public static Recipient CombineRecipients(List<Recipient> recipients)
@@ -1347,7 +1346,7 @@ namespace DocuSign.BraroRia.Common
 		}
 		public static Recipient GetRecipientById(Envelope envelope, Template template, Guid id)
 		{
-			Recipient recipent = null;
+			Recipient recipient = null;
 			IDictionary<string, List<Recipient>> merged = GetGroupedandSortedRecipients(envelope, template);
 			foreach (List<Recipient> group in merged.Values)
 			{
@@ -1355,16 +1354,16 @@ namespace DocuSign.BraroRia.Common
 				{
 					if (r.Id == id)
 					{
-						recipent = r;
+						recipient = r;
 						break;
 					}
 				}
-				if(recipent != null)
+				if(recipient != null)
 				{
 					break;
 				}
 			}
-			return recipent;
+			return recipient;
 
 		}
 
@@ -1598,8 +1597,7 @@ namespace DocuSign.BraroRia.Common
 			{
 				// The hash lower-cases with the invariant culture to match the case-insensitive
 				// compare. A null Name or Email throws here.
-				string key = obj.Name.ToLower(CultureInfo.InvariantCulture) + obj.Email.ToLower(CultureInfo.InvariantCulture);
-				return key.GetHashCode();
+				return (obj.Name.ToLower(CultureInfo.InvariantCulture) + obj.Email.ToLower(CultureInfo.InvariantCulture)).GetHashCode();
 			}
 
 			#endregion

@@ -978,7 +978,7 @@ namespace DocuSign.BraroRia.Common
                 baseY += 3;
             // The result is clamped to 50..100% and then rounded to the nearest 5 (67 becomes 65,
             // 68 becomes 70).
-            decimal value = 50 + Convert.ToDecimal(50 * ((baseY - y) / (float)33));
+            decimal value = 50 + Convert.ToDecimal(50 * ((baseY - y) / (float)SCALING_CONTROL_HEIGHT));
             if (value > 100) value = 100;
             else if (value < 50) value = 50;
 
@@ -1116,7 +1116,7 @@ namespace DocuSign.BraroRia.Common
             SolidBrush headerBkgndBrush = new SolidBrush(headerBkgndColor);
             Brush headerBrush = new SolidBrush(headerColor);
             SolidBrush bodyBkgndBrush = new SolidBrush(bodyBkgndColor);
-            Pen headerBoderPen = new Pen(headerBkgndBrush, 2 * scale);
+            Pen headerBorderPen = new Pen(headerBkgndBrush, 2 * scale);
 
             string headerStr;
             if (signerAttachment)
@@ -1187,7 +1187,7 @@ namespace DocuSign.BraroRia.Common
             arrow.AddLine(arrowX - arrow2, arrowY + arrow2, arrowX - arrow1, arrowY + arrow2);
             arrow.AddLine(arrowX - arrow1, arrowY + arrow2, arrowX - arrow1, arrowY);
             arrow.CloseFigure();
-            g.DrawPath(headerBoderPen, arrow);
+            g.DrawPath(headerBorderPen, arrow);
             g.FillPath(headerBrush, arrow);
 
             // The paperclip outline is a fixed point list, scaled by 3.4 and moved to the header
@@ -1244,10 +1244,10 @@ namespace DocuSign.BraroRia.Common
                 PointF checkP2 = new PointF(xHeader + m_width - 5 * scale, yHeader + m_height - 8 * scale);
                 PointF checkP3 = new PointF(xHeader + 8 * scale, yHeader + m_height - 21 * scale);
                 PointF checkP4 = new PointF(xHeader + 8 * scale, yHeader + m_height - 3 * scale);
-                headerBoderPen.Width = 6 * scale;
-                g.DrawLine(headerBoderPen, checkP1, checkP2);
-                headerBoderPen.Width = 4 * scale;
-                g.DrawLine(headerBoderPen, checkP3, checkP4);
+                headerBorderPen.Width = 6 * scale;
+                g.DrawLine(headerBorderPen, checkP1, checkP2);
+                headerBorderPen.Width = 4 * scale;
+                g.DrawLine(headerBorderPen, checkP3, checkP4);
 
                 using (Pen checkPen = new Pen(headerColor, 4 * scale))
                     g.DrawLine(checkPen, checkP1, checkP2);
@@ -1314,7 +1314,7 @@ namespace DocuSign.BraroRia.Common
             headerBkgndBrush.Dispose();
             headerBrush.Dispose();
             bodyBkgndBrush.Dispose();
-            headerBoderPen.Dispose();
+            headerBorderPen.Dispose();
             font.Dispose();
         }
 
@@ -1463,7 +1463,7 @@ namespace DocuSign.BraroRia.Common
             // right edge.
             PointF anchorPos = new PointF((float)(x + AnchorXOffset), (float)(y + AnchorYOffset));
             PointF anchorIconPos = new PointF(anchorPos.X - anchorSize.Width / 2, anchorPos.Y - anchorSize.Height / 2);
-            PointF tabCenter = new PointF((float)(x + m_width / 2), (float)(y + m_height / 2));
+            PointF tabCenter = new PointF(x + m_width / 2, y + m_height / 2);
             RectangleF anchorRect = new RectangleF(anchorIconPos, anchorSize);
             g.FillRectangle(bodyBrush, anchorRect);
             Drawing2D.GraphicsContainer gContainer = g.BeginContainer();
@@ -1484,11 +1484,11 @@ namespace DocuSign.BraroRia.Common
         {
             float offset = 0;
             Drawing2D.GraphicsPath rr = new Drawing2D.GraphicsPath(new PointF[]{
-                new PointF((float)(x - offset), (float)(y - offset)),
-                new PointF((float)(x - offset), (float)(y + m_height + offset)),
-                new PointF((float)(x + m_width + offset), (float)(y + m_height + offset)),
-                new PointF((float)(x + m_width + offset), (float)(y - offset)),
-                new PointF((float)(x - offset), (float)(y - offset))
+                new PointF(x - offset, y - offset),
+                new PointF(x - offset, y + m_height + offset),
+                new PointF(x + m_width + offset, y + m_height + offset),
+                new PointF(x + m_width + offset, y - offset),
+                new PointF(x - offset, y - offset)
             }, new byte[] { (byte)Drawing2D.PathPointType.Start, (byte)Drawing2D.PathPointType.Line, (byte)Drawing2D.PathPointType.Line, (byte)Drawing2D.PathPointType.Line, (byte)Drawing2D.PathPointType.Line });
             Pen p = new Pen(Color.Green, 1);
             try
@@ -1709,9 +1709,7 @@ namespace DocuSign.BraroRia.Common
                 }
                 else
                 {
-                    int startCount = 0;
-                    startCount = PlaceAnchoredTabs(t);
-                    if (startCount == 0)
+                    if (PlaceAnchoredTabs(t) == 0)
                     {
                         t.AnchoredToNonExistingString = true;
                         if (docuSignFile is Envelope)
@@ -1777,8 +1775,7 @@ namespace DocuSign.BraroRia.Common
                 return float.MaxValue;
             if (Anchored && other.Anchored)
             {
-                PointF p = AnchorPoint;
-                return (float)Math.Sqrt(Math.Pow(p.X - other.AnchorPoint.X, 2) + Math.Pow(AnchorPoint.Y - other.AnchorPoint.Y, 2));
+                return (float)Math.Sqrt(Math.Pow(AnchorPoint.X - other.AnchorPoint.X, 2) + Math.Pow(AnchorPoint.Y - other.AnchorPoint.Y, 2));
             }
             return (float)Math.Sqrt(Math.Pow(X - other.X, 2) + Math.Pow(Y - other.Y, 2));
         }
@@ -1790,8 +1787,7 @@ namespace DocuSign.BraroRia.Common
             // ends once the overlaps are gone.
             while((t1 = envelope.GetOneOverlappingAnchoredTab()) != null)
             {
-                TabCollection parentTabs = t1.ParentTabCollection;
-                parentTabs.Remove(t1);
+                t1.ParentTabCollection.Remove(t1);
             }
         }
 
@@ -1961,35 +1957,34 @@ namespace DocuSign.BraroRia.Common
         /// </summary>
         public static void RotateTab(Tab t, TallComponents.PDF.Rasterizer.Page tabPage, int degrees)
         {
-            PointF pageTurnCorection = new PointF((float)tabPage.Width / 2.0f, (float)tabPage.Height / 2.0f);
-            PointF tabPageCenter = pageTurnCorection;
+            PointF pageCenter = new PointF((float)tabPage.Width / 2.0f, (float)tabPage.Height / 2.0f);
+            PointF tabPageCenter = pageCenter;
             if (Math.Abs(degrees - 90) < 0.1 || Math.Abs(degrees - 270) < 0.1)
             {
-                tabPageCenter = new PointF(pageTurnCorection.Y, pageTurnCorection.X);
+                tabPageCenter = new PointF(pageCenter.Y, pageCenter.X);
             }
             // The Y term is flipped (centre minus Y) so the angle is measured in the usual
             // counter-clockwise sense with Y pointing up, while screen Y grows downwards.
-            PointF posCorection = new PointF(t.X - tabPageCenter.X, tabPageCenter.Y - t.Y);
+            PointF offsetFromCenter = new PointF(t.X - tabPageCenter.X, tabPageCenter.Y - t.Y);
             if (t.Anchored)
             {
-                PointF anchorPos = t.AnchorPoint;
-                posCorection = new PointF(anchorPos.X - tabPageCenter.X, tabPageCenter.Y - t.AnchorPoint.Y);
+                offsetFromCenter = new PointF(t.AnchorPoint.X - tabPageCenter.X, tabPageCenter.Y - t.AnchorPoint.Y);
             }
-            double rDist = Math.Sqrt(Math.Pow(posCorection.X, 2) + Math.Pow(posCorection.Y, 2));
+            double rDist = Math.Sqrt(Math.Pow(offsetFromCenter.X, 2) + Math.Pow(offsetFromCenter.Y, 2));
             // A zero X would divide by zero in the arctangent, so it is nudged to the smallest
             // positive float; the result then points straight up or down.
-            if (Math.Abs(posCorection.X) < float.Epsilon)
-                posCorection.X = float.Epsilon;
+            if (Math.Abs(offsetFromCenter.X) < float.Epsilon)
+                offsetFromCenter.X = float.Epsilon;
             // Atan only returns angles in (-pi/2, pi/2), so points left of the centre get pi added
             // to land in the correct half-plane.
-            double tanPhi = Math.Atan(posCorection.Y / posCorection.X);
-            if (posCorection.X < 0)
-                tanPhi += Math.PI;
-            double rotPhi = tanPhi - degrees * Math.PI / 180;
+            double phi = Math.Atan(offsetFromCenter.Y / offsetFromCenter.X);
+            if (offsetFromCenter.X < 0)
+                phi += Math.PI;
+            double rotPhi = phi - degrees * Math.PI / 180;
             PointF rotPos = new PointF((float)(rDist * Math.Cos(rotPhi)), (float)(rDist * Math.Sin(rotPhi)));
             // The rotated offset is added back around the unswapped page centre, and Y is flipped
             // again into screen coordinates.
-            Point normalizedPos = new Point(Convert.ToInt32(pageTurnCorection.X + rotPos.X), Convert.ToInt32(pageTurnCorection.Y - rotPos.Y));
+            Point normalizedPos = new Point(Convert.ToInt32(pageCenter.X + rotPos.X), Convert.ToInt32(pageCenter.Y - rotPos.Y));
 
             // Anchored tabs follow the rotated anchor point and keep their offsets. Free tabs are
             // clamped inside the page with a 3-unit margin instead.
@@ -2189,23 +2184,23 @@ namespace DocuSign.BraroRia.Common
                     // The stored width is in pixels and is converted to characters at 6 px each.
                     // Example: 64 px rounds to 11 characters, which is then clamped to the type's
                     // minimum and maximum.
-                    int line = (int)Math.Round(m_parent.m_tab.CustomTabWidth / (double)OneCharSize.Width);
-                    if (line < MinimumCharacters)
-                        line = MinimumCharacters;
-                    else if (line > MaximumCharacters)
-                        line = MaximumCharacters;
-                    return line;
+                    int characters = (int)Math.Round(m_parent.m_tab.CustomTabWidth / (double)OneCharSize.Width);
+                    if (characters < MinimumCharacters)
+                        characters = MinimumCharacters;
+                    else if (characters > MaximumCharacters)
+                        characters = MaximumCharacters;
+                    return characters;
                 }
                 set
                 {
-                    int line = value;
-                    if (line < MinimumCharacters)
-                        line = MinimumCharacters;
-                    else if (line > MaximumCharacters)
-                        line = MaximumCharacters;
-                    if ((int)Math.Round(m_parent.m_tab.CustomTabWidth / (double)OneCharSize.Width) != line)
+                    int characters = value;
+                    if (characters < MinimumCharacters)
+                        characters = MinimumCharacters;
+                    else if (characters > MaximumCharacters)
+                        characters = MaximumCharacters;
+                    if ((int)Math.Round(m_parent.m_tab.CustomTabWidth / (double)OneCharSize.Width) != characters)
                     {
-                        m_parent.m_tab.CustomTabWidth = line * OneCharSize.Width;
+                        m_parent.m_tab.CustomTabWidth = characters * OneCharSize.Width;
                         m_parent.SetDirty();
                     }
                     m_parent.m_tab.CustomTabWidthSpecified = true;
@@ -2558,11 +2553,9 @@ namespace DocuSign.BraroRia.Common
             /// </summary>
             public static bool IsValidRegex(string testPattern)
             {
-                Regex testRegEx;
                 try
                 {
-                    testRegEx = new Regex(testPattern);
-                    testRegEx.IsMatch(string.Empty);
+                    new Regex(testPattern).IsMatch(string.Empty);
                     return true;
                 }
                 catch (ArgumentException)

@@ -555,9 +555,8 @@ namespace DocuSign.BraroRia.Common
 		        int attachmentsToIncludeCount = item.Documents.SignerAttachmentsCount;
 		        if (attachmentsToIncludeCount > 0)
 		        {
-		            List<Document> envelopeDocuments = Parent.GetAllEnvelopeAndTemplateDocuments();
 		            //Shift the front end documents first
-		            foreach (Document d in envelopeDocuments)
+		            foreach (Document d in Parent.GetAllEnvelopeAndTemplateDocuments())
 		            {
 		                // Every document after the target moves up by the number of attachments.
 		                // For example, with 3 attachments, document 4 becomes 7 when the target is

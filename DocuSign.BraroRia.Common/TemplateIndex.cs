@@ -454,9 +454,7 @@ namespace DocuSign.BraroRia.Common
 
             // Only .dpd files are checked here and indexed by processTemplateFolder. The watcher
             // handlers also react to .dto files.
-            FileInfo[] fileInfos = templatesRootDirectoryInfo.GetFiles(string.Format("*{0}", ".dpd"));
-
-            foreach (FileInfo fileInfo in fileInfos)
+            foreach (FileInfo fileInfo in templatesRootDirectoryInfo.GetFiles(string.Format("*{0}", ".dpd")))
             {
                 try
                 {
@@ -465,10 +463,9 @@ namespace DocuSign.BraroRia.Common
                         return false;//file is missing in index 
                     }
 
-                    var templateFileInfo = new FileInfo(fileInfo.FullName);
                     // Any template written after the index file was last written makes the index
                     // out of date.
-                    if (indexFileDateTime.CompareTo(templateFileInfo.LastWriteTime) < 0)
+                    if (indexFileDateTime.CompareTo(new FileInfo(fileInfo.FullName).LastWriteTime) < 0)
                     {
                         return false;//template modified
                     }
@@ -480,8 +477,7 @@ namespace DocuSign.BraroRia.Common
             }
 
             // recursive call to verify the subfolders
-            var subFolders = templatesRootDirectoryInfo.GetDirectories();
-            foreach (DirectoryInfo subFolder in subFolders)
+            foreach (DirectoryInfo subFolder in templatesRootDirectoryInfo.GetDirectories())
             {
                 if (!subFolder.Equals(templatesRootDirectoryInfo))
                 {
@@ -628,7 +624,7 @@ namespace DocuSign.BraroRia.Common
         {
             // The flag given to TemplatePDFInfo is the inverse of pageLevelMatching, the same
             // inversion FindMatches uses.
-            bool isPageLevelMatching = !pageLevelMatching;
+            bool evaluateFirstPageOnly = !pageLevelMatching;
             List<TemplateRating> matches = new List<TemplateRating>();
 
             // A template with more pages than the PDF is never matched.
@@ -658,7 +654,7 @@ namespace DocuSign.BraroRia.Common
                         boxes.Add(newBox);
                     }
                 }
-                pdfInfoAugmented = new TemplatePDFInfo(pdfDoc, isPageLevelMatching, boxes);
+                pdfInfoAugmented = new TemplatePDFInfo(pdfDoc, evaluateFirstPageOnly, boxes);
                 Console.WriteLine("\r\n\r\n-----Extracted IDR regions info from the PDF being recognized: \r\n" + pdfInfoAugmented.ToString() + "\r\n------\r\n");
 
             }
@@ -668,16 +664,16 @@ namespace DocuSign.BraroRia.Common
 
             }
 
-            uint maximumRating = 0;
+            uint lastPdfPageIndex = 0;
             if (pageLevelMatching)
             {
                 // This is the last zero-based PDF page index, not a rating. In page-level mode
                 // every PDF page is tried as a start page (a 5-page PDF tries 0..4). Otherwise
                 // only page 0 is tried.
-                maximumRating = pdfInfoAugmented.PageCount - 1;//-1 as pages are indexed starting with 0
+                lastPdfPageIndex = pdfInfoAugmented.PageCount - 1;//-1 as pages are indexed starting with 0
             }
 
-            for (uint pdfPageIndex = 0; pdfPageIndex <= maximumRating; pdfPageIndex++)
+            for (uint pdfPageIndex = 0; pdfPageIndex <= lastPdfPageIndex; pdfPageIndex++)
             {
                 uint currentRating = 0;
 
@@ -705,8 +701,7 @@ namespace DocuSign.BraroRia.Common
                         Document.MatchBoxesCollection boxes = new Document.MatchBoxesCollection();
                         for (int pageNumber = 1; pageNumber <= templatePDFInfo.PageCount; pageNumber++)
                         {
-                            Document.MatchBox[] pageBoxes = templateIdrBoxes.GetMatchBoxesForPage(pageNumber);
-                            foreach (Document.MatchBox box in pageBoxes)
+                            foreach (Document.MatchBox box in templateIdrBoxes.GetMatchBoxesForPage(pageNumber))
                             {
                                 Document.MatchBox newBox = box.Copy();
                                 newBox.PageNumber = Convert.ToInt32(pdfPageIndex) + pageNumber;
@@ -715,7 +710,7 @@ namespace DocuSign.BraroRia.Common
                         }
                         // This assignment carries into later passes of the outer loop, so later
                         // start pages are rated against the boxes built here.
-                        pdfInfoAugmented = new TemplatePDFInfo(pdfDoc, isPageLevelMatching, boxes);
+                        pdfInfoAugmented = new TemplatePDFInfo(pdfDoc, evaluateFirstPageOnly, boxes);
 
                         // Follow-on pages count as matched while each one rates at least two
                         // thirds of the start page rating. For example, a start rating of 90 needs
@@ -724,7 +719,7 @@ namespace DocuSign.BraroRia.Common
                         for (uint templatePageIndex = 1; templatePageIndex < templatePDFInfo.PageCount; templatePageIndex++)
                         {
                             uint actualPageIndex = pdfPageIndex + templatePageIndex;
-                            if (actualPageIndex > maximumRating)
+                            if (actualPageIndex > lastPdfPageIndex)
                             {
                                 break;
                             }
@@ -743,8 +738,7 @@ namespace DocuSign.BraroRia.Common
                         pagesMatched = templatePDFInfo.PageCount;
                     }
 
-                    TemplateRating templateRating = new TemplateRating(templatePDFInfo.TemplateName, templatePDFInfo.TemplateFileName, currentRating, pdfPageIndex, pagesMatched);
-                    matches.Add(templateRating);
+                    matches.Add(new TemplateRating(templatePDFInfo.TemplateName, templatePDFInfo.TemplateFileName, currentRating, pdfPageIndex, pagesMatched));
                 }
             }
             return matches;
@@ -904,50 +898,50 @@ namespace DocuSign.BraroRia.Common
         private static double[] getWordsWeightCoefficients(int numberOfWords)
         {
             double[] result = new double[numberOfWords];
-            double resultPrepPart2 = 0;
-            int tempValue;
+            double rawWeightSum = 0;
+            int rawWeight;
             int i;
 
             for (i = 0; i < numberOfWords; i++)
             {
-                tempValue = 20;
+                rawWeight = 20;
 
                 switch (i)
                 {
                     case 0:
                         {
-                            tempValue = 200;
+                            rawWeight = 200;
                             break;
                         }
                     case 1:
                         {
-                            tempValue = 150;
+                            rawWeight = 150;
                             break;
                         }
                     case 2:
                         {
-                            tempValue = 100;
+                            rawWeight = 100;
                             break;
                         }
                     case 3:
                         {
-                            tempValue = 50;
+                            rawWeight = 50;
                             break;
                         }
                     case 4:
                         {
-                            tempValue = 20;
+                            rawWeight = 20;
                             break;
                         }
                 }
 
-                result[i] = tempValue;
-                resultPrepPart2 += tempValue;
+                result[i] = rawWeight;
+                rawWeightSum += rawWeight;
             }
 
             for (i = 0; i < numberOfWords; i++)
             {
-                result[i] = numberOfWords * result[i] / resultPrepPart2;
+                result[i] = numberOfWords * result[i] / rawWeightSum;
             }
             return result;
         }
@@ -1006,9 +1000,7 @@ namespace DocuSign.BraroRia.Common
                 }
             }
 
-            double percentageResult = 100 * result / (numberOfWords * 1.0);
-
-            return Convert.ToUInt32(percentageResult);
+            return Convert.ToUInt32(100 * result / (numberOfWords * 1.0));
         }
 
 
@@ -1222,8 +1214,7 @@ namespace DocuSign.BraroRia.Common
 
             for (int i = 1; i < selectedRatings.Count; i++)
             {
-                Template partialMergeTemplate = createPartialTemplateAndChangeTabPageNumbers(selectedRatings[i], false, limitAnchoredTabsPageRange);
-                megaTemplate.Merge(partialMergeTemplate);
+                megaTemplate.Merge(createPartialTemplateAndChangeTabPageNumbers(selectedRatings[i], false, limitAnchoredTabsPageRange));
             }
 
             return megaTemplate;
@@ -1417,10 +1408,8 @@ namespace DocuSign.BraroRia.Common
         {
             Trace.WriteLine("Looking for templates in folder: " + templatesRootDirectoryInfo.FullName);
 
-            FileInfo[] fileInfos = templatesRootDirectoryInfo.GetFiles(string.Format("*{0}", ".dpd"));
-
             //write template info to index
-            foreach (FileInfo fileInfo in fileInfos) {
+            foreach (FileInfo fileInfo in templatesRootDirectoryInfo.GetFiles(string.Format("*{0}", ".dpd"))) {
                 try
                 {
                     writeTemplateInfoToIndex(fileInfo, indexFileOutputStream);
@@ -1431,8 +1420,7 @@ namespace DocuSign.BraroRia.Common
                 }
             }
 
-            var subFolders = templatesRootDirectoryInfo.GetDirectories();
-            foreach (DirectoryInfo subFolder in subFolders)
+            foreach (DirectoryInfo subFolder in templatesRootDirectoryInfo.GetDirectories())
             {
                 if (!subFolder.Equals(templatesRootDirectoryInfo))
                 {
@@ -1449,8 +1437,7 @@ namespace DocuSign.BraroRia.Common
             // then finds a .dpd file missing from the index and forces a rebuild.
             try
             {
-                TemplatePDFInfo templatePDFInfo = new TemplatePDFInfo(templateFile);
-                this.binaryFormatter.Serialize(indexFileStream, templatePDFInfo);
+                this.binaryFormatter.Serialize(indexFileStream, new TemplatePDFInfo(templateFile));
             } 
             catch (System.Exception)
             {
@@ -1623,8 +1610,7 @@ namespace DocuSign.BraroRia.Common
             try
             {
                 while (stream.Position < stream.Length - 1) {
-                    TemplatePDFInfo templatePDFInfo = (TemplatePDFInfo)binaryFormatter.Deserialize(stream);
-                    templatesInfoList.Add(templatePDFInfo);
+                    templatesInfoList.Add((TemplatePDFInfo)binaryFormatter.Deserialize(stream));
                 }
             }
             catch (SerializationException)

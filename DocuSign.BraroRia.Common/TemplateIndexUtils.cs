@@ -13,8 +13,7 @@ namespace DocuSign.BraroRia.Common
         {
             // The index is rebuilt first, so the dump reflects the templates currently on disk.
             TemplateIndexSingle.Instance.RebuildIndex();
-            List<TemplatePDFInfo> lstTemp = TemplateIndexSingle.Instance.GetAllTemplatesIndexedInfo();
-            DumpTemplateIndex(lstTemp, "");
+            DumpTemplateIndex(TemplateIndexSingle.Instance.GetAllTemplatesIndexedInfo(), "");
         }
 
         public static void DumpTemplateIndex(List<TemplatePDFInfo> templateInfoList, string prefix)
@@ -24,9 +23,8 @@ namespace DocuSign.BraroRia.Common
             // folder's parent.
             DirectoryInfo dsenseFolder = envsFolder.Parent;
             string indexFolder = Path.Combine(dsenseFolder.FullName, @"Index");
-            DirectoryInfo indexFolderInfo = new DirectoryInfo(indexFolder);
             // Create does nothing if the folder already exists.
-            indexFolderInfo.Create();
+            new DirectoryInfo(indexFolder).Create();
             // The prefix is appended to each file name. For example, prefix "_a" gives
             // names_a.csv.
             string templateNamesFilename = Path.Combine(indexFolder, String.Format("names{0}.csv", prefix));

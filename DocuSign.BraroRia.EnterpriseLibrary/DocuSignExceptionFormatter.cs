@@ -32,8 +32,7 @@ namespace DocuSign.BraroRia.EnterpriseLibrary
 					stackTrace = stackTrace.Substring(0, 300);
 
 				// Tabs after each newline indent every frame after the first under the label.
-				string stackTraceSpaces = stackTrace.Replace("\n", "\n\t");
-				Writer.WriteLine(stackTraceSpaces);
+				Writer.WriteLine(stackTrace.Replace("\n", "\n\t"));
 				Writer.WriteLine();
 			}
 		}

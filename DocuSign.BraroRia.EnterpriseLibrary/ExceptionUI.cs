@@ -21,8 +21,7 @@ namespace DocuSign.BraroRia.EnterpriseLibrary
          // The formatter writes into sb through this writer, so sb holds the full text once Format
          // returns.
          StringWriter writer = new StringWriter(sb, CultureInfo.CurrentCulture);
-         DocuSignExceptionFormatter formatter = new DocuSignExceptionFormatter(writer, ex);
-			formatter.Format();
+			new DocuSignExceptionFormatter(writer, ex).Format();
 			errorMsg += sb.ToString();
 
 			// DefaultDesktopOnly shows the box on the active desktop even if no form of ours is
