@@ -151,11 +151,11 @@ namespace DocuSign.BraroRia.Controls
                 }
 
                 // resize the form
-                int endHeight = this.Height;
-                const int startHeight = 280;
+                int collapsedHeight = this.Height;
+                const int expandedHeight = 280;
 
                 // animate form resize
-                for (int heightCounter = endHeight; heightCounter < startHeight; heightCounter += 2)
+                for (int heightCounter = collapsedHeight; heightCounter < expandedHeight; heightCounter += 2)
                 {
                     this.Height = heightCounter;
                     Invalidate();
@@ -198,8 +198,7 @@ namespace DocuSign.BraroRia.Controls
                 m_downloadStartTime = DateTime.Now;
             }
 
-            DateTime nowTime = DateTime.Now;
-            double timePassed = (nowTime - m_downloadStartTime).TotalSeconds;
+            double timePassed = (DateTime.Now - m_downloadStartTime).TotalSeconds;
             // The first event gives zero elapsed time, so the rate stays 0 rather than dividing by
             // zero.
             if (timePassed > 0)

@@ -28,7 +28,7 @@ namespace DocuSign.BraroRia.Controls
             // template for every update.
             m_remainingText = bulkProgressRemaining.Text;
             bulkProgress.Minimum = 0;
-            bulkProgress.Maximum = (int)envelope.BulkRecipientEnvelopesList.Count;
+            bulkProgress.Maximum = envelope.BulkRecipientEnvelopesList.Count;
             m_envelope = envelope;
             UpdateProgress(0);
         }

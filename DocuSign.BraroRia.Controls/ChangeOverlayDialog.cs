@@ -82,8 +82,7 @@ namespace DocuSign.BraroRia.Controls
                 {
                     // With no template yet, the dialog opens the file browser at once in overwrite
                     // mode. Cancelling leaves OverlayChanged as it was.
-                    bool overlayChanged = (BrowseForOverlay(false) == DialogResult.OK);
-                    m_overlayChanged = overlayChanged || m_overlayChanged;
+                    m_overlayChanged = (BrowseForOverlay(false) == DialogResult.OK) || m_overlayChanged;
                 }
 
                 ReloadTemplatesList();
@@ -153,10 +152,9 @@ namespace DocuSign.BraroRia.Controls
 
                 // The third value is the raw 0-based index. The list has only two columns, so it
                 // is never shown. RemoveSelectedTemplates parses it back to find the rating.
-                string[] item_nameString = new string[] { beginAndEndString, templateRating.Name, templateRating.MatchingPdfPageIndex.ToString() };
+                string[] subItemTexts = new string[] { beginAndEndString, templateRating.Name, templateRating.MatchingPdfPageIndex.ToString() };
 
-                ListViewItem item = new ListViewItem(item_nameString);
-                templateListView.Items.Add(item);
+                templateListView.Items.Add(new ListViewItem(subItemTexts));
             }
         }
 
@@ -232,9 +230,7 @@ namespace DocuSign.BraroRia.Controls
                 {
                     // Ratings are matched by start index only. Two ratings with the same start
                     // would both be dropped.
-                    uint selectedValue = uint.Parse(listViewItem.SubItems[2].Text);
-
-                    selectedPdfPageIndexes.Add(selectedValue);
+                    selectedPdfPageIndexes.Add(uint.Parse(listViewItem.SubItems[2].Text));
                 }
 
                 List<TemplateRating> newTemplateRatings = new List<TemplateRating>();
@@ -284,9 +280,7 @@ namespace DocuSign.BraroRia.Controls
             dialog.InitialDirectory = Preferences.TemplatesFolder;
             dialog.Multiselect = false;
 
-            DialogResult dlgRes = dialog.ShowDialog();
-
-            if (dlgRes != DialogResult.OK)
+            if (dialog.ShowDialog() != DialogResult.OK)
             {
                 return DialogResult.Cancel;
             }
@@ -420,9 +414,7 @@ namespace DocuSign.BraroRia.Controls
                 TemplateBeginOnWhatPageDialog templateBeginOnWhatPageDialog = new TemplateBeginOnWhatPageDialog(
                     template, document, merge);
 
-                DialogResult templateBeginOnWhatPageDialog_Result = templateBeginOnWhatPageDialog.ShowDialog(parent);
-
-                if (templateBeginOnWhatPageDialog_Result == DialogResult.OK)
+                if (templateBeginOnWhatPageDialog.ShowDialog(parent) == DialogResult.OK)
                 {
                     beginningPageNumber = templateBeginOnWhatPageDialog.SelectedBeginPageNumber;
                     template.ChangeTabPageNumbersStartingWithPageNumber(beginningPageNumber);
@@ -493,8 +485,8 @@ namespace DocuSign.BraroRia.Controls
                         }
 
                         // Tab is within page bounds.
-                        if ((tab.X > pdfDocument.Pages[(int)tab.PageNumber - 1].Width) ||
-                            (tab.Y > pdfDocument.Pages[(int)tab.PageNumber - 1].Height))
+                        if ((tab.X > pdfDocument.Pages[tab.PageNumber - 1].Width) ||
+                            (tab.Y > pdfDocument.Pages[tab.PageNumber - 1].Height))
                         {
                             ValidationErrorDialog.ShowValidationMessage(
                                 parent,

@@ -128,7 +128,7 @@ namespace DocuSign.BraroRia.Controls
 
         #endregion
 
-        #region -- Old Event Hundlers --
+        #region -- Mouse Event Handlers --
 
         protected override void OnMouseEnter(System.EventArgs e)
         {

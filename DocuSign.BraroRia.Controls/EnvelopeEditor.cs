@@ -90,7 +90,7 @@ namespace DocuSign.BraroRia.Controls
         /// <param name="e">The <see cref="EventArgs" /> instance containing the event data.</param>
         private void EnvelopeEditor_Load(object sender, EventArgs e)
         {
-            bool returnResult = false;
+            bool loaded = false;
             try
             {
                 Logger.Write("In EnvelopeEditor_Load.", LogCategories.UI.ToString(), 4);
@@ -113,9 +113,8 @@ namespace DocuSign.BraroRia.Controls
                 // See if we need to prompt for a template password
                 if (m_template != null && !string.IsNullOrEmpty(m_template.Password))
                 {
-                    TemplatePasswordDialog dialog = new TemplatePasswordDialog(m_template);
                     // Any result other than OK, including closing the dialog, locks the editor.
-                    if (dialog.ShowDialog(this) != DialogResult.OK)
+                    if (new TemplatePasswordDialog(m_template).ShowDialog(this) != DialogResult.OK)
                     {
                         tagger1.ReadOnly = true;
                         this.Icon = DocuSign.BraroRia.Controls.Properties.Resources.ICO_Security;
@@ -141,14 +140,14 @@ namespace DocuSign.BraroRia.Controls
                 // This subscribes only after a successful load, so a window that fails to open
                 // never receives command lines.
                 CommandLineBroadcast.Instance.CommandLinePassed += new CommandLinePassedEventHandler(OnCommandLine);
-                returnResult = true;
+                loaded = true;
             }
             catch (Exception ex)
             {
                 Logger.Write("Load envelope failed: " + ex.ToString(), LogCategories.UI.ToString(), 2);
             }
             // A failed load shows the error and closes the window from inside Load.
-            if (returnResult == false)
+            if (loaded == false)
             {
                 MessageBox.Show(this, Properties.Resources.EnvEditor_CannotOpen, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 DialogResult = DialogResult.Cancel;
@@ -231,8 +230,8 @@ namespace DocuSign.BraroRia.Controls
                 // Any exception keeps the window open. HandleException returns true when the
                 // policy asks for a rethrow.
                 e.Cancel = true;
-                bool handled = ExceptionPolicy.HandleException(ex, "UI Policy");
-                if (handled)
+                bool rethrow = ExceptionPolicy.HandleException(ex, "UI Policy");
+                if (rethrow)
                 {
                     throw;
                 }
@@ -382,8 +381,8 @@ namespace DocuSign.BraroRia.Controls
             catch (Exception ex)
             {
                 Logger.Write(ex.ToString(), LogCategories.UI.ToString(), 2);
-                bool handled = ExceptionPolicy.HandleException(ex, "UI Policy");
-                if (handled)
+                bool rethrow = ExceptionPolicy.HandleException(ex, "UI Policy");
+                if (rethrow)
                 {
                     throw;
                 }
@@ -590,8 +589,7 @@ namespace DocuSign.BraroRia.Controls
             if (this.InvokeRequired)
             {
                 Logger.Write("Got a call on a different thread, need to call Invoke of OnCommandLine", LogCategories.UI.ToString(), 3);
-                CommandLinePassedEventHandler callback = new CommandLinePassedEventHandler(OnCommandLine);
-                this.Invoke(callback, new object[] { sender, e });
+                this.Invoke(new CommandLinePassedEventHandler(OnCommandLine), new object[] { sender, e });
             }
             else
             {

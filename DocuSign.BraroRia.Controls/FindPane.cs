@@ -75,14 +75,14 @@ namespace DocuSign.BraroRia.Controls
             // an earlier Load added.
             cboFindSearchIn.Items.Clear();
             
-            cboFindSearchIn.Items.Add(new ImageComboBoxItem(Resources.FindPane_AllEnvelopes, 0, 0));
-            cboFindSearchIn.Items.Add(new ImageComboBoxItem(Resources.FindPane_Drafts, 3, 1));
-            cboFindSearchIn.Items.Add(new ImageComboBoxItem(Resources.FindPane_Outbox, 6, 1));
-            cboFindSearchIn.Items.Add(new ImageComboBoxItem(Resources.FindPane_SentItems, 4, 1));
-            cboFindSearchIn.Items.Add(new ImageComboBoxItem(Resources.FindPane_DeletedItems, 5, 1));
-            cboFindSearchIn.Items.Add(new ImageComboBoxItem(Resources.FindPane_AllTemplates, 10, 0));
-            cboFindSearchIn.Items.Add(new ImageComboBoxItem(Resources.FindPane_CustomTabs, 2, 0));
-            cboFindSearchIn.Items.Add(new ImageComboBoxItem(Resources.FindPane_Contacts, 8, 0));
+            cboFindSearchIn.Items.Add(new ImageComboBoxItem(Resources.FindPane_AllEnvelopes, (int)ImageListImages.Envelope, 0));
+            cboFindSearchIn.Items.Add(new ImageComboBoxItem(Resources.FindPane_Drafts, (int)ImageListImages.Drafts, 1));
+            cboFindSearchIn.Items.Add(new ImageComboBoxItem(Resources.FindPane_Outbox, (int)ImageListImages.Outbox, 1));
+            cboFindSearchIn.Items.Add(new ImageComboBoxItem(Resources.FindPane_SentItems, (int)ImageListImages.SentItems, 1));
+            cboFindSearchIn.Items.Add(new ImageComboBoxItem(Resources.FindPane_DeletedItems, (int)ImageListImages.TrashCan, 1));
+            cboFindSearchIn.Items.Add(new ImageComboBoxItem(Resources.FindPane_AllTemplates, (int)ImageListImages.Templates, 0));
+            cboFindSearchIn.Items.Add(new ImageComboBoxItem(Resources.FindPane_CustomTabs, (int)ImageListImages.CustomTabs, 0));
+            cboFindSearchIn.Items.Add(new ImageComboBoxItem(Resources.FindPane_Contacts, (int)ImageListImages.Contact, 0));
 
             // Selects by position, so index 1 is Drafts. Reordering the items above changes the
             // default scope.

@@ -383,8 +383,7 @@ namespace DocuSign.BraroRia.Controls
                     Rectangle rectangle = new Rectangle(0, 0, this.Width, this.Height);
 
                     // Fill the background
-                    PaintEventArgs args = new PaintEventArgs(graphics, rectangle);
-                    OnPaintBackground(args);
+                    OnPaintBackground(new PaintEventArgs(graphics, rectangle));
                 }
             }
             catch

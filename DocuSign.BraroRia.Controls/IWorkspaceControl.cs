@@ -385,8 +385,7 @@ namespace DocuSign.BraroRia.Controls
     {
       // The recycle folder is created on demand. Deleting moves each file there under a free name,
       // so files with the same name never overwrite one another.
-      DirectoryInfo info = new DirectoryInfo(recycleBinFolder);
-      if (!info.Exists)
+      if (!new DirectoryInfo(recycleBinFolder).Exists)
         Directory.CreateDirectory(recycleBinFolder);
 
       foreach (DataGridViewRow row in dgv.SelectedRows)
@@ -435,8 +434,7 @@ namespace DocuSign.BraroRia.Controls
         MoveFolderDialog.DialogModes.MoveFiles : 
         MoveFolderDialog.DialogModes.CopyFiles;
 
-      MoveFolderDialog dlg = new MoveFolderDialog(rootNode.TreeView, rootNode, files, mode);
-      dlg.ShowDialog(this);
+      new MoveFolderDialog(rootNode.TreeView, rootNode, files, mode).ShowDialog(this);
     }
 
     private Boolean AreFileNodesEqual(GetRootTreeNode getRootTreeNode, List<DocuSignFile> files)
@@ -542,8 +540,7 @@ namespace DocuSign.BraroRia.Controls
 
       foreach (DataGridViewRow row in dgv.SelectedRows)
       {
-        string str = row.Cells[idColumn].Value as string;
-        IDs.Add(str);
+        IDs.Add(row.Cells[idColumn].Value as string);
       }
       return IDs.ToArray();
     }
@@ -619,12 +616,12 @@ namespace DocuSign.BraroRia.Controls
     /// <returns>Null if no document object, else a dataobject</returns>
     public static ClipboardFileData GetClipboardFileDataObject()
     {
-      IDataObject doc = Clipboard.GetDataObject();
-      if (doc != null)
+      IDataObject dataObject = Clipboard.GetDataObject();
+      if (dataObject != null)
       {
         // GetData returns null when the clipboard holds some other kind of data, so callers treat
         // null as nothing to paste.
-        return doc.GetData(typeof(ClipboardFileData)) as ClipboardFileData;
+        return dataObject.GetData(typeof(ClipboardFileData)) as ClipboardFileData;
       }
       return null;
     }

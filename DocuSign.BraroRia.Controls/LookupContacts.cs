@@ -90,7 +90,7 @@ namespace DocuSign.BraroRia.Controls
             // Index 3 is the "Salesforce Contacts" item, which must be the last item in the combo
             // box for the enum mapping to stay aligned.
             if (!Preferences.SalesforceEnabled)
-                comboBoxAddressBook.Items.RemoveAt(3);
+                comboBoxAddressBook.Items.RemoveAt((int)LoadContactsMode.Salesforce);
         }
 
         #region GUI Events
@@ -257,8 +257,7 @@ namespace DocuSign.BraroRia.Controls
             try
             {
                 // Build a filter that ties all the search columns
-                DataView v = contactDataSet.Tables["contacts"].DefaultView;
-                v.RowFilter = BuildRowFilter(contactDataSet.Tables["contacts"], txtSearch.Text);
+                contactDataSet.Tables["contacts"].DefaultView.RowFilter = BuildRowFilter(contactDataSet.Tables["contacts"], txtSearch.Text);
             }
             catch (Exception ex)
             {
@@ -459,7 +458,7 @@ namespace DocuSign.BraroRia.Controls
 
                 // The contact object itself is the primary key. Adding the same instance twice
                 // raises ConstraintException, which is ignored so duplicates are skipped.
-                DataRow addedRow = contactDataSet.Tables["contacts"].Rows.Add(contactRow);
+                contactDataSet.Tables["contacts"].Rows.Add(contactRow);
             }
             catch (System.Data.ConstraintException)
             {
@@ -500,8 +499,7 @@ namespace DocuSign.BraroRia.Controls
             // switch. Those are dropped so stale contacts don't mix into the new list.
             if ((e.UserState as Contact) != null && !bw.CancellationPending && m_loadContactsMode == LoadContactsMode.BraroRiaLocal)
             {
-                Contact contact = (Contact)e.UserState;
-                LoadContact(contact);
+                LoadContact((Contact)e.UserState);
             }
         }
 
@@ -547,8 +545,7 @@ namespace DocuSign.BraroRia.Controls
             // Clean up extra messages after cancelling
             if ((e.UserState as Contact) != null && !bw.CancellationPending && m_loadContactsMode == LoadContactsMode.DSApiSharedContacts)
             {
-                Contact contact = (Contact)e.UserState;
-                LoadContact(contact);
+                LoadContact((Contact)e.UserState);
             }
         }
 
@@ -586,8 +583,7 @@ namespace DocuSign.BraroRia.Controls
 
             if ((e.UserState as Contact) != null && !bw.CancellationPending && m_loadContactsMode == LoadContactsMode.DSApiAccountContacts)
             {
-                Contact contact = (Contact)e.UserState;
-                LoadContact(contact);
+                LoadContact((Contact)e.UserState);
             }
         }
 
@@ -607,8 +603,8 @@ namespace DocuSign.BraroRia.Controls
         /// </summary>
         private void loadWorkerSalesforce_DoWork(object sender, DoWorkEventArgs e)
         {
-            // Get the query string
-            string queryString = (string)e.Argument;
+            // Get the search text
+            string searchText = (string)e.Argument;
 
             /***  Contact.Account.Name is the Salesforce Account ***/
             m_salesforceService.QueryOptionsValue = new DocuSign.BraroRia.Common.SforceService.QueryOptions();
@@ -618,7 +614,7 @@ namespace DocuSign.BraroRia.Controls
             m_salesforceService.QueryOptionsValue.batchSizeSpecified = true;
 
             // Only the first batch is fetched, so at most 50 records are returned.
-            DocuSign.BraroRia.Common.SforceService.QueryResult qr = m_salesforceService.query(BuildSalesforceQuery(queryString));
+            DocuSign.BraroRia.Common.SforceService.QueryResult qr = m_salesforceService.query(BuildSalesforceQuery(searchText));
 
             if (qr.size > 0)
             {
@@ -666,8 +662,7 @@ namespace DocuSign.BraroRia.Controls
 
             if ((e.UserState as Contact) != null && !bw.CancellationPending && m_loadContactsMode == LoadContactsMode.Salesforce)
             {
-                Contact contact = (Contact)e.UserState;
-                LoadContact(contact);
+                LoadContact((Contact)e.UserState);
             }
         }
 

@@ -162,12 +162,12 @@ namespace DocuSign.BraroRia.Controls
                 {
                     largest = new SizeF(Math.Max(largest.Width, pageView.Page.Size.Width), Math.Max(largest.Height, pageView.Page.Size.Height));
                 }
-                float width = Math.Max(this.ClientSize.Width - 2 * PageMargin - SystemInformation.VerticalScrollBarWidth, 20) / largest.Width;
+                float fitWidthZoom = Math.Max(this.ClientSize.Width - 2 * PageMargin - SystemInformation.VerticalScrollBarWidth, 20) / largest.Width;
                 if (m_zoomLevel == ZoomLevels.FullPage && !this.ThumbNailView)
                 {
-                    return Math.Min(width, Math.Max(this.ClientSize.Height - 2 * PageMargin, 20) / largest.Height);
+                    return Math.Min(fitWidthZoom, Math.Max(this.ClientSize.Height - 2 * PageMargin, 20) / largest.Height);
                 }
-                return width;
+                return fitWidthZoom;
             }
         }
 

@@ -210,15 +210,15 @@ namespace DocuSign.BraroRia.Controls
             Icon smallIcon = Properties.Resources.ICO_User;
 			Image image = null;
 
-			Recipient temp = GetTempMergedRecipient();
-            string bigCaption = GetBigCaption(temp);
-            string smallCaption = GetSmallCaption(temp);
+			Recipient merged = GetTempMergedRecipient();
+            string bigCaption = GetBigCaption(merged);
+            string smallCaption = GetSmallCaption(merged);
 
-			if (temp != null)
+			if (merged != null)
 			{
 				// An unnamed, non-bulk recipient on an envelope is drawn as a link, matching the
 				// ClickToAssign caption.
-				if (String.IsNullOrEmpty(temp.Name) && !temp.BulkRecipient && m_envelope != null)
+				if (String.IsNullOrEmpty(merged.Name) && !merged.BulkRecipient && m_envelope != null)
 				{
 					smallIcon = Properties.Resources.ICO_Question;
 					smallFont = m_smallFontLink;
@@ -226,16 +226,16 @@ namespace DocuSign.BraroRia.Controls
 				}
 
 				// In-person signers get their own icon and no stamp overlay.
-				if (temp.RecipientType == DocuSignApi.RecipientTypeCode.InPersonSigner)
+				if (merged.RecipientType == DocuSignApi.RecipientTypeCode.InPersonSigner)
 				{
 					smallIcon = Properties.Resources.ICO_InPersonSigner;
 					image = null;
 				}
-				else if (temp.RecipientType == DocuSignApi.RecipientTypeCode.CarbonCopy)
+				else if (merged.RecipientType == DocuSignApi.RecipientTypeCode.CarbonCopy)
 				{
 					image = Properties.Resources.IMG_CCStamp;
 				}
-				else if (temp.RecipientType == DocuSignApi.RecipientTypeCode.CertifiedDelivery)
+				else if (merged.RecipientType == DocuSignApi.RecipientTypeCode.CertifiedDelivery)
 				{
 					image = Properties.Resources.IMG_CDStamp;
 				}
@@ -308,7 +308,7 @@ namespace DocuSign.BraroRia.Controls
 			RectangleF iconOverlay;
 			RectangleF nameRect;
 			RectangleF emailRect;
-			GetAreas(g, temp, out routingOrderRect, out iconRect, out iconOverlay, 
+			GetAreas(g, merged, out routingOrderRect, out iconRect, out iconOverlay, 
 				out nameRect, out emailRect);
 		    // Draw the recipient icon
 			g.DrawIcon(smallIcon, iconRect);
@@ -322,7 +322,7 @@ namespace DocuSign.BraroRia.Controls
 			// Draw the routing order and the captions
 			StringFormat sf = new StringFormat();
 			sf.Alignment = StringAlignment.Far;
-			g.DrawString(temp == null ? string.Empty : temp.RoutingOrder.ToString(), 
+			g.DrawString(merged == null ? string.Empty : merged.RoutingOrder.ToString(), 
 				m_largeFont, m_largeFontBrush, routingOrderRect, sf);
 			g.DrawString(bigCaption, m_largeFont, m_largeFontBrush, nameRect, m_captionFormat);
 			g.DrawString(smallCaption, smallFont, smallFontBrush, emailRect, m_captionFormat);
@@ -331,7 +331,7 @@ namespace DocuSign.BraroRia.Controls
 			// references tells whether a link was drawn.
 			if (smallFont == m_smallFontLink)
 			{
-				if (temp == null)
+				if (merged == null)
 				{
 					// With no recipient, the whole tile acts as the link.
 					m_linkLabelRegion = Region; 
@@ -523,9 +523,7 @@ namespace DocuSign.BraroRia.Controls
 
 		private void SetControlRegion()
 		{
-			GraphicsPath rrPath =
-				GraphicsUtil.GetRoundRect(0, 0, Width, Height, m_cornerRadius);
-			Region = new System.Drawing.Region(rrPath);
+			Region = new System.Drawing.Region(GraphicsUtil.GetRoundRect(0, 0, Width, Height, m_cornerRadius));
 		}
 
 		protected override void Dispose(bool disposing)

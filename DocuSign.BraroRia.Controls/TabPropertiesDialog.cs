@@ -388,14 +388,14 @@ namespace DocuSign.BraroRia.Controls
                     // untrimmed, so a space after ';' is part of the item.
                     listOfItems = txtValue.Text.Trim().Split(';');
 
-                    bool b_IsContain = false;
+                    bool defaultIsListed = false;
                     foreach (string s in listOfItems)
                     {
                         if (String.IsNullOrEmpty(s))
                             continue;
                         if (s.Equals(txtName.Text.Trim()))
                         {
-                            b_IsContain = true;
+                            defaultIsListed = true;
                             break;
                         }
                     }
@@ -403,10 +403,10 @@ namespace DocuSign.BraroRia.Controls
                     //default values in streamline aren't mandatory.
                     if (String.IsNullOrEmpty(txtName.Text.Trim()))
                     {
-                        b_IsContain = true;
+                        defaultIsListed = true;
                     }
 
-                    if (!b_IsContain)
+                    if (!defaultIsListed)
                     {
                         MessageBox.Show(Resources.TabPropertiesDialog_DefaultMustBeOneOfDropDownValues, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         txtName.Focus();
@@ -645,18 +645,18 @@ namespace DocuSign.BraroRia.Controls
                 // result passes false. Cancel skips the save, but the dialog still closes with OK.
                 if (checkBoxSaveToFormFieldLibrary.Checked || m_newTab)
                 {
-                    CustomTab existingCustomTab = new CustomTab(m_tab);
-                    if (CustomTab.GetFirstMatchingCustomTab(existingCustomTab) == null)
+                    CustomTab customTab = new CustomTab(m_tab);
+                    if (CustomTab.GetFirstMatchingCustomTab(customTab) == null)
                     {
-                        existingCustomTab.SaveToDisk();
+                        customTab.SaveToDisk();
                         m_newTabSavedToLibrary = true;
                     }
                     else
                     {
-                        DialogResult result = (new DuplicateNameDialog(existingCustomTab.Label, true).ShowDialog(this));
+                        DialogResult result = (new DuplicateNameDialog(customTab.Label, true).ShowDialog(this));
                         if (result != DialogResult.Cancel)
                         {
-                            existingCustomTab.SaveToDisk(result == DialogResult.OK);
+                            customTab.SaveToDisk(result == DialogResult.OK);
                             m_newTabSavedToLibrary = true;
                         }
                     }
@@ -749,9 +749,8 @@ namespace DocuSign.BraroRia.Controls
                             int numLines = Tab.SplitTextToLines(text, Int32.MaxValue, maxTabLengthInChars).Length;
                             if (numLines > numericUpDownLines.Value)
                             {
-                                DialogResult result = MessageBox.Show(Resources.TabPropertiesDialog_AddMoreLines,
-                                                                      Application.ProductName, MessageBoxButtons.YesNo);
-                                if (result == DialogResult.Yes)
+                                if (MessageBox.Show(Resources.TabPropertiesDialog_AddMoreLines,
+                                                    Application.ProductName, MessageBoxButtons.YesNo) == DialogResult.Yes)
                                 {
                                     // update maximum # of lines in dialog
                                     int maxLines = (int)
@@ -808,9 +807,9 @@ namespace DocuSign.BraroRia.Controls
         /// template PDF bytes that are not loaded yet, or else across the tab's own document.
         /// Returns false if the user declines or if the word cannot be used.
         /// </summary>
-        public static bool ConfirmPlaceAnchoredTabs(Tab tab, string anchorWord, Control p, bool alwaysConfirm, bool resetTabAnchorOffset, bool parentIsEnvelope)
+        public static bool ConfirmPlaceAnchoredTabs(Tab tab, string anchorWord, Control owner, bool alwaysConfirm, bool resetTabAnchorOffset, bool parentIsEnvelope)
         {
-            p.Cursor = Cursors.WaitCursor;
+            owner.Cursor = Cursors.WaitCursor;
             
             int count = 0;
             if (tab.Parent is Envelope)
@@ -836,7 +835,7 @@ namespace DocuSign.BraroRia.Controls
                 count = tab.Document.FindWordPositions(anchorWord).Count;
             }
 
-            p.Cursor = Cursors.Default;
+            owner.Cursor = Cursors.Default;
 
             if (count == 0)
             {

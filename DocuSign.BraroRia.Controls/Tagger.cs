@@ -2034,8 +2034,8 @@ namespace DocuSign.BraroRia.Controls
         private void gradientPanel_MouseUp(object sender, MouseEventArgs e)
         {
             GradientPanel panel = (GradientPanel)sender;
-            panel.GradientStartColor = Color.FromArgb(255, 244, 204);
-            panel.GradientEndColor = Color.FromArgb(255, 208, 145);
+            panel.GradientStartColor = GraphicsUtil.OrangeMouseOverGradientStartColor;
+            panel.GradientEndColor = GraphicsUtil.OrangeMouseOverGradientEndColor;
             panel.Invalidate();
         }
 
