@@ -597,11 +597,10 @@ namespace DocuSign.BraroRia
         /// <returns><c>true</c> if an account was selected, <c>false</c> otherwise.</returns>
         private bool SelectAccount(DocuSignCredentialApi.ArrayOfAccountAccount [] accounts)
         {
-            var f = new SelectAccountDelegate(_selectAccount);
             // Invoke runs the picker on the UI thread that owns this form and blocks the worker
             // thread until that dialog closes. The boxed bool it returns is the value of
             // _selectAccount.
-            return (bool)Invoke(f, new object[] { accounts });
+            return (bool)Invoke(new SelectAccountDelegate(_selectAccount), new object[] { accounts });
         }
 
         /// <summary>

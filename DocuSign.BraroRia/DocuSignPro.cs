@@ -258,7 +258,6 @@ namespace DocuSign.BraroRia
 
       /// <summary>
       /// This resets the connection URLS if they are not correct.
-      /// See SD-6305
       /// </summary>
       private void ResetApiUrlsIfNeeded()
       {
@@ -312,7 +311,7 @@ namespace DocuSign.BraroRia
          e.Cancel = false;
          if (!e.Cancel)
          {
-            // Logout from salesforce if we are exiting (SF-3837)
+            // Logout from salesforce if we are exiting
             SalesForceLogout();
 
             // Kill any running background tasks. !
@@ -344,7 +343,7 @@ namespace DocuSign.BraroRia
                Logger.Write(exception.ToString(), LogCategories.Utility.ToString(), 3);
             }
             // Make sure that if they log into DocuSign, they are prompted to log into salesforce
-            SalesForceLoginDialog.LoginOnLoad = true; //System DS-10928
+            SalesForceLoginDialog.LoginOnLoad = true;
          }
       }
 
@@ -372,7 +371,6 @@ namespace DocuSign.BraroRia
             }
          }
 
-         // DS-7318
          // If we have envelopes in the outbox, and we are connected to the network,
          // we should ask the user if they want to send prior to closing...
          if (AutoWebProxy.IsNetConnectOnline)
@@ -693,7 +691,7 @@ namespace DocuSign.BraroRia
          finally
          {
             Cursor = Cursors.Default;
-            // Display any web exception encountered.  DCH 861
+            // Display any web exception encountered.
             if (webExceptionEncountered != null)
             {
                // After a web error on a template or contact node, the root of that section is
@@ -701,7 +699,7 @@ namespace DocuSign.BraroRia
                MessageBox.Show(this, webExceptionEncountered.Message, Application.ProductName);
                // In case of error loading Draft Templates or Contacts, restore node to current selection.
                // This will force a reload of the current selection which might succeed now if the
-               // current selection was the offending node referenced. (DCH - 915)
+               // current selection was the offending node referenced.
                NavigationTag nt = e.Node.Tag as NavigationTag;
                if (nt != null)
                {
@@ -1177,7 +1175,7 @@ namespace DocuSign.BraroRia
                // Verify we can make this reference, modify the preferences 
                // on a per-manager basis.
                if (m_currentWorkspaceControl != null)
-               {  //System
+               {
                   m_currentWorkspaceControl.ShowPreviewPane = tsmiViewPreviewPane.Checked;
                }
             }
@@ -1227,7 +1225,7 @@ namespace DocuSign.BraroRia
             }
             manageSignupMessage();
 
-            // Logout of salesforce if url changed (SF-3837)
+            // Logout of salesforce if url changed
             if (optionsDialog.SalesforceServerUrlChanged)
             {
                SalesForceLogout();
@@ -1236,14 +1234,13 @@ namespace DocuSign.BraroRia
          }
 
          // Reauthenticate if the suer tried to log on with new credentials or if credentials were changed.
-         // Added for SF-5136
          if (optionsDialog.ApiServerUrlChanged || optionsDialog.ApiCredentialsChanged)
          {
             
             showHideWebTemplatesTreeNode();
             CheckAccountAndSyncWebTemplatesAsync();
             
-            //Try to log in again  //System
+            //Try to log in again
             if (Preferences.ApiCredentialsValid)
             {
                Tagger.UnsetCredentialsError();
@@ -1400,8 +1397,7 @@ namespace DocuSign.BraroRia
                // makes the comparison fail.
                if ((fi.Attributes | FileAttributes.Directory) == FileAttributes.Directory)
                {
-                  object[] args = { e.FullPath };
-                  tvNav.Invoke(new ThreadSafeAddDirectory(DirectoryAdded), args);
+                  tvNav.Invoke(new ThreadSafeAddDirectory(DirectoryAdded), new object[] { e.FullPath });
                }
             }
          }
@@ -1422,8 +1418,7 @@ namespace DocuSign.BraroRia
                FileInfo fi = new FileInfo(e.FullPath);
                if ((fi.Attributes | FileAttributes.Directory) == FileAttributes.Directory)
                {
-                  object[] args = { e.FullPath };
-                  tvNav.Invoke(new ThreadSafeAddDirectory(DirectoryAdded), args);
+                  tvNav.Invoke(new ThreadSafeAddDirectory(DirectoryAdded), new object[] { e.FullPath });
                }
                // Every created entry, file or folder, refreshes the invalid-items count shown in
                // the node text.
@@ -1450,8 +1445,7 @@ namespace DocuSign.BraroRia
                if (fi.Exists == false || (fi.Attributes | FileAttributes.Directory) == FileAttributes.Directory)
                {
                   // A null collection makes DirectoryRemoved search from the tree root.
-                  object[] args = { null, e.FullPath };
-                  tvNav.Invoke(new ThreadSafeRemoveDirectory(DirectoryRemoved), args);
+                  tvNav.Invoke(new ThreadSafeRemoveDirectory(DirectoryRemoved), new object[] { null, e.FullPath });
                }
                tvNav.Invoke(new ThreadSafeReloadTreeView(updateInvalidFolderItemsCount));
             }
@@ -2185,9 +2179,7 @@ namespace DocuSign.BraroRia
             Logger.Write("Got a call on a different thread, need to call Invoke of OnCommandLine", LogCategories.Utility.ToString(), 2);
             // Re-enters this method on the UI thread with the same arguments. The call then takes
             // the branch below.
-            CommandLinePassedEventHandler del = OnCommandLine;
-            Object[] args = { sender, e };
-            Invoke(del, args);
+            Invoke(new CommandLinePassedEventHandler(OnCommandLine), new object[] { sender, e });
             return;
          }
 
@@ -2273,7 +2265,7 @@ namespace DocuSign.BraroRia
       /// </summary>
       private void showHideWebTemplatesTreeNode()
       {
-         //Work with templates tree  //System
+         //Work with templates tree
          if (Preferences.ServerSideTemplatesPermission == ServerSideTemplatesPermissionType.WillNotStore)
          {
             //hide the sidenote, if exists

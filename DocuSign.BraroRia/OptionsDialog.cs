@@ -80,8 +80,7 @@ namespace DocuSign.BraroRia
          m_serverSet.TextChanged += delegate
          {
             ServerLocationsSet set;
-            bool known = m_sets.TryGetValue(m_serverSet.Text.Trim(), out set);
-            if (known)
+            if (m_sets.TryGetValue(m_serverSet.Text.Trim(), out set))
             {
                m_apiUrl.Text = set.DocuSignApiUrl;
                m_salesforceUrl.Text = set.SalesforceApiUrl;
