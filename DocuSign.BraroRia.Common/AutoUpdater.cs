@@ -391,12 +391,12 @@ namespace DocuSign.BraroRia.Common
                 return false;
 
             // This loads the signer certificate from the file's Authenticode signature.
-            // cert.Verify builds the certificate chain, and the certificate must also contain the
-            // configured CN text in its Subject; a substring match is used.
+            // cert.Verify builds the certificate chain, and the certificate's common name must
+            // also equal the configured CN text.
             X509Certificate2 cert = new X509Certificate2(fileInfo.FullName);
 			bool ret = isEmbeddedSigned
 				&& cert.Verify() 
-				&& cert.Subject.Contains(Properties.Resources.AutoUpdater_DocuSignCertificateCN);
+				&& string.Equals(cert.GetNameInfo(X509NameType.SimpleName, false), Properties.Resources.AutoUpdater_DocuSignCertificateCN, StringComparison.Ordinal);
             return ret;
         }    
     }

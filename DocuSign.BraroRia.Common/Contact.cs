@@ -401,14 +401,14 @@ namespace DocuSign.BraroRia.Common
             // Create a new one
             if (!File.Exists(Path.Combine(Directory, FileName)))
             {
-                FileName = FileHandlers.GetSuggestedFileNameNoExtension(GenerateUserName()) + ".vcf";
-                FileName = GetNextAvailableFileName(FileName, Directory);
-
                 if (string.IsNullOrEmpty(Directory))
                 {
                     DirectoryInfo di = new DirectoryInfo(Preferences.ContactsFolder);
                     Directory = di.FullName;
                 }
+
+                FileName = FileHandlers.GetSuggestedFileNameNoExtension(GenerateUserName()) + ".vcf";
+                FileName = GetNextAvailableFileName(FileName, Directory);
 
                 string filepath = Path.Combine(Directory, FileName);
                 TextWriter tw = new StreamWriter(filepath);

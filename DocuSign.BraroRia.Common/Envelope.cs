@@ -721,19 +721,19 @@ namespace DocuSign.BraroRia.Common
 
         /// <summary>
         /// Writes the envelope file without changing folders. The order of steps matters. Bulk info
-        /// is dropped first if no bulk recipients remain. Ids are renumbered so that the document,
-        /// recipient and tab ids in the file agree. PDF bytes are pulled from the old file before
-        /// it is replaced, because documents may not hold their bytes in memory.
+        /// is dropped first if no bulk recipients remain. PDF bytes are pulled from the old file
+        /// before it is replaced, because documents may not hold their bytes in memory. Ids are
+        /// then renumbered so that the document, recipient and tab ids in the file agree.
         /// </summary>
         public void InternalSaveToDisk()
         {
             RemoveBulkInfoOnLast();
 
-            UpdateSequentialIdsForDisk();
-
-            // This reads the existing file on disk, so it must come before the new file is saved
-            // and before the old one is deleted.
+            // This reads the existing file on disk by the ids it was written with, so it must come
+            // before the ids are renumbered, the new file is saved and the old one is deleted.
             LoadPdfBytes();
+
+            UpdateSequentialIdsForDisk();
 
             XmlDocument xmlDoc = new XmlDocument();
 

@@ -106,6 +106,15 @@ namespace BraroRia.Tests
             Assert.Equal("Ann", back.Recipients[signBack.RecipientId].Name);
             Assert.Equal(new[] { 100, 200 }, new[] { signBack.X, signBack.Y });
             Assert.Equal("Two", back.Tabs.Single(t => t.TabType == TabTypeCode.DateSigned).Document.Name);
+
+            // Saved again without its first document, before its bytes were read, the other keeps its own bytes.
+            Envelope unread = new Envelope(file);
+            unread.Tabs.Remove(unread.Tabs.Single(t => t.TabType == TabTypeCode.SignHere));
+            unread.Documents.Remove(unread.Documents.Single(d => d.Name == "One"));
+            unread.SaveToDisk();
+            Envelope last = new Envelope(file);
+            last.LoadPdfBytes();
+            Assert.Equal(two.PdfBytes, last.Documents.Single().PdfBytes);
         }
 
         [Fact]

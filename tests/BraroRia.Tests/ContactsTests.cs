@@ -40,6 +40,15 @@ namespace BraroRia.Tests
             old.NameLast = "Old";
             old.Email = "olga@example.org";
             old.SaveToDisk();
+            // A new contact with no folder of its own goes to the Contacts folder beside one of the same name, not over it.
+            Contact twin = new Contact();
+            twin.Directory = string.Empty;
+            twin.NameFirst = "Olga";
+            twin.NameLast = "Old";
+            twin.Email = "olga.twin@example.org";
+            twin.SaveToDisk();
+            Assert.Equal(2, Directory.GetFiles(Preferences.ContactsFolder, "*.vcf").Length);
+            File.Delete(Path.Combine(twin.Directory, twin.FileName));
 
             Envelope envelope = new Envelope();
             envelope.Subject = "Sent";
